@@ -1,0 +1,9 @@
+using Microsoft;
+
+namespace Torritix.RPC.Transport.Interfaces
+{
+    public interface IClientTransportStreamController : IClientStreamProvider
+    {
+        bool IsConnected { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Torritix.RPC.Transport.Interfaces
+{
+    public interface IPipeClient : IClientTransportStreamController
+    {
+        string PipeName { get; }
+    }
+}

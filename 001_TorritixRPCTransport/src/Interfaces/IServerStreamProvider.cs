@@ -1,0 +1,9 @@
+using System;
+
+namespace Torritix.RPC.Transport.Interfaces
+{
+    public interface IServerStreamProvider : Microsoft.IDisposableObservable
+    {
+        event EventHandler<ConnectionInfo> NewConnectionEvent;
+    }
+}

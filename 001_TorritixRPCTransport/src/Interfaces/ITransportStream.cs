@@ -1,0 +1,7 @@
+namespace Torritix.RPC.Transport.Interfaces
+{
+    public interface ITransportStream
+    {
+        bool IsDuplex { get; }
+    }
+}

@@ -1,0 +1,7 @@
+namespace Torritix.DordeTor.Client.SecurityHelper
+{
+	public interface IRequestHelper
+    {
+        public bool CreateValidateWebRequest(string url);
+    }
+}
