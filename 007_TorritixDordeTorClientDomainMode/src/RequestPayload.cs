@@ -150,6 +150,16 @@ namespace Torritix.DordeTor.Client.DomainModel
     [Serializable]
     public class SystemChangeRequest
     {
+        public SystemChangeRequest()
+        {
+        }
+
+        public SystemChangeRequest(SystemChangeRequest baseObj)
+        {
+            RequestDetails = baseObj.RequestDetails;
+            SearchFromDateTime = baseObj.SearchFromDateTime;
+        }
+
         public RequestDetails RequestDetails { get; set; }
 
         public string SearchFromDateTime { get; set; }

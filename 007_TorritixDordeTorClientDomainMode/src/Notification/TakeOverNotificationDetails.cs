@@ -1,4 +1,3 @@
-using Torritix.DordeTor.Client.DomainModel.ServiceContracts;
 using System.Collections.Generic;
 
 namespace Torritix.DordeTor.Client.DomainModel.Notification
@@ -7,7 +6,7 @@ namespace Torritix.DordeTor.Client.DomainModel.Notification
     /// Notification payload for a takeover message, carrying what was shown, how the user responded
     /// and where it sits in the queue, on top of the base action result fields.
     /// </summary>
-    public class TakeOverNotificationDetails : DomainModel.ActionResult
+    public class TakeOverNotificationDetails : ActionResult
     {
             public ETakeOverNotification Category { get; set; }
 

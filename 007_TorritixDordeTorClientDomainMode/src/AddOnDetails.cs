@@ -1,0 +1,18 @@
+using System;
+using System.Collections.Generic;
+
+namespace Torritix.DordeTor.Client.DomainModel
+{
+    /// <summary>
+    /// Information reported by one custom add-on; ID is the notification it came from.
+    /// </summary>
+    [Serializable]
+    public class AddOnDetails
+    {
+        public string ID { get; set; }
+
+        public string Name { get; set; }
+
+        public Dictionary<string, string> Data { get; set; }
+    }
+}
