@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Configuration;
-using Torritix.Pla.LogFile.Capture.Helpers;
 using Serilog;
 using Serilog.Sinks.File;
 

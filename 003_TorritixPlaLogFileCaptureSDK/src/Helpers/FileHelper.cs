@@ -202,7 +202,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             try
             {
                 string folderPath = GetFolderPath(path, apiKey);
-                string filePath = GetFilePath(folderPath, (int)Constants.FileType.Profile);
+                string filePath = GetFilePath(folderPath, (int)ProfileType.DeviceProfile);
 
                 exceptionMsg = "Check if Settings file exists";
                 if (FileExists(filePath))
@@ -250,7 +250,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             try
             {
                 string folderPath = GetFolderPath(path, apiKey);
-                string filePath = GetFilePath(folderPath, (int)Constants.FileType.ErrorProfile);
+                string filePath = GetFilePath(folderPath, (int)ProfileType.ErrorProfile);
 
 
                 exceptionMsg = "Check if Error profile file exists";
@@ -291,7 +291,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             try
             {
                 string folderPath = GetFolderPath(path, apiKey);
-                string filePath = GetFilePath(folderPath, (int)Constants.FileType.ErrorProfile);
+                string filePath = GetFilePath(folderPath, (int)ProfileType.ErrorProfile);
 
                 exceptionMsg = "Check if Error profile file exists";
                 if (FileExists(filePath))
@@ -312,9 +312,9 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
         private static string GetFileName(int profileType)
         {
-            if (profileType == (int)Constants.FileType.Profile)
+            if (profileType == (int)ProfileType.DeviceProfile)
                 return "LogFileProfile.xml";
-            else if (profileType == (int)Constants.FileType.ErrorProfile)
+            else if (profileType == (int)ProfileType.ErrorProfile)
                 return "ErrorProfile.xml";
 
 

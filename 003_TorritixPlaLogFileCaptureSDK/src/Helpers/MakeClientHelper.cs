@@ -56,12 +56,12 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
         private static HttpClient MakeHttpClient(string requestUri, ProxySettings proxySetting)
         {
             HttpClient client = null;
-            // With no settings, or with an explicit Proxy object, a WebRequestHandler is used.
+            // With no settings, or with an explicit Proxy object, an HttpClientHandler is used.
             // Otherwise the settings must carry a ProxyUri, and only a ProxyUri path builds a
             // WebProxy.
             if (proxySetting == null || proxySetting?.Proxy != null)
             {
-                var handler = new WebRequestHandler();
+                var handler = new HttpClientHandler();
                 if (proxySetting?.Proxy == null)
                 {
                     // A throwaway request is created only to read the system default proxy, which

@@ -62,7 +62,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                     return System.IO.Directory.CreateDirectory(path);
                 }
 
-                return System.IO.Directory.CreateDirectory(path, sec);
+                return sec.CreateDirectory(path);
             }
             else
             {
@@ -84,7 +84,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                         return System.IO.Directory.CreateDirectory(path);
                     }
 
-                    return System.IO.Directory.CreateDirectory(path, sec);
+                    return sec.CreateDirectory(path);
                 }
 
                 // directory exists and is not a ReparsePoint.

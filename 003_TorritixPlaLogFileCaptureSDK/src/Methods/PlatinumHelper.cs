@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.Net;
 using System.Net.Http;
+using System.Net.Http.Json;
 using Torritix.Pla.LogFile.Capture.SDK.Entities;
 using Torritix.Pla.LogFile.Capture.SDK.Exceptions;
 using Torritix.Pla.LogFile.Capture.SDK.Helpers;

@@ -1,4 +1,3 @@
-using Torritix.Pla.LogFile.Capture.Helpers;
 using Newtonsoft.Json;
 using Newtonsoft.Json.Serialization;
 

@@ -1,5 +1,3 @@
-using Torritix.Pla.LogFile.Data.Api.Utilities;
-using Torritix.Pla.SDK.Diagnostics.Entities;
 using Newtonsoft.Json;
 
 namespace Torritix.Pla.LogFile.Data.Entities
