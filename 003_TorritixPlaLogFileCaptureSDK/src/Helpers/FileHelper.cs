@@ -433,7 +433,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                     var parseResult = DateTime.TryParseExact(folder.Name, Date_Folder_Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out logDate);
                     if (parseResult && (DateTime.UtcNow.Date - logDate.Date) >= new TimeSpan(01, 00, 00, 00))
                     {
-                        var delFolder = new DirectoryInfo(filePath + Path.DirectorySeparatorChar + folder);
+                        var delFolder = new DirectoryInfo(filePath + Path.DirectorySeparatorChar + folder.Name);
                         if (delFolder.Exists)
                         {
                             // Only files are counted, so a folder holding just subfolders counts
@@ -441,7 +441,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                             // is ignored.
                             if (delFolder.GetFiles().Count() <= 0)
                             {
-                                Directory.Delete(filePath + Path.DirectorySeparatorChar + folder);
+                                Directory.Delete(filePath + Path.DirectorySeparatorChar + folder.Name);
                             }
                         }
                     }
