@@ -202,7 +202,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             try
             {
                 string folderPath = GetFolderPath(path, apiKey);
-                string filePath = GetFilePath(folderPath, (int)Constants.FileType.Profile);
+                string filePath = GetFilePath(folderPath, (int)ProfileType.DeviceProfile);
 
                 exceptionMsg = "Check if Settings file exists";
                 if (FileExists(filePath))
@@ -250,7 +250,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             try
             {
                 string folderPath = GetFolderPath(path, apiKey);
-                string filePath = GetFilePath(folderPath, (int)Constants.FileType.ErrorProfile);
+                string filePath = GetFilePath(folderPath, (int)ProfileType.ErrorProfile);
 
 
                 exceptionMsg = "Check if Error profile file exists";
@@ -291,7 +291,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             try
             {
                 string folderPath = GetFolderPath(path, apiKey);
-                string filePath = GetFilePath(folderPath, (int)Constants.FileType.ErrorProfile);
+                string filePath = GetFilePath(folderPath, (int)ProfileType.ErrorProfile);
 
                 exceptionMsg = "Check if Error profile file exists";
                 if (FileExists(filePath))
@@ -312,9 +312,9 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
         private static string GetFileName(int profileType)
         {
-            if (profileType == (int)Constants.FileType.Profile)
+            if (profileType == (int)ProfileType.DeviceProfile)
                 return "LogFileProfile.xml";
-            else if (profileType == (int)Constants.FileType.ErrorProfile)
+            else if (profileType == (int)ProfileType.ErrorProfile)
                 return "ErrorProfile.xml";
 
 
@@ -433,7 +433,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                     var parseResult = DateTime.TryParseExact(folder.Name, Date_Folder_Format, CultureInfo.InvariantCulture, DateTimeStyles.None, out logDate);
                     if (parseResult && (DateTime.UtcNow.Date - logDate.Date) >= new TimeSpan(01, 00, 00, 00))
                     {
-                        var delFolder = new DirectoryInfo(filePath + Path.DirectorySeparatorChar + folder);
+                        var delFolder = new DirectoryInfo(filePath + Path.DirectorySeparatorChar + folder.Name);
                         if (delFolder.Exists)
                         {
                             // Only files are counted, so a folder holding just subfolders counts
@@ -441,7 +441,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                             // is ignored.
                             if (delFolder.GetFiles().Count() <= 0)
                             {
-                                Directory.Delete(filePath + Path.DirectorySeparatorChar + folder);
+                                Directory.Delete(filePath + Path.DirectorySeparatorChar + folder.Name);
                             }
                         }
                     }
