@@ -176,5 +176,10 @@ public enum EFeaurePath
     /// <summary>
     /// The last path key; add new keys after it.
     /// </summary>
-    HwScripts
+    HwScripts,
+
+    /// <summary>
+    /// The agent's data folder itself.
+    /// </summary>
+    DORDETOR_DATA_PATH
 }

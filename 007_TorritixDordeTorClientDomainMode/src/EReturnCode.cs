@@ -11,5 +11,21 @@ public enum EReturnCode
     Unknown = -1,
     SignFailed = 1,
     AccessDenied = 5,
+
+    /// <summary>
+    /// The signature check passed.
+    /// </summary>
+    SUCCESS = Success,
+
+    /// <summary>
+    /// A signature check that did not pass, whatever the reason (not signed by an allowed
+    /// publisher, or the process or its file could not be read) is one outcome, SignFailed: the
+    /// pipe server drops a client whose check returns ERROR.
+    /// </summary>
+    ERROR = SignFailed,
+    FAILED = SignFailed,
+    INVALIDFILE = SignFailed,
+    ValidateError = SignFailed,
+
     Success = 0
 }

@@ -135,6 +135,9 @@ namespace Torritix.DordeTor.Client.DomainModel
                 case EFeaurePath.Remediation:
                     targetDir = Path.Combine(programDataPath, "Downloads", "Notification", "Remediations");
                     break;
+                case EFeaurePath.DORDETOR_DATA_PATH:
+                    targetDir = programDataPath;
+                    break;
             }
 
             return targetDir;

@@ -54,7 +54,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
       if (returnCode != S_OK)
       {
         Logger.Error($"Failed to query unmanaged API SHQueryUserNotificationState. HRESULT = {returnCode}.");
-        returnValue = UserNotificationState.UserNotPresent;
+        returnValue = UserNotificationState.NotPresent;
       }
       return returnValue;
     }
