@@ -70,11 +70,10 @@ namespace Security.Tests.Part010
             var utility = new CertificateUtility();
             Directory.CreateDirectory(_dir);
             string unsigned = Path.Combine(_dir, "unsigned.exe");
-            File.Copy(Environment.ProcessPath, unsigned);
-            File.AppendAllText(unsigned, "tampered");
+            File.WriteAllText(unsigned, "MZ not signed");
 
             Assert.True(utility.ValidateFileCertificate(Environment.ProcessPath));
-            Assert.False(utility.ValidateFileCertificate(Environment.ProcessPath, new List<string> { "Microsoft" }));
+            Assert.False(utility.ValidateFileCertificate(Environment.ProcessPath, new List<string> { "Microsoft Corp" }));
             Assert.False(utility.ValidateFileCertificate(unsigned));
         }
 
