@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Security.Cryptography.X509Certificates;
 
@@ -7,7 +8,7 @@ namespace Torritix.Client.Framework.Security.Interfaces
     /// Certificate set; the collection and enumerable overloads add or remove each certificate in
     /// turn, matching the single-certificate forms.
     /// </summary>
-    public interface ICerts : IBaseSet
+    public interface ICerts : IBaseSet, IEnumerable
     {
         void Add(X509Certificate2 cert);
         void Add(IEnumerable<X509Certificate2> certs);

@@ -6,7 +6,7 @@ namespace Torritix.Client.Framework.Security.Interfaces
     /// String set, typically of hash strings; the batch overloads apply the single-item operation
     /// to each entry.
     /// </summary>
-    public interface IStringSet : IBaseSet
+    public interface IStringSet : IBaseSet, IEnumerable<string>
     {
         void Add(string data);
         void Add(IEnumerable<string> dataCollection);

@@ -58,11 +58,14 @@ namespace Torritix.Client.Framework.Security
 			Win32ErrorCode = win32ErrorCode;
 			// Registering here in every constructor ensures the code is added to the serialized
 			// state; without it a deserialized instance would read zero.
+#if NETFRAMEWORK
+			// Outside .NET Framework, adding a handler to this event throws PlatformNotSupportedException.
 			SerializeObjectState +=
 				delegate(object exception, SafeSerializationEventArgs eventArgs)
 				{
 					eventArgs.AddSerializedState(_state);
 				};
+#endif
 		}
 
 		#endregion

@@ -105,38 +105,35 @@ namespace Torritix.Client.Framework.Security
         {
             // Initialized only to satisfy definite assignment; every case that does not throw
             // overwrites it.
-            HashType hashType = HashType.SHA256;
+            HashType hashType = HashType.Sha256;
             RSASignaturePadding signaturePaddingType;
 
             switch (_signingAlgorithmType)
             {
-                case SigningAlgorithmType.RsaSsaPkcsSha256:
-                    hashType = HashType.SHA256;
+                case SigningAlgorithmType.RS256:
+                    hashType = HashType.Sha256;
                     signaturePaddingType = RSASignaturePadding.Pkcs1;
                     break;
-                case SigningAlgorithmType.RsaSsaPkcsSha384:
-                    hashType = HashType.SHA384;
+                case SigningAlgorithmType.RS384:
+                    hashType = HashType.Sha384;
                     signaturePaddingType = RSASignaturePadding.Pkcs1;
                     break;
-                case SigningAlgorithmType.RsaSsaPkcsSha512:
-                    hashType = HashType.SHA512;
+                case SigningAlgorithmType.RS512:
+                    hashType = HashType.Sha512;
                     signaturePaddingType = RSASignaturePadding.Pkcs1;
                     break;
-                case SigningAlgorithmType.RsaSsaPssSha256:
-                    hashType = HashType.SHA256;
+                case SigningAlgorithmType.PS256:
+                    hashType = HashType.Sha256;
                     signaturePaddingType = RSASignaturePadding.Pss;
                     break;
-                case SigningAlgorithmType.RsaSsaPssSha384:
-                    hashType = HashType.SHA384;
+                case SigningAlgorithmType.PS384:
+                    hashType = HashType.Sha384;
                     signaturePaddingType = RSASignaturePadding.Pss;
                     break;
-                case SigningAlgorithmType.RsaSsaPssSha512:
-                    hashType = HashType.SHA512;
+                case SigningAlgorithmType.PS512:
+                    hashType = HashType.Sha512;
                     signaturePaddingType = RSASignaturePadding.Pss;
                     break;
-                // None falls through to default and is rejected even though Enum.IsDefined accepts
-                // it.
-                case SigningAlgorithmType.None:
                 default:
                     throw new SigningException($"Signing algorithm not supported for creating a certificate signing request: {_signingAlgorithmType}"
                     );

@@ -12,7 +12,7 @@ namespace Torritix.Client.Framework.Security
         public ICertificateSigningRequest CreateCsr(CertProperties properties)
         {
             // The default algorithm is RSA-PSS with SHA-256.
-            return CreateCsr(properties, SigningAlgorithmType.RsaSsaPssSha256);
+            return CreateCsr(properties, SigningAlgorithmType.PS256);
         }
 
         /// <inheritdoc />
@@ -26,7 +26,7 @@ namespace Torritix.Client.Framework.Security
         public ICertificateSigningRequest CreateCsr(CertProperties properties, RSA rsa, bool disposeRsa = true)
         {
             // Uses the same RSA-PSS SHA-256 default as the key-generating overload.
-            return CreateCsr(properties, rsa, SigningAlgorithmType.RsaSsaPssSha256, disposeRsa);
+            return CreateCsr(properties, rsa, SigningAlgorithmType.PS256, disposeRsa);
         }
 
         /// <inheritdoc />

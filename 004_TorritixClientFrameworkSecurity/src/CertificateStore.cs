@@ -64,11 +64,11 @@ namespace Torritix.Client.Framework.Security
 
             switch (_settings.StoreType)
             {
-                case StoreType.User:
+                case StoreType.CurrentUser:
                     _store = _x509StoreFactory.Create(_settings.StoreName, StoreLocation.CurrentUser);
                     break;
 
-                case StoreType.Machine:
+                case StoreType.LocalMachine:
                     _store = _x509StoreFactory.Create(_settings.StoreName, StoreLocation.LocalMachine);
                     break;
 

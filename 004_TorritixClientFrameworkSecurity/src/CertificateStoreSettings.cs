@@ -20,7 +20,7 @@ namespace Torritix.Client.Framework.Security
         /// Defaults to the machine store, opened read-only.
         /// </summary>
         public CertificateStoreSettings(string storeName)
-            : this(storeName, StoreType.Machine, OpenFlags.ReadOnly)
+            : this(storeName, StoreType.LocalMachine, OpenFlags.ReadOnly)
         {
         }
 
@@ -52,7 +52,7 @@ namespace Torritix.Client.Framework.Security
                 throw new InvalidEnumArgumentException(nameof(openFlags));
             }
 
-            if (storeType is not (StoreType.User or StoreType.Machine))
+            if (storeType is not (StoreType.CurrentUser or StoreType.LocalMachine))
             {
                 throw new ArgumentException($"{nameof(storeType)} is not valid", nameof(storeType));
             }

@@ -61,7 +61,7 @@ public class FileLock : IFileLock
       // Path validation happens before any assignment, so an instance is never built with a
       // rejected path.
       var checkCode = PathHelper.ValidateFilePath(filepath, pathCheckOptions);
-      if (checkCode != PathCheckErrorCodes.NoError)
+      if (checkCode != PathCheckErrorCodes.SUCCESS)
       {
          throw new ArgumentException(
             $"{nameof(filepath)} is not a valid path. Received the following " +

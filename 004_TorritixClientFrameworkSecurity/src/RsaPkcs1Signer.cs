@@ -24,7 +24,7 @@ namespace Torritix.Client.Framework.Security
         public static RsaPkcs1Signer Create()
         {
             // SHA256 is the default hash.
-            return Create(HashType.SHA256);
+            return Create(HashType.Sha256);
         }
 
         /// <summary>
@@ -54,19 +54,19 @@ namespace Torritix.Client.Framework.Security
             // Each hash maps to one algorithm, e.g. SHA384 gives RsaPkcs1WithSha384.
             switch (_hashingAlgorithm)
             {
-                case HashType.SHA256:
+                case HashType.Sha256:
                     {
-                        _signingAlgorithm = SigningAlgorithmType.RsaPkcs1WithSha256;
+                        _signingAlgorithm = SigningAlgorithmType.RS256;
                         break;
                     }
-                case HashType.SHA384:
+                case HashType.Sha384:
                     {
-                        _signingAlgorithm = SigningAlgorithmType.RsaPkcs1WithSha384;
+                        _signingAlgorithm = SigningAlgorithmType.RS384;
                         break;
                     }
-                case HashType.SHA512:
+                case HashType.Sha512:
                     {
-                        _signingAlgorithm = SigningAlgorithmType.RsaPkcs1WithSha512;
+                        _signingAlgorithm = SigningAlgorithmType.RS512;
                         break;
                     }
                 default:

@@ -24,7 +24,7 @@ namespace Torritix.Client.Framework.Security
         public static RsaPssSigner Create()
         {
             // SHA256 is the default hash.
-            return Create(HashType.SHA256);
+            return Create(HashType.Sha256);
         }
 
         /// <summary>
@@ -54,19 +54,19 @@ namespace Torritix.Client.Framework.Security
             // Each hash maps to one algorithm, e.g. SHA512 gives RsaPssWithSha512.
             switch (_hashingAlgorithm)
             {
-                case HashType.SHA256:
+                case HashType.Sha256:
                     {
-                        _signingAlgorithm = SigningAlgorithmType.RsaPssWithSha256;
+                        _signingAlgorithm = SigningAlgorithmType.PS256;
                         break;
                     }
-                case HashType.SHA384:
+                case HashType.Sha384:
                     {
-                        _signingAlgorithm = SigningAlgorithmType.RsaPssWithSha384;
+                        _signingAlgorithm = SigningAlgorithmType.PS384;
                         break;
                     }
-                case HashType.SHA512:
+                case HashType.Sha512:
                     {
-                        _signingAlgorithm = SigningAlgorithmType.RsaPssWithSha512;
+                        _signingAlgorithm = SigningAlgorithmType.PS512;
                         break;
                     }
                 default:

@@ -98,7 +98,7 @@ public class SecureFileMetadata : IDisposable
         set
         {
             // Settable only while the value is None, so assigning None keeps it open.
-            if (_version != SecureFileVersion.None)
+            if (_version != SecureFileVersion.Unassigned)
             {
                 throw new InvalidOperationException("Version was already set");
             }

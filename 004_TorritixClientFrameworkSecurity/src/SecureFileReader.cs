@@ -76,7 +76,7 @@ public sealed class SecureFileReader : SecureFile, ISecureFileReader
 
             // This writes V1 into the caller's metadata. Because Version is write-once, it stays
             // V1.
-            if (_metadata.Version == SecureFileVersion.None)
+            if (_metadata.Version == SecureFileVersion.Unassigned)
             {
                 // 'None' is interpretted as V1 for ease-of-use
                 metadata.Version = SecureFileVersion.V1;

@@ -258,27 +258,27 @@ namespace Torritix.Client.Framework.Security
         {
             switch (signingAlgorithmType)
             {
-                case SigningAlgorithmType.RSASha256:
+                case SigningAlgorithmType.RS256:
                     this.HashType = HashType.Sha256;
                     this.RsaSignaturePadding = RSASignaturePadding.Pkcs1;
                     break;
-                case SigningAlgorithmType.RSASha384:
+                case SigningAlgorithmType.RS384:
                     this.HashType = HashType.Sha384;
                     this.RsaSignaturePadding = RSASignaturePadding.Pkcs1;
                     break;
-                case SigningAlgorithmType.RSASha512:
+                case SigningAlgorithmType.RS512:
                     this.HashType = HashType.Sha512;
                     this.RsaSignaturePadding = RSASignaturePadding.Pkcs1;
                     break;
-                case SigningAlgorithmType.RSASha256Pss:
+                case SigningAlgorithmType.PS256:
                     this.HashType = HashType.Sha256;
                     this.RsaSignaturePadding = RSASignaturePadding.Pss;
                     break;
-                case SigningAlgorithmType.RSASha384Pss:
+                case SigningAlgorithmType.PS384:
                     this.HashType = HashType.Sha384;
                     this.RsaSignaturePadding = RSASignaturePadding.Pss;
                     break;
-                case SigningAlgorithmType.RSASha512Pss:
+                case SigningAlgorithmType.PS512:
                     this.HashType = HashType.Sha512;
                     this.RsaSignaturePadding = RSASignaturePadding.Pss;
                     break;

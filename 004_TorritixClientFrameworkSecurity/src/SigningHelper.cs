@@ -70,7 +70,7 @@ public static class SigningHelper
             throw new ArgumentNullException(nameof(signingAlgorithmName));
         }
 
-        // Matching ignores case, e.g. "rsapsswithsha256" gives RsaPssWithSha256. Enum.TryParse
+        // Matching ignores case, e.g. "ps256" gives PS256. Enum.TryParse
         // also accepts numeric strings.
         if (!Enum.TryParse<SigningAlgorithmType>(signingAlgorithmName, true, out SigningAlgorithmType signingAlgorithmType))
         {

@@ -97,6 +97,16 @@ public class SslCertVerifier : BaseVerifier, ISslCertVerifier
     /// <returns> 0 if the certificate is valid, error number otherwise. </returns>
     public virtual int Verify(X509Certificate cert, System.Net.Security.SslPolicyErrors sslPolicyErrors, bool throwExceptions = false)
     {
+        return VerifyWithExtraStore(cert, null, sslPolicyErrors, throwExceptions);
+    }
+
+    /// <summary>
+    /// Verifies the SSL certificate as Verify does, with extraStore (may be null) as further
+    /// candidates for building the chain, such as the intermediates the server sent; they are
+    /// not trust anchors.
+    /// </summary>
+    protected virtual int VerifyWithExtraStore(X509Certificate cert, X509Certificate2Collection extraStore, System.Net.Security.SslPolicyErrors sslPolicyErrors, bool throwExceptions = false)
+    {
         try
         {
             // Inability to provide a server certificate may be due to a network issue.
@@ -125,6 +135,10 @@ public class SslCertVerifier : BaseVerifier, ISslCertVerifier
                     VerificationFlags = GetVerificationFlags()
                 }
             };
+            if (extraStore != null)
+            {
+                chain.ChainPolicy.ExtraStore.AddRange(extraStore);
+            }
             // A plain X509Certificate that is not an X509Certificate2 casts to null, and Build
             // then throws. The result is the generic failure code unless throwExceptions is true.
             if (!chain.Build(cert as X509Certificate2) &&
