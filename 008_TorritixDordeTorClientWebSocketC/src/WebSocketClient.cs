@@ -388,9 +388,7 @@ namespace Torritix.DordeTor.Client.WebSocketClient
 
             if (disposing)
             {
-                StopRetryTimer();
-                DisposeWebSocketClientResetEvent();
-                DisposeWssClientObjectAsync().Wait();
+                Disconnect();
             }
 
             _disposed = true;
