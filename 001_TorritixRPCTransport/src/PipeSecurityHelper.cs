@@ -94,7 +94,7 @@ namespace Torritix.RPC.Transport
 
                // The process id is read only after both checks succeed, so ConnectionInfo never
                // reports a peer that failed validation.
-               connectionInfo.ProcessId = ProcessHelper.GetPipeServerProcessID_PipeServer(originalServerStream, cancellationToken, TraceSource).ToString();
+               connectionInfo.ProcessId = ProcessHelper.GetPipeClientProcessID_PipeServer(originalServerStream, cancellationToken, TraceSource).ToString();
 
                fullDuplexPipeStream.FullDuplexStream = authenticatedStream;
                fullDuplexPipeStream.IsDuplex = true;
@@ -156,7 +156,7 @@ namespace Torritix.RPC.Transport
                // is weaker than configured. The null is still wrapped and returned.
                var authenticatedStream = CreateSecureClient(originalClientStream, cancellationToken, ref connectionInfo);
 
-               connectionInfo.ProcessId = ProcessHelper.GetPipeClientProcessID_PipeClient(originalClientStream, cancellationToken, TraceSource).ToString();
+               connectionInfo.ProcessId = ProcessHelper.GetPipeServerProcessID_PipeClient(originalClientStream, cancellationToken, TraceSource).ToString();
 
                fullDuplexPipeStream.FullDuplexStream = authenticatedStream;
                fullDuplexPipeStream.IsDuplex = true;

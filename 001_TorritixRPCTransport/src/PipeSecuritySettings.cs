@@ -78,8 +78,10 @@ namespace Torritix.RPC.Transport
       /// <returns> ICertificateProviderVerifier populated with basic thumbprint validation.</returns>
       public static IFileSigningVerifier CreateProcessVerifier_CertIgnore()
       {
-         // Only tampering is checked. An unsigned file can pass, because no signature or
-         // thumbprint is required.
+         // No thumbprint is required and CheckTamper relaxes every certificate-chain check of
+         // the verifier, but not a missing signature: the file must carry a signature that still
+         // matches it, so an unsigned file fails. WinVerifyTrust's own chain policy, which these
+         // options do not reach, still applies.
          var authenticodeVerifier = new PeAuthenticodeVerifier(
           VerifierOption.CheckTamper, false);
 
