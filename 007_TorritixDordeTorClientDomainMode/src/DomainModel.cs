@@ -349,7 +349,8 @@ namespace Torritix.DordeTor.Client.DomainModel
         AddOnMigrationFailed,
         TpmGetJwtRetryCount,
         TpmDebugUploadTimeStamp,
-        TpmReRegisterCount
+        TpmReRegisterCount,
+        SACurrentUserLocalAppSA
     }
 
     public enum EBiosCodeStatus
@@ -649,7 +650,8 @@ namespace Torritix.DordeTor.Client.DomainModel
         CUSTOMADDON,
         SATDREMEDIATION,
         VAREMEDIATION,
-        DPPAntiVirus
+        DPPAntiVirus,
+        AgentPeriodicSync
     }
     
     public enum EClientSource
@@ -730,7 +732,8 @@ namespace Torritix.DordeTor.Client.DomainModel
         FullSysInfoFiles,
         CustomLogFiles,
         DTP,
-        CoreServicesClient
+        CoreServicesClient,
+        CustomAddOns
     }
 
     public enum ETorritixConnect

@@ -181,5 +181,15 @@ public enum EFeaurePath
     /// <summary>
     /// The agent's data folder itself.
     /// </summary>
-    DORDETOR_DATA_PATH
+    DORDETOR_DATA_PATH,
+
+    /// <summary>
+    /// The local application data folder of the account the agent runs under.
+    /// </summary>
+    LocalAppData,
+
+    /// <summary>
+    /// The data folder, which holds the UWP app's folder.
+    /// </summary>
+    UWP
 }

@@ -14,5 +14,6 @@ public enum ENotificationStatus
     InValid,
     Failed,
     Disabled,
-    Success
+    Success,
+    Deleted
 }

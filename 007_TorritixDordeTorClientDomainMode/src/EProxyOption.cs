@@ -13,5 +13,10 @@ public enum EProxyOption
     /// <summary>
     /// Manual configuration of the proxy server details.
     /// </summary>
-    Manual
+    Manual,
+
+    /// <summary>
+    /// No proxy: the same as a direct connection.
+    /// </summary>
+    None = Direct
 }

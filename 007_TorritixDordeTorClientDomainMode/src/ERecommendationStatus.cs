@@ -23,5 +23,11 @@ public enum ERecommendationStatus
     /// <summary>
     /// Fetch recommended online page URL from eStore and display the page to the user
     /// </summary>
-    CA
+    CA,
+
+    /// <summary>
+    /// Alert states read by the add-on checks: 2 is an open case, 3 updates available.
+    /// </summary>
+    OpenCase = 2,
+    UpdatesAvailable = 3
 }

@@ -19,6 +19,7 @@ namespace Torritix.DordeTor.Client.DomainModel
 		Source = 10,
 		FullPackageInstalled = 11,
 		TempString = 12,
-		TempIV = 13
+		TempIV = 13,
+		LocalMachine64 = 14
 	}
 }

@@ -374,7 +374,8 @@ namespace Torritix.DordeTor.Client.DomainModel
     {
         NumberOfRetry,
         LastMethodExecuted,
-        Message
+        Message,
+        SpecificData
     }
 
     /// <summary>
@@ -463,6 +464,7 @@ namespace Torritix.DordeTor.Client.DomainModel
         TunePerformance,
         VirusAndMalware,
         BoostPerformance,
+        NotRan,
     }
 
     public enum ESystemChanges
@@ -686,6 +688,16 @@ namespace Torritix.DordeTor.Client.DomainModel
         /// Explicit 23 equals what the sequence would give after CASE_WARRANTY (22).
         /// </summary>
         TorritixSoftwareSupport =23,
+
+        /// <summary>
+        /// The names the elevated-account check denies. An unset status reads as ExpiredWarranty
+        /// (0), so EXPIRED, UNKNOWN and INVALID take the values of the first names for those
+        /// states; GLOBAL_NO_AUTH is a state of its own.
+        /// </summary>
+        EXPIRED = ExpiredWarranty,
+        UNKNOWN = UnknownWarranty,
+        INVALID = InvalidServiceTag,
+        GLOBAL_NO_AUTH = 24,
     }
     public enum EUploadType
     {
@@ -723,7 +735,8 @@ namespace Torritix.DordeTor.Client.DomainModel
     {
         Info,
         Error,
-        Warning
+        Warning,
+        Information = Info
     }
 
     /// <summary>
@@ -876,8 +889,10 @@ namespace Torritix.DordeTor.Client.DomainModel
     }
 
     /// <summary>
-    /// None is zero; the later names each list the log targets they cover.
+    /// None is zero; the later names each list the log targets they cover. The single targets
+    /// (DordeTor log, Event Log, WMI) are the flags the others combine.
     /// </summary>
+    [Flags]
     public enum LogOwners
     {
         None,
@@ -887,7 +902,10 @@ namespace Torritix.DordeTor.Client.DomainModel
         WmiLogOnly,
         WmiAndSaLogOnly,
         WmiAndEventLogOnly,
-        WmiEventAndSaLog
+        WmiEventAndSaLog,
+        DordeTor = SaLogOnly,
+        EventLog = EventLogOnly,
+        WMIState = WmiLogOnly
     }
 
     public enum PrimaryTriggerCondition

@@ -136,7 +136,12 @@ namespace Torritix.DordeTor.Client.DomainModel
                     targetDir = Path.Combine(programDataPath, "Downloads", "Notification", "Remediations");
                     break;
                 case EFeaurePath.DORDETOR_DATA_PATH:
+                case EFeaurePath.UWP:
                     targetDir = programDataPath;
+                    break;
+                case EFeaurePath.LocalAppData:
+                    // Not under the given root: callers may pass a null root with this value.
+                    targetDir = Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData);
                     break;
             }
 
@@ -229,6 +234,14 @@ namespace Torritix.DordeTor.Client.DomainModel
             // "C:\PD\SA" this gives "C:\PD\TechnicianToolkit\Logs". GetFullPath collapses the
             // "..", and a relative root resolves against the current directory.
             return Path.GetFullPath(System.IO.Path.Combine(programDataPath, @"..\TechnicianToolkit", "Logs"));
+        }
+
+        /// <summary>
+        /// Returns the full path of the running executable.
+        /// </summary>
+        public static string GetExecutableFilePath()
+        {
+            return Environment.ProcessPath;
         }
 
         /// <summary>

@@ -43,7 +43,7 @@ namespace Torritix.DordeTor.Client.Utilities
         /// </summary>
         /// <param name="fileName"></param>
         /// <returns>Data buffer</returns>
-        public static byte[] GetByteStream(string fileName)
+        public static byte[] GetByteStream(this string fileName)
         {
             if (string.IsNullOrEmpty(fileName))
                 throw new ArgumentNullException("fileName");

@@ -23,5 +23,8 @@ namespace Torritix.DordeTor.Client.DomainModel.ActiveDirectory
         RegistryKeyChangeEvent,
         RegistryTreeChangeEvent,
         RegistryValueChangeEvent,
+        Key = RegistryKeyChangeEvent,
+        Tree = RegistryTreeChangeEvent,
+        Value = RegistryValueChangeEvent,
     }
 }

@@ -4,6 +4,7 @@ using System.Text;
 using System.Collections.Generic;
 using System.Linq;
 using System.Diagnostics.CodeAnalysis;
+using DiffMatchPatch;
 
 using ILogger = Torritix.DordeTor.Client.Logger.ILogger;
 using LogManager = Torritix.DordeTor.Client.Logger.LogManager;
@@ -77,7 +78,7 @@ namespace Torritix.DordeTor.Client.Utilities.FullSysInfoFilePath
                 string patchContent = ReadContent(patchSysInfo);
                 string fullSysInfoContent = ReadContent(fullSysInfo);
 
-                List<Patch> patches = diff_match_patch.patch_fromText(patchContent);
+                List<Patch> patches = dmp.patch_fromText(patchContent);
                 object[] results = dmp.patch_apply(patches, fullSysInfoContent);
                 // Element 0 of the patch_apply result holds the patched text.
                 WriteContent(deltaFilePath, results[0] as string);
