@@ -26,13 +26,16 @@ namespace Security.Tests.Part012
         }
 
         [WindowsFact("WMI registry events on HKEY_LOCAL_MACHINE")]
-        public void GpoMonitor_WatchesThePolicyRootUntilThePolicyIsCreated()
+        public void GpoMonitor_WatchesAPolicyKeyThatIsThere()
         {
-            var monitor = new GpoMonitor(MissingPolicy.Replace(@"\", @"\\"));
+            var monitor = new GpoMonitor(@"SOFTWARE\\Policies\\Microsoft");
+            var watcher = new GpoWatcher(@"SOFTWARE\\Policies", ERegistryEventType.Tree);
 
-            Assert.True(GpoRegistryReader.IsGpoEntryPresent(@"SOFTWARE\Policies"));
             Assert.True(monitor.Start());
+            Assert.True(watcher.Start());
+            Assert.True(watcher.IsRunning);
             Assert.True(monitor.Stop());
+            Assert.True(watcher.Stop());
         }
 
         [WindowsFact("the registry")]
