@@ -107,6 +107,7 @@ namespace Torritix.TrustedDevice.Common
         public TaskWrapper(Task<TResult> task, Action<Exception> a)
         {
             this.TaskWithResult = task;
+            this.OnContinueTaskUnhandledException = a;
         }
 
         #endregion

@@ -51,7 +51,7 @@ namespace Torritix.TrustedDevice.Common.DataObjects
                 using (X509Certificate2 cert = X509CertificateLoader.LoadCertificate(certBytes))
                 {
                     RSA fromCert = cert.GetRSAPublicKey();
-                    using (RSACng key = new RSACng())
+                    using (RSA key = RSA.Create())
                     {
                         var keyParams = fromCert.ExportParameters(false);
                         key.ImportParameters(keyParams);

@@ -9,6 +9,10 @@ namespace Torritix.TrustedDevice.Common.DataObjects
         MD5,
         SHA1,
         SHA256,
-        SHA512
+        SHA512,
+        Sha256 = SHA256,
+        Sha384 = 5,
+        Sha512 = SHA512,
+        Blake2b512 = 6
     }
 }

@@ -18,6 +18,21 @@ namespace Torritix.TrustedDevice.Common.Enums
         Utility2InformationMsgEventId,
         IoAClearedEventId, // For plugin firewall and scanner.
         IoAPartialEventId, // For immediate firewall events via WinDLL.
-        IoAFullEventId // For plugin scanner events.
+        IoAFullEventId, // For plugin scanner events.
+        BVPass,
+        BVFailure,
+        BVWarning,
+        SSPass,
+        SSFail,
+        SSWarning,
+        ManageabilityEngineVerificationPass,
+        ManageabilityEngineVerificationFailure,
+        ManageabilityEngineVerificationWarning,
+        SecuredComponentVerificationPass,
+        SecuredComponentVerificationFail,
+        SecuredComponentVerificationWarning,
+        CommonVulnerabilitiesAndExposuresVuln,
+        CommonVulnerabilitiesAndExposuresSoc,
+        DataLogCorrupt
     }
 }

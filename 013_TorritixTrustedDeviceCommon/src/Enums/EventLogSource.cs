@@ -7,6 +7,7 @@ namespace Torritix.TrustedDevice.Common.Enums
     {
         Unknown = 0,
         BiosVerification,
-        BiosEventsAndIoA
+        BiosEventsAndIoA,
+        SecureEventLog
     }
 }

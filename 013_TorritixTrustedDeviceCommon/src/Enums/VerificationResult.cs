@@ -17,6 +17,8 @@ namespace Torritix.TrustedDevice.Common.Enums
         NetworkConnectionError = 13,
         DeviceUnsupported = 14,
         DeviceNotSubscribed = 15,
-        Success = 99
+        Success = 99,
+        // Not checked yet: below every result a check gives.
+        NotChecked = -1
     }
 }

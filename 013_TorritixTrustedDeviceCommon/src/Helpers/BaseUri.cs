@@ -14,7 +14,7 @@ namespace Torritix.TrustedDevice.Common.Helpers
     {
         private const string BiosBaseUriRegistryKeyName = "BaseUri";
         private const string BiosApiSelectorRegistryKeyName = "ApiSelector";
-        private static readonly string BiosBaseUriRegistryKeyPath = BiosAppConsts.ApplicationRegistryPath;
+        private static readonly string BiosBaseUriRegistryKeyPath = RegistryConstants.TrustedDevice;
 
         private const int DefaultBaseUriListIndex = 0;
         private const int DefaultApiSelector = 1;

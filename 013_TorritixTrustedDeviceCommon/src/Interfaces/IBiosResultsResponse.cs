@@ -1,4 +1,5 @@
 using Torritix.TrustedDevice.Common.DataObjects;
+using Torritix.TrustedDevice.Common.Model;
 
 namespace Torritix.TrustedDevice.Common.Interfaces
 {
@@ -9,7 +10,7 @@ namespace Torritix.TrustedDevice.Common.Interfaces
         /// Validate performs the check; IsValid and ValidatedVerificationResult report its outcome.
         /// </summary>
         bool IsValid { get; }
-        Payload Payload { get; set; }
+        BiosPayload Payload { get; set; }
         Signature Signature { get; set; }
         bool Validate();
         bool ValidatedVerificationResult { get; }

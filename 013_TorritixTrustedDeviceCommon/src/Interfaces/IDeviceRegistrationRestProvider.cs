@@ -1,5 +1,4 @@
 using System.Net;
-using Torritix.Client.Framework.Plugin.Communication;
 using Torritix.Client.Framework.Plugin.Communication.Interfaces;
 using Torritix.TrustedDevice.Common.DataObjects;
 

@@ -1,5 +1,4 @@
 using Torritix.Client.Framework.Common;
-using Torritix.Client.Framework.Security.Notification.Base;
 using Torritix.TrustedDevice.Common.Controller;
 using Torritix.TrustedDevice.Common.DataObjects;
 

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.IO;
-using Torritix.TrustedDevice.PathIntegrity.Enums;
 using System.Security.AccessControl;
 using Torritix.TrustedDevice.Common.Constants;
 
@@ -94,8 +93,9 @@ namespace Torritix.TrustedDevice.Common.Interfaces
         /// </summary>
         /// <param name="filePath">path to validate</param>
         /// <param name="noSymlinkCorrection">If true no change of symlink will be performed if bad symlink is encountered, default is false</param>
+        /// <param name="isDirectory">True when the path names a directory rather than a file.</param>
         /// <returns></returns>
-        bool ValidateCorrectPathIntegrity(string filePath, bool noSymlinkCorrection = false);
+        bool ValidateCorrectPathIntegrity(string filePath, bool noSymlinkCorrection = false, bool isDirectory = false);
 
         /// <summary>
         /// This is the installer-path counterpart of ValidateCorrectPathIntegrity. It has no

@@ -1,6 +1,6 @@
 using System;
 using Torritix.Client.Framework.Common;
-using Torritix.Client.Framework.Agent;
+using Torritix.Client.Framework.Interfaces;
 
 namespace Torritix.TrustedDevice.Common.Interfaces
 {

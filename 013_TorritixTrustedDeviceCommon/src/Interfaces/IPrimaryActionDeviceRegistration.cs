@@ -1,4 +1,3 @@
-using Torritix.Client.Framework.Plugin.DeviceManager.Interfaces;
 using Torritix.TrustedDevice.Common.DataObjects;
 using System.Threading;
 

@@ -17,5 +17,10 @@ namespace Torritix.TrustedDevice.Common.Interfaces
         IRegistryKey CreateKey(string subKey, RegistrySecurity accessControl = null, RegistryView view = RegistryView.Registry64);
 
         void DeleteKey(RegistryHive hive, string subKey, RegistryView view = RegistryView.Registry64);
+
+        /// <summary>
+        /// Deletes the key with all its subkeys; a missing key is no error.
+        /// </summary>
+        void DeleteKeyTree(RegistryHive hive, string subKey, RegistryView view = RegistryView.Registry64);
     }
 }

@@ -1,5 +1,4 @@
 using Torritix.Client.Framework.Security.Interfaces;
-using Torritix.Client.Framework.Plugin.DeviceManager.Interfaces;
 using System.Collections.Generic;
 using Torritix.Client.Framework.Common;
 

@@ -1,6 +1,7 @@
 using Torritix.Client.Framework.Common;
 using Torritix.TrustedDevice.Common.DataObjects;
 using Torritix.TrustedDevice.Common.Interfaces;
+using Torritix.TrustedDevice.Common.Enums;
 using System;
 using System.Diagnostics.Eventing.Reader;
 using System.Text.RegularExpressions;

@@ -1,0 +1,9 @@
+namespace Torritix.TrustedDevice.Common.DataObjects
+{
+    /// <summary>
+    /// The measurements posted to the server (IBiosServerPlugin.PostBiosResults).
+    /// </summary>
+    public class BiosResults
+    {
+    }
+}

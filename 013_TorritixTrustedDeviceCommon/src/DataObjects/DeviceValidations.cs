@@ -1,0 +1,9 @@
+namespace Torritix.TrustedDevice.Common.DataObjects
+{
+    /// <summary>
+    /// The validations of a device registration (IPrimaryActionDeviceRegistration).
+    /// </summary>
+    public class DeviceValidations
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Torritix.TrustedDevice.Common.DataObjects
+{
+    /// <summary>
+    /// A telemetry consumer's configuration (ITelemetryConsumerPlugin).
+    /// </summary>
+    public class TelemetryConfiguration
+    {
+    }
+}

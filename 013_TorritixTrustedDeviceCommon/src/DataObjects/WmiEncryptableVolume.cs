@@ -1,0 +1,9 @@
+namespace Torritix.TrustedDevice.Common.DataObjects
+{
+    /// <summary>
+    /// A Win32_EncryptableVolume read through WMI (IWmiEncryptableVolumeFactory).
+    /// </summary>
+    public class WmiEncryptableVolume
+    {
+    }
+}
