@@ -34,7 +34,7 @@ namespace Torritix.TrustedDevice.Common
             var sslServiceVerifier = new SslCertVerifier();
 
             // We just create AWS' private Trusted Root
-            SubjectPublicKeyInfoHashes shas = new SubjectPublicKeyInfoHashes();
+            SubjectPublicKeyInfoHashes shas = new SubjectPublicKeyInfoHashes(HashType.Sha256);
             shas.Add(_amazonTrustedRootSubjectPublicKeyInfoHashes);
 
             // Pinning is by key hash rather than by certificate, so a reissued root keeps matching
