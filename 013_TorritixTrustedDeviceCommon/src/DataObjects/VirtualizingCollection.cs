@@ -323,7 +323,6 @@ namespace Torritix.TrustedDevice.Common.DataObjects
             int loadedCount = 0;
             // FetchPage never returns null, so Populate always receives a list.
             PopulatePage(pageIndex, FetchPage(pageIndex, pageLength, out loadedCount));
-            Count = loadedCount;
         }
 
         /// <summary>
