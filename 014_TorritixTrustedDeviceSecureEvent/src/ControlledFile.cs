@@ -205,7 +205,8 @@ namespace Torritix.TrustedDevice.SecureEventLog
 
                         try
                         {
-                            if (DeviceIoControl(_fileStream.SafeFileHandle, code, inBuffer.Handle, (uint)nInSize, outBuffer2.Handle, (uint)nOutSize, out ret, IntPtr.Zero))
+                            if (DriverStandIn != null ? DriverStandIn(_fileStream.Name, code, inBuffer.Handle, (uint)nInSize, outBuffer2.Handle, (uint)nOutSize, out ret)
+                                : DeviceIoControl(_fileStream.SafeFileHandle, code, inBuffer.Handle, (uint)nInSize, outBuffer2.Handle, (uint)nOutSize, out ret, IntPtr.Zero))
                             {
                                 if (outObject != null)
                                 {
@@ -301,7 +302,6 @@ namespace Torritix.TrustedDevice.SecureEventLog
                     {
                         _fileStream.Dispose();
                         _fileStream = null;
-                        _manager?.Dispose();
                         _manager = null;
                     }
                 }

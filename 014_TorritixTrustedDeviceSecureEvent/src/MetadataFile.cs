@@ -234,7 +234,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
             {
                 try
                 {
-                    if (!pathIntegrityImplementation.ValidateCorrectPathIntegrity(_filename, enableIntegrityCheck: true))
+                    if (!pathIntegrityImplementation.ValidateCorrectPathIntegrity(_filename))
                     {
                         throw new SecureEventLogTamperException($"File {_filename} symlink/access control is not valid");
                     }
@@ -408,10 +408,9 @@ namespace Torritix.TrustedDevice.SecureEventLog
             var outputLength = 0u;
 
             if( null != inputBuffer ) {
-                var rng = new TorritixRandomNumberGenerator();
                 // A new random IV is drawn for every call, because an IV must never repeat under
                 // the same GCM key.
-                rng.GetBytes(encryptedInputBuffer.AsSpan(0, (int)_metadataKey.IvLength));
+                TorritixRandomNumberGenerator.GetBytes(encryptedInputBuffer.AsSpan(0, (int)_metadataKey.IvLength));
 
                 var iv = new byte[_metadataKey.IvLength];
                 Array.Copy(encryptedInputBuffer, 0, iv, 0, (int)_metadataKey.IvLength);

@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Security.Cryptography;
+using Torritix.TrustedDevice.Common;
 using Torritix.TrustedDevice.SecureEventLog.DriverInterface;
 using Torritix.TrustedDevice.SelCrypt.Cryptography;
 using Torritix.TrustedDevice.Sel.Common.DataElements;

@@ -36,7 +36,16 @@ namespace Torritix.TrustedDevice.SecureEventLog
         private void Write()
         {
             // Saving does nothing until a file has been opened, and nothing after Close.
-            if (_doc != null && !string.IsNullOrEmpty(_filename))
+            if (_doc != null && !string.IsNullOrEmpty(_filename) && !OperatingSystem.IsWindows())
+            {
+                // Off Windows there are no ACLs: the file is left to its owner alone.
+                using (FileStream unixStream = new(_filename, FileMode.Create, FileAccess.Write, FileShare.None))
+                {
+                    _doc.Save(unixStream);
+                }
+                File.SetUnixFileMode(_filename, UnixFileMode.UserRead | UnixFileMode.UserWrite);
+            }
+            else if (_doc != null && !string.IsNullOrEmpty(_filename))
             {
                 // The file is recreated on every save, so the whole document replaces the old
                 // contents.

@@ -1,5 +1,6 @@
 using System;
 using System.Security.Cryptography;
+using NativeMethods = Torritix.TrustedDevice.SecureEventLog.DriverInterface.CngKeyNative;
 
 namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
 {
@@ -181,7 +182,7 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
         public byte[] Encrypt(byte[] data, RSAEncryptionPadding padding)
         {
             byte[] encryptedData = null;
-            using (RSACng rsa = new RSACng())
+            using (RSA rsa = RSA.Create())
             {
                 // Encryption needs only the public half, so just the modulus and exponent are
                 // imported.
@@ -197,7 +198,7 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
         public byte[] Decrypt(byte[] data, RSAEncryptionPadding padding)
         {
             byte[] decryptedData = null;
-            using (RSACng rsa = new RSACng())
+            using (RSA rsa = RSA.Create())
             {
                 rsa.ImportParameters(this.RSAParameters);
                 decryptedData = rsa.Decrypt(data, padding);
@@ -216,7 +217,7 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
             {
                 throw new InvalidProgramException("Data length must be less than modulus length");
             }
-            using (RSACng rsa = new RSACng())
+            using (RSA rsa = RSA.Create())
             {
                 rsa.ImportParameters(this.RSAParameters);
                 signature = rsa.SignHash(hash, hashAlg, padding);
@@ -237,7 +238,7 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
                 throw new InvalidProgramException("Data length must be less than modulus length");
             }
 
-            using (RSACng rsa = new RSACng())
+            using (RSA rsa = RSA.Create())
             {
                 rsa.ImportParameters(this.GetPublic().RSAParameters);
                 verify = rsa.VerifyHash(hash, signature, hashAlg, padding);

@@ -61,9 +61,9 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
         /// </summary>
         /// <param name="data"></param>
         /// <returns></returns>
-        public static SetMetadataKey? FromBytes(byte[] data)
+        public static KeyExchange? FromBytes(byte[] data)
         {
-            SetMetadataKey l = new SetMetadataKey();
+            KeyExchange l = new KeyExchange();
 
             // Needs at least one byte past the 16-byte header, so a header with an empty key is
             // rejected.
@@ -72,13 +72,13 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
                 l.Algorithm = (DtdselAlgorithm)BitConverter.ToUInt32(data, algorithmOffset);
                 l.Mode = (DtdselMode)BitConverter.ToUInt32(data, modeOffset);
                 l.IvLength = BitConverter.ToUInt32(data, ivLengthOffset);
-                l.KeyLength = BitConverter.ToUInt32(data, keyLengthOffset);
+                uint keyLength = BitConverter.ToUInt32(data, keyLengthOffset);
                 // When the declared key length overruns the buffer, Key stays null and the method
                 // returns null.
-                if (data.Length >= (keyExchangeStructLength + l.KeyLength))
+                if (data.Length >= (keyExchangeStructLength + keyLength))
                 {
-                    l.Key = new byte[l.KeyLength];
-                    Array.Copy(data, keyExchangeStructLength, l.Key, 0, l.KeyLength);
+                    l.Key = new byte[keyLength];
+                    Array.Copy(data, keyExchangeStructLength, l.Key, 0, keyLength);
                 }
             }
 

@@ -1,5 +1,6 @@
 using System;
 using System.Security.Cryptography;
+using NativeMethods = Torritix.TrustedDevice.SecureEventLog.DriverInterface.CngKeyNative;
 
 namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
 {

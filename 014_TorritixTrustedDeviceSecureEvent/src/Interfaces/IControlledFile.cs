@@ -12,6 +12,7 @@ namespace Torritix.TrustedDevice.SecureEventLog.Interfaces
         void SetManager(ILogManager manager);
         void Open();
         void Open(string logName);
+        void Open(string logName, FileMode mode);
         void Open(string logName, FileMode mode, FileAccess access);
         /// <summary>
         /// Returns a driver result code rather than throwing for it.

@@ -1,4 +1,5 @@
 using System;
+using Torritix.TrustedDevice.Common.Interfaces;
 using Torritix.TrustedDevice.SelCrypt.Interfaces;
 using Torritix.TrustedDevice.SecureEventLog.DriverInterface;
 
