@@ -14,8 +14,9 @@ namespace Security.Tests.Part013
 {
     /// <summary>
     /// The command line and the server choice both read RegistryAccess.Factory, which each test here
-    /// sets; the tests of one class do not run in parallel.
+    /// sets; the tests of one class do not run in parallel, nor do they with 014's, which set it too.
     /// </summary>
+    [Collection(nameof(RegistryAccess))]
     public class CommandLineTests
     {
         private static int Parse(out IBiosAgentConfig config, out IImageCaptureConfig capture, params string[] args)
