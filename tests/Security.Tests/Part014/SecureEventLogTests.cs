@@ -33,6 +33,7 @@ namespace Security.Tests.Part014
     {
         private static readonly DtdselDriver Driver;
         private static readonly byte[] SigningKey;
+        private static readonly InMemoryRegistryKeyFactory Registry = new InMemoryRegistryKeyFactory();
         private readonly string _dir = Directory.CreateTempSubdirectory("sel").FullName;
         private readonly EventLogRecorder _eventLog = new EventLogRecorder();
         private readonly SecureEventLogPolicy _policy = new SecureEventLogPolicy();
@@ -40,6 +41,7 @@ namespace Security.Tests.Part014
 
         public SecureEventLogTests()
         {
+            RegistryAccess.Factory = Registry;
             _manager = NewManager();
         }
 
@@ -48,12 +50,10 @@ namespace Security.Tests.Part014
             Driver = new DtdselDriver();
             ControlledFile.DriverStandIn = Driver.DeviceIoControl;
             ControlledFile.DriverStandInReadFilter = Driver.FilterRead;
-            var registry = new InMemoryRegistryKeyFactory();
-            using (var service = registry.CreateKey(@"System\CurrentControlSet\Services\dtdsel"))
+            using (var service = Registry.CreateKey(@"System\CurrentControlSet\Services\dtdsel"))
             {
                 service.SetValue("PublicKey", Driver.PublicKey);
             }
-            RegistryAccess.Factory = registry;
             PathIntegrityImplementationObject.NativeInterop = OperatingSystem.IsWindows() ? null : new UnixFileNativeInterop();
             using var key = new RsaSigningKey(2048);
             key.Create();
