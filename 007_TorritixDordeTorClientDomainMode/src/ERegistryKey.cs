@@ -20,6 +20,7 @@ namespace Torritix.DordeTor.Client.DomainModel
 		FullPackageInstalled = 11,
 		TempString = 12,
 		TempIV = 13,
-		LocalMachine64 = 14
+		LocalMachine64 = 14,
+		MsiSelfHealStartStatus = 15
 	}
 }

@@ -296,10 +296,7 @@ namespace Torritix.DordeTor.Client.PipeCommunication
         {
             Task task = null;
             Logger.Info("Start of write while sending data to client.");
-            // Frame header: the payload length in decimal, zero-padded to four UTF-8 digits, e.g.
-            // 37 bytes gives "0037". The reader takes exactly four header bytes, so the header
-            // only frames payloads of 0 to 9999 bytes.
-            byte[] byteLengthInBytes = System.Text.Encoding.UTF8.GetBytes(bytes.Length.ToString().PadLeft(4, '0'));
+            byte[] byteLengthInBytes = FrameHeader(bytes);
             byte[] response = byteLengthInBytes.Concat(bytes).ToArray();
             Logger.Info($"ByteLength : {byteLengthInBytes}, IsClientConnected : {_serverPipeStream.IsConnected}");
             if (_serverPipeStream.IsConnected && _serverPipeStream.CanWrite)
@@ -310,6 +307,28 @@ namespace Torritix.DordeTor.Client.PipeCommunication
             }
             Logger.Info($"End of write while sending data to client, IsClientConnected : {_serverPipeStream.IsConnected}");
             return task;
+        }
+
+        /// <summary>
+        /// The frame header of a payload; clients write the same header.
+        /// </summary>
+        internal static byte[] FrameHeader(byte[] bytes)
+        {
+            // Frame header: the payload length in decimal, zero-padded to four UTF-8 digits, e.g.
+            // 37 bytes gives "0037". The reader takes exactly four header bytes, so the header
+            // only frames payloads of 0 to 9999 bytes.
+            byte[] byteLengthInBytes = System.Text.Encoding.UTF8.GetBytes(bytes.Length.ToString().PadLeft(4, '0'));
+            return byteLengthInBytes;
+        }
+
+        /// <summary>
+        /// The payload length a frame header gives.
+        /// </summary>
+        internal static int FrameLength(byte[] packetLength)
+        {
+            // A header that does not parse leaves dataLength at 0.
+            int.TryParse(System.Text.Encoding.UTF8.GetString(packetLength).TrimEnd('\0'), out int dataLength);
+            return dataLength;
         }
 
         /// <summary>
@@ -361,8 +380,7 @@ namespace Torritix.DordeTor.Client.PipeCommunication
                          return;
                      }
 
-                     // A header that does not parse leaves dataLength at 0.
-                     int.TryParse(System.Text.Encoding.UTF8.GetString(packetLength).TrimEnd('\0'), out int dataLength);
+                     int dataLength = FrameLength(packetLength);
 
                      byte[] data = new byte[dataLength];
 

@@ -90,8 +90,8 @@ namespace Torritix.DordeTor.Client.PipeCommunication
         public EReturnCode IsNamePipeServerIsSignedByTorritix(NamedPipeClientStream? pipeStream)
         {
             Logger.Debug("IsNamePipeServerIsSignedByTorritix is called");
-            // The server check starts from ValidateError, a different failure code from the client
-            // check.
+            // The server check starts from ValidateError, the same failure (ERROR) as the client
+            // check's start value.
             EReturnCode returnCode = EReturnCode.ValidateError;
 
             if(pipeStream == null)
