@@ -612,6 +612,7 @@ namespace Torritix.DordeTor.Client.DomainModel
         /// CRMService sits apart at 50.
         /// </summary>
         None = 0,
+        NONE = None,
         Controller = 1,
         CentralDataStore = 2,
         SoftwareDiagnostics = 5,
@@ -647,7 +648,8 @@ namespace Torritix.DordeTor.Client.DomainModel
         DordeTorRemediation=36,
         TpmHelper = 37,
         Shared =38,
-        CRMService=50
+        CRMService=50,
+        Sac = 51
     }
     public enum EServiceRequestType
     {

@@ -28,6 +28,21 @@ namespace Torritix.DordeTor.Client.Utilities
             return string.IsNullOrWhiteSpace(safePath) ? string.Empty : safePath;
         }
 
+        /// <summary>
+        /// False for a null or blank path, for one holding a character a path may not hold (on every
+        /// platform: control characters, quotes, wildcards and redirection), and for one that climbs
+        /// out of its folder through a ".." segment.
+        /// </summary>
+        public static bool IsValidFilePath(this string path)
+        {
+            if (string.IsNullOrWhiteSpace(path) || path.Any(c => char.IsControl(c) || "\"<>|?*".Contains(c)) || path.IndexOfAny(Path.GetInvalidPathChars()) >= 0)
+            {
+                return false;
+            }
+
+            return !path.Split('\\', '/').Any(segment => segment.Trim() == "..");
+        }
+
         public static SecureString ToSecureString(this string value)
         {
             var secureString = new SecureString();
