@@ -264,12 +264,6 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
                 return false;
             }
 
-            if (!File.Exists(requiredSacAgent.AgentName))
-            {
-                Logger.Error("Agent Path not found for: " + requestedPluginType.Name + ", Agent Path : " + requiredSacAgent.AgentName);
-                return false;
-            }
-
             string variableExePath = string.Empty;
             // Non-external agent names are taken relative to the directory of this assembly.
             if (!requiredSacAgent.IsExternalAgent)
@@ -279,6 +273,12 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
             else
             {
                 variableExePath = requiredSacAgent.AgentName;
+            }
+
+            if (!File.Exists(variableExePath))
+            {
+                Logger.Error("Agent Path not found for: " + requestedPluginType.Name + ", Agent Path : " + variableExePath);
+                return false;
             }
 
             // The file must pass the signature check before it is treated as running or is
