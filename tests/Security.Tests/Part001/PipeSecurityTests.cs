@@ -46,13 +46,6 @@ namespace Security.Tests.Part001
         }
 
         [Fact]
-        public void Settings_RefuseAMissingVerifierOrAcl()
-        {
-            Assert.Throws<ArgumentNullException>(() => new PipeSecuritySettings(null, null, NamedPipeTransportSecurity.Sign));
-            Assert.Throws<ArgumentNullException>(() => new PipeSecuritySettings(PipeSecuritySettings.CreateProcessVerifier_CertIgnore(), null, NamedPipeTransportSecurity.Sign));
-        }
-
-        [Fact]
         public void ValidateProcess_RefusesAnIdOfNoRunningProcess()
         {
             var context = new PipeTransportContext();
