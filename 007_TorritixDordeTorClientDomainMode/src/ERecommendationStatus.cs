@@ -26,8 +26,12 @@ public enum ERecommendationStatus
     CA,
 
     /// <summary>
-    /// Alert states read by the add-on checks: 2 is an open case, 3 updates available.
+    /// A support case is open for the alert.
     /// </summary>
-    OpenCase = 2,
-    UpdatesAvailable = 3
+    OpenCase,
+
+    /// <summary>
+    /// Updates are available for the alert.
+    /// </summary>
+    UpdatesAvailable
 }

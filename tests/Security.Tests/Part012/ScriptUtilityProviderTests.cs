@@ -174,7 +174,7 @@ namespace Security.Tests.Part012
         {
             var store = new FakeDataStore();
             store.Alerts.Add(new AlertDetails { CaseId = "C-1" });
-            store.Alerts[0].AlertRecommendations.RecommendationStatus = ERecommendationStatus.NO;
+            store.Alerts[0].AlertRecommendations.RecommendationStatus = ERecommendationStatus.DP;
 
             Assert.True(ScriptUtilityProvider.IsAlertDetailsPresentForCaseId("c-1", store));
             Assert.False(ScriptUtilityProvider.IsActionableHardwareFailureExists(store));
