@@ -436,7 +436,6 @@ namespace Torritix.DordeTor.Client.SecurityHelper
                     // The upper bound is exclusive, so the value is always a four-digit number
                     // from 1000 to 1999.
                     var randomValue = RandomNumberGenerator.GetInt32(1000,2000);
-                    Directory.CreateDirectory(Path.GetDirectoryName(publicKeyFile));
                     File.WriteAllText(privateKeyFile, IncludeRandomValueInEncryptionString(privateKey, randomValue));
                     File.WriteAllText(publicKeyFile, IncludeRandomValueInEncryptionString(publicKey, randomValue));
                 }

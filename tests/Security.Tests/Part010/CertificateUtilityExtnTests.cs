@@ -22,6 +22,7 @@ namespace Security.Tests.Part010
         [Fact]
         public void GenerateAsymmetricData_WritesAKeyPairThatWorksTogether()
         {
+            Directory.CreateDirectory(Path.Combine(_dir, "UWP"));
             Assert.True(_extn.GenerateAsymmetricData(_dir));
 
             string privateKey = File.ReadAllText(Path.Combine(_dir, "data.txt"));
