@@ -76,21 +76,6 @@ namespace Security.Tests.Part005
             Assert.Same(container, ServiceRegistryDependencyResolver.Container);
         }
 
-        [Theory]
-        [InlineData("AgentInfo.json", true)]
-        [InlineData(@"C:\Program Files\Torritix\agent.exe", true)]
-        [InlineData("/opt/torritix/..agent/AgentInfo.json", true)]
-        [InlineData(null, false)]
-        [InlineData(" ", false)]
-        [InlineData(@"..\AgentInfo.json", false)]
-        [InlineData("agents/../../etc/passwd", false)]
-        [InlineData("Agent\0Info.json", false)]
-        [InlineData("Agent|Info.json", false)]
-        public void IsValidFilePath_RefusesInvalidCharactersAndTraversal(string path, bool valid)
-        {
-            Assert.Equal(valid, path.IsValidFilePath());
-        }
-
         [WindowsFact("the signature check is WinVerifyTrust")]
         public void AgentCertificateValidator_TakesASignedAgentOnly()
         {

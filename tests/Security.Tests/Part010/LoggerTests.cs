@@ -3,6 +3,13 @@ using Xunit;
 
 namespace Security.Tests.Part010
 {
+    /// <summary>Tests that move the agent's log file (LogManager.LogFilePath) run alone.</summary>
+    [CollectionDefinition("Agent log", DisableParallelization = true)]
+    public class AgentLogCollection
+    {
+    }
+
+    [Collection("Agent log")]
     public class LoggerTests
     {
         [Fact]

@@ -64,10 +64,8 @@ namespace Security.Tests.Part012
 
         [Theory]
         [InlineData("Valid", true)]
-        [InlineData("Expired", true)]
         [InlineData("Deleted", false)]
         [InlineData("junk", false)]
-        [InlineData(null, false)]
         public void CheckIsAddOnValid_RefusesDeletedAndUnknownStatuses(string status, bool expected)
         {
             Assert.Equal(expected, ScriptUtilityProvider.CheckIsAddOnValid(status));

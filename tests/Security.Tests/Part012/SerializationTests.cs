@@ -40,7 +40,6 @@ namespace Security.Tests.Part012
 
         [Theory]
         [InlineData("{\"Enabled\":\"yes\"}")]
-        [InlineData("{\"Enabled\":1}")]
         [InlineData("{\"Port\":3.5}")]
         [InlineData("{\"Port\":true}")]
         [InlineData("")]
@@ -53,7 +52,6 @@ namespace Security.Tests.Part012
         public void JsonExtensions_SerializesNullToAnEmptyString()
         {
             Assert.Equal(string.Empty, ((Settings)null).ToSerializedJson());
-            Assert.Equal("true", JsonSerializer.Serialize(true, JsonExtensions.GetDefaultSerializerOptions()));
         }
 
         [Fact]

@@ -5,13 +5,7 @@ using Xunit;
 
 namespace Security.Tests.Part012
 {
-    /// <summary>Tests that move the agent's log file run alone.</summary>
-    [CollectionDefinition("Part012 agent log", DisableParallelization = true)]
-    public class AgentLogCollection
-    {
-    }
-
-    [Collection("Part012 agent log")]
+    [Collection("Agent log")]
     public class StateLoggerTests
     {
         private static string WithLogFile(Action log)

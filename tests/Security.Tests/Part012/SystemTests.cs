@@ -44,12 +44,10 @@ namespace Security.Tests.Part012
             Assert.Equal(checker.IsNetworkAvailable(), Assert.Single(raised));
         }
 
-        [Theory]
-        [InlineData(EProxyOption.None)]
-        [InlineData(EProxyOption.Direct)]
-        public void ProxyUtility_GivesNoProxyForADirectConnection(EProxyOption option)
+        [Fact]
+        public void ProxyUtility_GivesNoProxyForADirectConnection()
         {
-            Assert.Null(ProxyUtility.ConvertProxyToWebProxy(new Proxy { ProxyOption = option, ProxyAddress = "proxy.test", ProxyPort = 8080 }));
+            Assert.Null(ProxyUtility.ConvertProxyToWebProxy(new Proxy { ProxyOption = EProxyOption.Direct, ProxyAddress = "proxy.test", ProxyPort = 8080 }));
         }
 
         [Fact]

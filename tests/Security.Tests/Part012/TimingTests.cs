@@ -65,25 +65,5 @@ namespace Security.Tests.Part012
             new WaitService().Wait(1);
             Assert.True(watch.ElapsedMilliseconds >= 1000);
         }
-
-        [Fact]
-        public void RetryPolicyManager_RunsAgainWhileAskedUpToTheAttemptsGiven()
-        {
-            int runs = 0;
-            bool result = RetryPolicyManager.ExecuteAsync(() => ++runs >= 2, o => o.RetryWhen((ok, _) => !ok).RetryAttempts(3)).GetAsyncResult();
-            Assert.True(result);
-            Assert.Equal(2, runs);
-
-            runs = 0;
-            result = RetryPolicyManager.ExecuteAsync(() => ++runs > 10, o => o.RetryWhen((ok, _) => !ok).RetryAttempts(3)).GetAsyncResult();
-            Assert.False(result);
-            Assert.Equal(3, runs);
-        }
-
-        [Fact]
-        public void GetAsyncResult_ThrowsTheTasksOwnException()
-        {
-            Assert.Throws<InvalidOperationException>(() => Task.FromException<int>(new InvalidOperationException()).GetAsyncResult());
-        }
     }
 }

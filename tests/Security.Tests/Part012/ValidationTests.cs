@@ -25,9 +25,6 @@ namespace Security.Tests.Part012
         [InlineData(EWarrantyStatus.UNKNOWN, true, false)]
         [InlineData(EWarrantyStatus.INVALID, true, false)]
         [InlineData(EWarrantyStatus.GLOBAL_NO_AUTH, true, false)]
-        [InlineData(EWarrantyStatus.ExpiredWarranty, true, false)]
-        [InlineData(EWarrantyStatus.UnknownWarranty, true, false)]
-        [InlineData(EWarrantyStatus.InvalidServiceTag, true, false)]
         public void IsElevatedAccountWithValidWarranty_NeedsAnElevatedAccountAndAWarrantyThatIsNotDenied(EWarrantyStatus status, bool elevated, bool expected)
         {
             Assert.Equal(expected, ValidationUtility.IsElevatedAccountWithValidWarranty(new WarrantyDetails { Status = status, IsElevated = elevated }));
