@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 
 namespace Torritix.DordeTor.Client.DomainModel
 {
@@ -10,9 +9,5 @@ namespace Torritix.DordeTor.Client.DomainModel
     public class AddOnDetails
     {
         public string ID { get; set; }
-
-        public string Name { get; set; }
-
-        public Dictionary<string, string> Data { get; set; }
     }
 }

@@ -4,7 +4,7 @@ namespace Torritix.DordeTor.Client.DomainModel.Deployment
 {
     /// <summary>
     /// Deployment settings pushed by group policy (decrypted from the policy's registry key): the
-    /// settings the installer's MST status codes name.
+    /// proxy and the symmetric key that the installer's MST status codes name.
     /// </summary>
     [Serializable]
     public class MstDeploymentSettings
@@ -12,7 +12,5 @@ namespace Torritix.DordeTor.Client.DomainModel.Deployment
         public Proxy Proxy { get; set; }
 
         public string SymmetricKey { get; set; }
-
-        public string DeviceGroupName { get; set; }
     }
 }

@@ -189,7 +189,7 @@ namespace Security.Tests.Part012
             using var dir = new TempDir();
             string file = Path.Combine(dir.Path, "out.json");
 
-            Assert.True(ScriptUtilityProvider.WriteToJsonFile(file, new AddOnDetails { ID = "N1" }));
+            Assert.True(ScriptUtilityProvider.WriteToJsonFile(file, new { ID = "N1", Name = (string)null }));
             Assert.Equal("N1", JsonDocument.Parse(File.ReadAllText(file)).RootElement.GetProperty("ID").GetString());
             Assert.DoesNotContain("Name", File.ReadAllText(file));
             Assert.False(ScriptUtilityProvider.WriteToJsonFile(Path.Combine(dir.Path, "no", "out.json"), 1));
