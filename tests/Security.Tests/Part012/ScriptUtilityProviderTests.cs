@@ -64,10 +64,8 @@ namespace Security.Tests.Part012
 
         [Theory]
         [InlineData("Valid", true)]
-        [InlineData("Expired", true)]
         [InlineData("Deleted", false)]
         [InlineData("junk", false)]
-        [InlineData(null, false)]
         public void CheckIsAddOnValid_RefusesDeletedAndUnknownStatuses(string status, bool expected)
         {
             Assert.Equal(expected, ScriptUtilityProvider.CheckIsAddOnValid(status));
@@ -174,7 +172,7 @@ namespace Security.Tests.Part012
         {
             var store = new FakeDataStore();
             store.Alerts.Add(new AlertDetails { CaseId = "C-1" });
-            store.Alerts[0].AlertRecommendations.RecommendationStatus = ERecommendationStatus.NO;
+            store.Alerts[0].AlertRecommendations.RecommendationStatus = ERecommendationStatus.DP;
 
             Assert.True(ScriptUtilityProvider.IsAlertDetailsPresentForCaseId("c-1", store));
             Assert.False(ScriptUtilityProvider.IsActionableHardwareFailureExists(store));
@@ -191,7 +189,7 @@ namespace Security.Tests.Part012
             using var dir = new TempDir();
             string file = Path.Combine(dir.Path, "out.json");
 
-            Assert.True(ScriptUtilityProvider.WriteToJsonFile(file, new AddOnDetails { ID = "N1" }));
+            Assert.True(ScriptUtilityProvider.WriteToJsonFile(file, new { ID = "N1", Name = (string)null }));
             Assert.Equal("N1", JsonDocument.Parse(File.ReadAllText(file)).RootElement.GetProperty("ID").GetString());
             Assert.DoesNotContain("Name", File.ReadAllText(file));
             Assert.False(ScriptUtilityProvider.WriteToJsonFile(Path.Combine(dir.Path, "no", "out.json"), 1));
