@@ -32,7 +32,7 @@ namespace Security.Tests.Part013
             if (!EventLog.SourceExists(source)) EventLog.CreateEventSource(source, "Torritix Trusted Device");
             EventLog.WriteEntry(source, "BIOS verification failed with code 1.\r\n\r\nHashAlgorithm: SHA256", EventLogEntryType.Error, (int)EventId.BVFailure);
 
-            var result = EventLoggerHelper.GetWELData($"*[System/EventID={(int)EventId.BVFailure}]", null, new LogFactory().CreateLogger("test", typeof(WindowsTests)));
+            var result = EventLoggerHelper.GetWELData($"*[System/EventID={(int)EventId.BVFailure}]", null, new Log("test"));
 
             Assert.Equal("1", result.ReturnCode);
             Assert.Contains("HashAlgorithm: SHA256", result.Description);
