@@ -90,61 +90,26 @@ namespace Torritix.TrustedDevice.SelCrypt
         /// </summary>
         public void DeleteSelQueueFileStore(string queueName) => DeleteData(queueName);
 
-        public void SaveDataList(string id, List<byte[]> data) => _storage.WriteList(id, data?.ConvertAll(Protect));
+        // The secure event log keeps single values only: nothing here stores lists, queues or stacks.
+        public void SaveDataList(string id, List<byte[]> data) => throw new NotSupportedException();
 
-        public List<byte[]> RetrieveDataList(string id) => _storage.ReadList(id).ConvertAll(Unprotect);
+        public List<byte[]> RetrieveDataList(string id) => throw new NotSupportedException();
 
-        public void AppendData(string id, byte[] data) => Update(id, list => list.Add(data));
+        public void AppendData(string id, byte[] data) => throw new NotSupportedException();
 
-        public void PrependData(string id, byte[] data) => Update(id, list => list.Insert(0, data));
+        public void PrependData(string id, byte[] data) => throw new NotSupportedException();
 
-        public void EnqueueData(string id, byte[] data) => AppendData(id, data);
+        public void EnqueueData(string id, byte[] data) => throw new NotSupportedException();
 
-        public byte[] DequeueData(string id) => Take(id, 0);
+        public byte[] DequeueData(string id) => throw new NotSupportedException();
 
-        public void PushData(string id, byte[] data) => AppendData(id, data);
+        public void PushData(string id, byte[] data) => throw new NotSupportedException();
 
-        public byte[] PopData(string id) => Take(id, -1);
+        public byte[] PopData(string id) => throw new NotSupportedException();
 
-        public byte[] FirstData(string id) => ListOrEmpty(id).FirstOrDefault();
+        public byte[] FirstData(string id) => throw new NotSupportedException();
 
-        public byte[] LastData(string id) => ListOrEmpty(id).LastOrDefault();
-
-        private List<byte[]> ListOrEmpty(string id)
-        {
-            try
-            {
-                return RetrieveDataList(id);
-            }
-            catch (KeyNotFoundException)
-            {
-                return new List<byte[]>();
-            }
-        }
-
-        private void Update(string id, Action<List<byte[]>> change)
-        {
-            var list = ListOrEmpty(id);
-            change(list);
-            SaveDataList(id, list);
-        }
-
-        /// <summary>
-        /// Removes and returns the first (index 0) or last (-1) value; null when the list is empty.
-        /// </summary>
-        private byte[] Take(string id, int index)
-        {
-            var list = ListOrEmpty(id);
-            if (list.Count == 0)
-            {
-                return null;
-            }
-            index = index < 0 ? list.Count - 1 : index;
-            var data = list[index];
-            list.RemoveAt(index);
-            SaveDataList(id, list);
-            return data;
-        }
+        public byte[] LastData(string id) => throw new NotSupportedException();
 
         private byte[] Protect(byte[] data)
         {
