@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Linq;
 using System.Security.AccessControl;
 using Torritix.Client.Framework.Security;
 using Torritix.Client.Framework.Security.Interfaces;
@@ -18,52 +17,25 @@ namespace Torritix.TrustedDevice.Common.PathIntegrityControl
     {
         private readonly ILogHelper _log;
         private readonly INativeInterop _nativeInterop;
-        private readonly string _torritixRoot;
 
-        public PathIntegrityImplementation(ILogHelper logHelper, string torritixRoot = null, INativeInterop nativeInterop = null)
+        public PathIntegrityImplementation(ILogHelper logHelper, INativeInterop nativeInterop = null)
         {
             _log = logHelper;
             _nativeInterop = nativeInterop;
-            _torritixRoot = torritixRoot ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "Torritix");
         }
 
-        public List<string> TopLevelPathList { get; private set; } = new List<string>();
+        // Members that nothing in this code calls are not supported.
+        public List<string> TopLevelPathList => throw new NotSupportedException();
 
-        /// <summary>
-        /// The entries directly under the Torritix folder.
-        /// </summary>
-        public void BuildTopLevelPathList()
-        {
-            TopLevelPathList = Directory.Exists(_torritixRoot) ? Directory.GetFileSystemEntries(_torritixRoot).ToList() : new List<string>();
-        }
+        public void BuildTopLevelPathList() => throw new NotSupportedException();
 
-        public bool EnsureTorritixRootExists()
-        {
-            try
-            {
-                InsurePathObjectExists(_torritixRoot, isDirectory: true);
-                return true;
-            }
-            catch (Exception ex)
-            {
-                _log?.LogException($"Could not create {_torritixRoot}", ex);
-                return false;
-            }
-        }
+        public bool EnsureTorritixRootExists() => throw new NotSupportedException();
 
-        public bool PathExists(string path) => File.Exists(path) || Directory.Exists(path);
+        public bool PathExists(string path) => throw new NotSupportedException();
 
-        public DirectorySecurity GetDirectorySecurity(string path)
-        {
-            var directory = new DirectoryInfo(path);
-            return directory.Exists ? directory.GetAccessControl() : throw new DirectoryNotFoundException(path);
-        }
+        public DirectorySecurity GetDirectorySecurity(string path) => throw new NotSupportedException();
 
-        public FileSecurity GetFileSecurity(string path)
-        {
-            var file = new FileInfo(path);
-            return file.Exists ? file.GetAccessControl() : throw new FileNotFoundException(path);
-        }
+        public FileSecurity GetFileSecurity(string path) => throw new NotSupportedException();
 
         public DirectoryInfo CreateDirectoryWithDesiredAcls(string path)
         {
@@ -112,10 +84,7 @@ namespace Torritix.TrustedDevice.Common.PathIntegrityControl
             return false;
         }
 
-        public bool ValidateCorrectInstallerPathIntegrity(string filePath)
-        {
-            return CheckRedirection(filePath) == PathRedirectionReturn.PathIsNormal;
-        }
+        public bool ValidateCorrectInstallerPathIntegrity(string filePath) => throw new NotSupportedException();
 
         /// <summary>
         /// Not supported: which entries belong in the Torritix folder is the product's list, which
@@ -147,7 +116,7 @@ namespace Torritix.TrustedDevice.Common.PathIntegrityControl
             }
         }
 
-        public string GetDirectoryName(string path) => Path.GetDirectoryName(path);
+        public string GetDirectoryName(string path) => throw new NotSupportedException();
 
         public string GetPathDirectoryName(string path)
         {
@@ -172,14 +141,7 @@ namespace Torritix.TrustedDevice.Common.PathIntegrityControl
             return CheckRedirection(path) == PathRedirectionReturn.PathIsNormal;
         }
 
-        public bool ReapplyAclsToExistingDirectory(string path)
-        {
-            if (!Directory.Exists(path))
-            {
-                return false;
-            }
-            return !OperatingSystem.IsWindows() || TrySetAcls(() => new FileSystemAcls().SetRestrictedAclsForDirectory(path), path);
-        }
+        public bool ReapplyAclsToExistingDirectory(string path) => throw new NotSupportedException();
 
         /// <summary>
         /// Not supported: the list of service folders is the product's, which this code does not hold.

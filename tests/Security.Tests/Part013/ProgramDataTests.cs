@@ -40,7 +40,7 @@ namespace Security.Tests.Part013
             var registry = new InMemoryRegistryKeyFactory();
             registry.CreateKey(@"Software\Torritix\TrustedDevice\EventQueuesSSR\BIOSEventsSSR").Dispose();
             var storage = DispatchProxy.Create<ISecureStorage, StorageCalls>();
-            var service = new ProgramDataCleanseService(new LogHelper(), new PathIntegrityImplementation(null, root, FileCalls), storage, registry, root);
+            var service = new ProgramDataCleanseService(new LogHelper(), new PathIntegrityImplementation(null, FileCalls), storage, registry, root);
 
             service.RunIfNeeded();
 
@@ -68,7 +68,7 @@ namespace Security.Tests.Part013
             string legacyKey = Path.Combine(root, "trusteddevice", "ioadatassr.xml");
             Directory.CreateDirectory(Path.GetDirectoryName(legacyKey));
             File.CreateSymbolicLink(legacyKey, outside);
-            var service = new ProgramDataCleanseService(null, new PathIntegrityImplementation(null, root, FileCalls),
+            var service = new ProgramDataCleanseService(null, new PathIntegrityImplementation(null, FileCalls),
                 DispatchProxy.Create<ISecureStorage, StorageCalls>(), new InMemoryRegistryKeyFactory(), root);
 
             service.RunIfNeeded();
@@ -81,7 +81,7 @@ namespace Security.Tests.Part013
         public void PathIntegrity_RefusesRedirectedPaths()
         {
             string root = Directory.CreateTempSubdirectory().FullName;
-            var integrity = new PathIntegrityImplementation(null, root, FileCalls);
+            var integrity = new PathIntegrityImplementation(null, FileCalls);
             string dir = Path.Combine(root, "a", "b");
             Assert.Equal(dir, integrity.CreateDirectoryWithDesiredAcls(dir).FullName);
             Assert.True(integrity.ValidatePathBeforeWrite(Path.Combine(dir, "new.json")));
