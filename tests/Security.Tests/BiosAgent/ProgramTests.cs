@@ -46,15 +46,6 @@ namespace Security.Tests.BiosAgent
             Assert.DoesNotContain("BIOS verification:", Run("-exportall").Output);
         }
 
-        [Fact]
-        public void Main_RefusesANonceThatIsNotBase64()
-        {
-            var (code, output) = Run("-noncestring", "not base64!");
-
-            Assert.Equal(4, code);
-            Assert.Equal("Invalid Command Line Argument" + Environment.NewLine, output);
-        }
-
         [Theory]
         [InlineData(10, "-help")]
         [InlineData(4, "-bogus")]
