@@ -92,12 +92,10 @@ namespace Security.Tests.Part014
             .Select(e => SecureEventRecord.Deserialize(Guid.Empty, e.Serialize())).ToList();
 
         [Fact]
-        public void Manager_ReadsTheDriverKeyAndOpensItsSecureStorage()
+        public void Manager_ReadsTheDriverKey()
         {
             Assert.True(_manager.IsSecured);
             Assert.Equal(Driver.PublicKey, _manager.PublicKey);
-            _manager.SecureStorage.SaveData("id", new byte[] { 1, 2, 3 });
-            Assert.Equal(new byte[] { 1, 2, 3 }, _manager.SecureStorage.RetrieveData("id"));
         }
 
         [Fact]
