@@ -43,18 +43,7 @@ namespace Torritix.TrustedDevice.Common.Helpers
             return value is T typed ? typed : throw new RegistryValueTypeException($"{_key.Name}\\{valueName} is {value.GetType().Name}, not {typeof(T).Name}");
         }
 
-        public void SetValue<T>(string valueName, T value)
-        {
-            switch (value)
-            {
-                case long number:
-                    _key.SetValue(valueName, number, RegistryValueKind.QWord);
-                    break;
-                default:
-                    _key.SetValue(valueName, value);
-                    break;
-            }
-        }
+        public void SetValue<T>(string valueName, T value) => _key.SetValue(valueName, value);
 
         public IEnumerable<Tuple<string, object>> EnumValues()
         {
