@@ -26,12 +26,8 @@ public enum ERecommendationStatus
     CA,
 
     /// <summary>
-    /// A support case is open for the alert.
+    /// Alert states read by the add-on checks: 2 is an open case, 3 updates available.
     /// </summary>
-    OpenCase,
-
-    /// <summary>
-    /// Updates are available for the alert.
-    /// </summary>
-    UpdatesAvailable
+    OpenCase = 2,
+    UpdatesAvailable = 3
 }

@@ -172,7 +172,7 @@ namespace Security.Tests.Part012
         {
             var store = new FakeDataStore();
             store.Alerts.Add(new AlertDetails { CaseId = "C-1" });
-            store.Alerts[0].AlertRecommendations.RecommendationStatus = ERecommendationStatus.DP;
+            store.Alerts[0].AlertRecommendations.RecommendationStatus = ERecommendationStatus.NO;
 
             Assert.True(ScriptUtilityProvider.IsAlertDetailsPresentForCaseId("c-1", store));
             Assert.False(ScriptUtilityProvider.IsActionableHardwareFailureExists(store));
