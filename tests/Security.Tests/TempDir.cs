@@ -1,9 +1,9 @@
-namespace Security.Tests.Part012
+namespace Security.Tests
 {
     /// <summary>A fresh folder under the temp path, removed on dispose.</summary>
     internal sealed class TempDir : IDisposable
     {
-        public string Path { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "p012-" + Guid.NewGuid().ToString("N"));
+        public string Path { get; } = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "sec-" + Guid.NewGuid().ToString("N"));
 
         public TempDir() => Directory.CreateDirectory(Path);
 
