@@ -47,9 +47,8 @@ namespace Torritix.Client.Framework.Security.Interfaces
             | AllowRevoked | AllowUnknownCert | AllowUnknownCertificateAuthority,
 
         /// <summary>
-        /// Every Allow* option.
+        /// Every check applies: no Allow* (or Ignore*) bit is set.
         /// </summary>
-        All = CheckTamper | AllowOffline | AllowNoSignatures | AllowNoRevocationCheckUnknownCertificateAuthority
-            | AllowNoCertificate | AllowNameMismatch,
+        All = None,
     }
 }

@@ -81,11 +81,16 @@ namespace Security.Tests.Part010
             store.Add(_trusted);
         }
 
-        public X509Certificate2 Issue(string commonName, byte serial = 1, string sanDnsName = null)
+        public X509Certificate2 Certificate => _root;
+
+        public X509Certificate2 Issue(string commonName, byte serial = 1, string sanDnsName = null, bool crlPoint = true)
         {
             using var key = ECDsa.Create();
             var request = new CertificateRequest("CN=" + commonName, key, HashAlgorithmName.SHA256);
-            request.CertificateExtensions.Add(CertificateRevocationListBuilder.BuildCrlDistributionPointExtension(new[] { _crlServer.Url + "root.crl" }));
+            if (crlPoint)
+            {
+                request.CertificateExtensions.Add(CertificateRevocationListBuilder.BuildCrlDistributionPointExtension(new[] { _crlServer.Url + "root.crl" }));
+            }
             if (sanDnsName != null)
             {
                 var san = new SubjectAlternativeNameBuilder();

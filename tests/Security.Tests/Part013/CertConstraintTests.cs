@@ -2,12 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.ComponentModel.DataAnnotations;
 using System.Linq;
+using System.Net.Security;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
 using Torritix.Client.Framework.Security;
 using Torritix.Client.Framework.Security.Interfaces;
 using Torritix.TrustedDevice.Common;
 using Torritix.TrustedDevice.Common.CertConstraints;
+using Torritix.TrustedDevice.Common.CertVerifiers;
 using Torritix.TrustedDevice.Common.Constants;
 using Torritix.TrustedDevice.Common.Interfaces;
 using Xunit;
@@ -98,6 +100,36 @@ namespace Security.Tests.Part013
             Assert.Equal(ServerCommunicationConstants.GetHashCodeDeviceRegistrationPolicy(new Policy()), ServerCommunicationConstants.GetHashCodeDeviceRegistrationPolicy(new Policy()));
             Assert.False(ServerCommunicationConstants.EquivalentDeviceRegistrationPolicy(new Policy(), new Policy { BaseUri = 0 }));
             Assert.False(ServerCommunicationConstants.EquivalentNetworkRetryPolicy(new Policy(), new Policy { SoftFailureRetryCount = 4 }));
+        }
+    }
+
+    public class ProxyAwareSslCertVerifierTests : IClassFixture<Security.Tests.Part010.TrustedTestRoot>
+    {
+        private readonly Security.Tests.Part010.TrustedTestRoot _root;
+
+        public ProxyAwareSslCertVerifierTests(Security.Tests.Part010.TrustedTestRoot root)
+        {
+            _root = root;
+        }
+
+        [Security.Tests.Part010.UnixFact]
+        public void Verify_ChecksAsSslCertVerifier_AndFailsOnUnknownRevocationOnlyUnderAPinnedRoot()
+        {
+            using var strangerKey = ECDsa.Create();
+            var strangerRequest = new CertificateRequest("CN=stranger root", strangerKey, HashAlgorithmName.SHA256);
+            strangerRequest.CertificateExtensions.Add(new X509BasicConstraintsExtension(true, false, 0, true));
+            var stranger = strangerRequest.CreateSelfSigned(DateTimeOffset.Now.AddDays(-1), DateTimeOffset.Now.AddDays(1));
+            using var leafKey = ECDsa.Create();
+            var strangersLeaf = new CertificateRequest("CN=api.devicesecurity.example", leafKey, HashAlgorithmName.SHA256)
+                .Create(stranger, DateTimeOffset.Now.AddHours(-1), DateTimeOffset.Now.AddHours(1), new byte[] { 1 });
+            var unpinned = new ProxyAwareSslCertVerifier(new Certs());
+            var pinned = new ProxyAwareSslCertVerifier(new Certs(new[] { _root.Certificate }));
+            var noCrlPoint = _root.Issue("api.devicesecurity.example", crlPoint: false);
+
+            Assert.Equal(unchecked((int)0x800B010A), unpinned.Verify(strangersLeaf, SslPolicyErrors.None));
+            Assert.Equal(766, unpinned.Verify(null, SslPolicyErrors.RemoteCertificateNotAvailable));
+            Assert.Equal(0, unpinned.Verify(noCrlPoint, SslPolicyErrors.None));
+            Assert.Contains(pinned.Verify(noCrlPoint, SslPolicyErrors.None), new[] { unchecked((int)0x80092012), unchecked((int)0x80092013) });
         }
     }
 }

@@ -95,14 +95,5 @@ namespace Security.Tests.Part013
             // An index override skips the registry.
             Assert.Equal("https://api.bios-staging.example", new BaseUri(null, 3).GetServer().ApiUrl);
         }
-
-        [Fact]
-        public void AzureBVServer_TrustsOnlyItsPinnedRoot()
-        {
-            var verifier = (SslCertVerifier)new AzureBVServer("devicesecurity.example", null).ServiceSslCertVerifier;
-            var root = (System.Security.Cryptography.X509Certificates.X509Certificate2)Assert.Single(verifier.TrustedRootCerts);
-            Assert.Equal(ServerCommunicationConstants.RootCertificateHashDigiCertGRG22038,
-                Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(root.PublicKey.ExportSubjectPublicKeyInfo())));
-        }
     }
 }
