@@ -57,9 +57,16 @@ namespace Torritix.TrustedDevice.Common.PathIntegrityControl
             return stream;
         }
 
+        /// <summary>
+        /// Null when the path is redirected; an existing file is truncated.
+        /// </summary>
         public Stream OpenFileForWriteWithDesiredAcls(string path)
         {
-            return File.Exists(path) ? new FileStream(path, FileMode.Open, FileAccess.Write, FileShare.Read) : CreateFileWithDesiredAcls(path);
+            if (!ValidatePathBeforeWrite(path))
+            {
+                return null;
+            }
+            return File.Exists(path) ? new FileStream(path, FileMode.Truncate, FileAccess.Write, FileShare.Read) : CreateFileWithDesiredAcls(path);
         }
 
         /// <summary>

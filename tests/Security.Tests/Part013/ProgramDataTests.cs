@@ -105,15 +105,23 @@ namespace Security.Tests.Part013
             var registry = new InMemoryRegistryKeyFactory();
             string pluginId = Guid.NewGuid().ToString();
             var writer = new WriteJsonBlobResult(registry, new LogHelper(), new PathIntegrityImplementationObject());
+            using var folder = new TempDir();
             try
             {
-                writer.WriteJsonResult("bios", "{ \"result\": 0 }", pluginId);
+                writer.WriteJsonResult("bios", "{ \"result\": 10, \"detail\": \"first\" }", pluginId);
                 writer.WriteJsonResult("bios", "{ \"result\": 1 }", pluginId);
 
                 Assert.Equal("{ \"result\": 1 }", File.ReadAllText(writer.JsonResultFilePath));
                 using var key = registry.OpenKey(RegistryHive.LocalMachine, @"Software\Torritix\TrustedDevice\Results");
                 Assert.Equal("{\"result\":1}", key.QueryValue<string>(pluginId + ".json"));
                 Assert.Throws<ArgumentNullException>(() => writer.WriteJsonResult("bios", "", pluginId));
+
+                // A symbolic link at the result path is not written through.
+                File.Delete(writer.JsonResultFilePath);
+                string target = folder.File("target.json", "target");
+                File.CreateSymbolicLink(writer.JsonResultFilePath, target);
+                writer.WriteJsonResult("bios", "{ \"result\": 2 }", pluginId);
+                Assert.Equal("target", File.ReadAllText(target));
             }
             finally
             {
