@@ -337,9 +337,9 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             {
                 foreach (var extension in certificate.Extensions)
                 {
-                    // The extension is matched by its friendly name, which may be localized on
-                    // some systems.
-                    if (extension != null && extension.Oid != null && extension.Oid.FriendlyName != null && extension.Oid.FriendlyName.Equals("CRL Distribution Points", StringComparison.InvariantCultureIgnoreCase))
+                    // The extension is matched by its OID (2.5.29.31), which, unlike its friendly
+                    // name, is the same on every system.
+                    if (extension != null && extension.Oid != null && extension.Oid.Value == "2.5.29.31")
                     {
                         IsCDPExtension = true;
                         break;

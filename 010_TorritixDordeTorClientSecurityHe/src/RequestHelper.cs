@@ -14,12 +14,12 @@ namespace Torritix.DordeTor.Client.SecurityHelper
         #region Private members
 
         /// <summary>
-        /// The HttpClient and its SSL options are static and shared by every instance. The handler
-        /// captures SslOptions only once, when it is first built.
+        /// The HttpClient, its SSL options and the subject list its callback reads are static and
+        /// shared by every instance. The handler captures SslOptions only once, when it is first built.
         /// </summary>
         private static HttpClient HttpClient { get; set; }
         private static SslClientAuthenticationOptions SslOptions { get; set; }
-        private readonly List<string> _requiredCertificateSubjectList = new();
+        private static readonly List<string> _requiredCertificateSubjectList = new();
         private static readonly ILogger logger = LogManager.GetLogger(typeof(RequestHelper));
 
         #endregion
@@ -39,7 +39,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             {
                 SslOptions ??= new SslClientAuthenticationOptions();
                 // The handler is removed before it is added, so it is never registered twice. The
-                // callback reads this instance's subject list.
+                // callback reads the shared subject list.
                 SslOptions.RemoteCertificateValidationCallback -= OnCertificateValidation;
                 SslOptions.RemoteCertificateValidationCallback += OnCertificateValidation;
                 HttpClient ??= new HttpClient(new SocketsHttpHandler()

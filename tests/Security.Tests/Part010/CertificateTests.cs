@@ -61,6 +61,23 @@ namespace Security.Tests.Part010
             Assert.False(_utility.ValidateUrlCertificate(_root.Issue("api.torritix.com"), SslPolicyErrors.RemoteCertificateNameMismatch));
         }
 
+        [UnixFact]
+        public void ValidateUrlCertificate_SkipsRevocationOnlyWhenAskedAndTheCertificateNamesACrlPoint()
+        {
+            var silentCrlPoint = _root.Issue("api.torritix.com", crlUrl: $"http://localhost:{Part008.LoopbackWebSocketServer.FreePort()}/root.crl");
+            Assert.False(_utility.ValidateUrlCertificate(silentCrlPoint, SslPolicyErrors.None));
+            CertificateUtility.CanSkipRevocationCheck = true;
+            try
+            {
+                Assert.True(_utility.ValidateUrlCertificate(silentCrlPoint, SslPolicyErrors.None));
+                Assert.False(_utility.ValidateUrlCertificate(_root.Issue("api.torritix.com", crlUrl: null), SslPolicyErrors.None));
+            }
+            finally
+            {
+                CertificateUtility.CanSkipRevocationCheck = false;
+            }
+        }
+
         [Fact]
         public void ValidateCnName_MatchesTheDnsNamesOfTheSubjectAlternativeName()
         {

@@ -39,16 +39,21 @@ namespace Security.Tests.Part010
             Assert.Equal(privateKey, File.ReadAllText(Path.Combine(_dir, "data.txt")));
         }
 
-        [Fact]
+        [UnixFact]
         public void ValidateUrl_ProbesAUrlForAn200_AndTakesHttpsOnly()
         {
             using var server = new LoopbackHttpServer(request => (request.Url.AbsolutePath == "/ok" ? 200 : 404, Array.Empty<byte>()));
+            using var root = new TrustedTestRoot();
+            using var https = new LoopbackHttpsServer(root.Issue("localhost", sanDnsName: "localhost"));
             var probe = new RequestHelper();
 
             Assert.True(probe.CreateValidateWebRequest(server.Url + "ok"));
             Assert.False(probe.CreateValidateWebRequest(server.Url + "missing"));
             Assert.False(_extn.ValidateUrl(server.Url + "ok"));
             Assert.False(_extn.ValidateUrl(server.Url.Replace("http:", "https:") + "ok"));
+            // Each probe opens a new connection, checked against its own URL's host.
+            Assert.True(_extn.ValidateUrl(https.Url));
+            Assert.True(_extn.ValidateUrl(https.Url));
         }
 
         [Fact]

@@ -1,4 +1,5 @@
 using System.Net;
+using System.Net.Security;
 using System.Net.Sockets;
 using System.Security.Cryptography;
 using System.Security.Cryptography.X509Certificates;
@@ -47,6 +48,54 @@ namespace Security.Tests.Part010
     }
 
     /// <summary>
+    /// An HTTPS server on a free loopback port that answers every request with 200 and closes the
+    /// connection, so each request opens a new one.
+    /// </summary>
+    public sealed class LoopbackHttpsServer : IDisposable
+    {
+        private readonly TcpListener _listener = new(IPAddress.Loopback, 0);
+
+        public string Url { get; }
+
+        public LoopbackHttpsServer(X509Certificate2 certificate)
+        {
+            _listener.Start();
+            Url = $"https://localhost:{((IPEndPoint)_listener.LocalEndpoint).Port}/";
+            _ = Task.Run(async () =>
+            {
+                while (true)
+                {
+                    TcpClient client;
+                    try
+                    {
+                        client = await _listener.AcceptTcpClientAsync();
+                    }
+                    catch (Exception)
+                    {
+                        return; // The listener was stopped.
+                    }
+                    try
+                    {
+                        using (client)
+                        using (var tls = new SslStream(client.GetStream()))
+                        {
+                            await tls.AuthenticateAsServerAsync(certificate);
+                            await tls.ReadAsync(new byte[4096]);
+                            await tls.WriteAsync("HTTP/1.1 200 OK\r\nContent-Length: 0\r\nConnection: close\r\n\r\n"u8.ToArray());
+                        }
+                    }
+                    catch (Exception)
+                    {
+                        // The client refused the certificate or went away.
+                    }
+                }
+            });
+        }
+
+        public void Dispose() => _listener.Stop();
+    }
+
+    /// <summary>
     /// A root CA made for the tests that the current user trusts while they run (CurrentUser\Root,
     /// removed again on Dispose), its CRL served on a loopback port, so the chain and revocation
     /// checks pass for the certificates it issues, except for serial <see cref="RevokedSerial"/>.
@@ -83,13 +132,17 @@ namespace Security.Tests.Part010
 
         public X509Certificate2 Certificate => _root;
 
-        public X509Certificate2 Issue(string commonName, byte serial = 1, string sanDnsName = null, bool crlPoint = true)
+        /// <summary>
+        /// A certificate with its private key; its CRL point is crlUrl (null for none), resolved
+        /// against the root's CRL server.
+        /// </summary>
+        public X509Certificate2 Issue(string commonName, byte serial = 1, string sanDnsName = null, string crlUrl = "root.crl")
         {
             using var key = ECDsa.Create();
             var request = new CertificateRequest("CN=" + commonName, key, HashAlgorithmName.SHA256);
-            if (crlPoint)
+            if (crlUrl != null)
             {
-                request.CertificateExtensions.Add(CertificateRevocationListBuilder.BuildCrlDistributionPointExtension(new[] { _crlServer.Url + "root.crl" }));
+                request.CertificateExtensions.Add(CertificateRevocationListBuilder.BuildCrlDistributionPointExtension(new[] { new Uri(new Uri(_crlServer.Url), crlUrl).ToString() }));
             }
             if (sanDnsName != null)
             {
@@ -97,7 +150,8 @@ namespace Security.Tests.Part010
                 san.AddDnsName(sanDnsName);
                 request.CertificateExtensions.Add(san.Build());
             }
-            return request.Create(_root, DateTimeOffset.Now.AddHours(-1), DateTimeOffset.Now.AddHours(1), new[] { serial });
+            using var certificate = request.Create(_root, DateTimeOffset.Now.AddHours(-1), DateTimeOffset.Now.AddHours(1), new[] { serial });
+            return certificate.CopyWithPrivateKey(key);
         }
 
         public static X509Certificate2 SelfSigned(string commonName)

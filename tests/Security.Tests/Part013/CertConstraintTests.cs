@@ -124,7 +124,7 @@ namespace Security.Tests.Part013
                 .Create(stranger, DateTimeOffset.Now.AddHours(-1), DateTimeOffset.Now.AddHours(1), new byte[] { 1 });
             var unpinned = new ProxyAwareSslCertVerifier(new Certs());
             var pinned = new ProxyAwareSslCertVerifier(new Certs(new[] { _root.Certificate }));
-            var noCrlPoint = _root.Issue("api.devicesecurity.example", crlPoint: false);
+            var noCrlPoint = _root.Issue("api.devicesecurity.example", crlUrl: null);
 
             Assert.Equal(unchecked((int)0x800B010A), unpinned.Verify(strangersLeaf, SslPolicyErrors.None));
             Assert.Equal(766, unpinned.Verify(null, SslPolicyErrors.RemoteCertificateNotAvailable));
