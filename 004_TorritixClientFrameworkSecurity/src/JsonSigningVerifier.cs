@@ -1,3 +1,4 @@
+using Microsoft.Win32.SafeHandles;
 using System.Diagnostics.CodeAnalysis;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
@@ -114,9 +115,9 @@ public class JsonSigningVerifier : BaseVerifier, IJsonSigningVerifier
             {
                 fileLock.Lock();
             }
-            // The file is read through the lock's handle rather than its path, and decoded as
-            // UTF-8 before parsing.
-            using var streamReader = new StreamReader(new FileStream(fileLock.FileHandle, FileAccess.Read), Encoding.UTF8);
+            // The file is read through the lock's handle rather than its path, without taking the
+            // handle over, and decoded as UTF-8 before parsing.
+            using var streamReader = new StreamReader(new FileStream(new SafeFileHandle(fileLock.FileHandle.DangerousGetHandle(), ownsHandle: false), FileAccess.Read), Encoding.UTF8);
             var contents = streamReader.ReadToEnd();
             return Verify(contents, out validatedText, throwExceptions);
         }

@@ -14,7 +14,7 @@ namespace Torritix.TrustedDevice.Common
         #region Data Members
 
         /// <summary>
-        /// Set only through OnContinueTaskUnhandledException; the constructor does not assign it.
+        /// Assigned by the constructor, and through OnContinueTaskUnhandledException.
         /// </summary>
         Action<Exception> onContinueTaskUnhandledException;
 

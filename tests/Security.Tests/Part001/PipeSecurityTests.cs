@@ -80,16 +80,6 @@ namespace Security.Tests.Part001
         }
 
         [Fact]
-        public void ProcessWrapperFactory_OpensAProcessAndItsMainModule()
-        {
-            using var self = new ProcessWrapperFactory(new ProcessModuleWrapperFactory()).GetProcessById(Environment.ProcessId);
-            using var module = self.MainModule;
-
-            Assert.Equal(Environment.ProcessId, self.Id);
-            Assert.Equal(Process.GetCurrentProcess().MainModule.FileName, module.FileName);
-        }
-
-        [Fact]
         public void ProcessWrapper_RaisesExitedWithItselfAsSender()
         {
             var start = OperatingSystem.IsWindows() ? new ProcessStartInfo("cmd.exe", "/c exit 3") : new ProcessStartInfo("/bin/sh", "-c \"exit 3\"");

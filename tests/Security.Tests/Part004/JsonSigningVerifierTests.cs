@@ -39,7 +39,9 @@ namespace Security.Tests.Part004
             using (var fileLock = new FileLock(path))
             {
                 Assert.Equal(0, Verifier().Verify(fileLock, out string validated));
-                Assert.True(fileLock.Locked);
+                Assert.Equal(Text, validated);
+                // The lock's handle stays open: a second verify reads through it again.
+                Assert.Equal(0, Verifier().Verify(fileLock, out validated));
                 Assert.Equal(Text, validated);
             }
             File.Delete(path);
