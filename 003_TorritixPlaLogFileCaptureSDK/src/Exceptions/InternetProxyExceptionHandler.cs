@@ -20,14 +20,15 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Exceptions
         /// <param name="exception"></param>
         internal static void CheckForAndThrowProxySettingsException(ProxySettings proxySettings, Exception exception)
         {
-            if (exception.GetBaseException().GetType() == typeof(HttpRequestException))
+            var httpException = exception.GetType() == typeof(HttpRequestException) ? exception : exception.GetBaseException();
+            if (httpException.GetType() == typeof(HttpRequestException))
             {
                 if ((exception.InnerException != null) && (exception.InnerException.GetBaseException().GetType() == typeof(WebException) ||
                     exception.InnerException.GetBaseException().GetType() == typeof(SocketException)))
                 {
                     // The cast assumes the inner base is a WebException; a SocketException base
                     // would fail this cast.
-                    var webException = (WebException)exception.GetBaseException().InnerException;
+                    var webException = (WebException)httpException.InnerException;
                     if ((webException.Status == WebExceptionStatus.ConnectFailure) || (webException.Status == WebExceptionStatus.NameResolutionFailure))
                     {
                         // Connect and name failures count as proxy errors only when a proxy is

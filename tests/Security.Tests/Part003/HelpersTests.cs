@@ -149,6 +149,7 @@ namespace Security.Tests.Part003
         {
             var proxyFailure = new AggregateException(new HttpRequestException("send failed", new System.Net.WebException("proxy", System.Net.WebExceptionStatus.ProxyNameResolutionFailure)));
             Assert.Throws<ProxySettingException>(() => InternetProxyExceptionHandler.CheckForAndThrowProxySettingsException(new ProxySettings(), proxyFailure));
+            Assert.Throws<ProxySettingException>(() => InternetProxyExceptionHandler.CheckForAndThrowProxySettingsException(new ProxySettings(), proxyFailure.InnerException));
 
             var failure = new AggregateException(new HttpRequestException("Service Unavailable"));
 
