@@ -157,66 +157,70 @@ public static class PathHelper
 
         IPathCheckOptions pco = new PathCheckOptions(options);
             
-        // When the character check is ignored, every later check is skipped too and the path
-        // returns SUCCESS. Each later check sits inside this block.
+        // Each check below is controlled by its own option, so ignoring one check does not skip
+        // the others.
         if (!pco.Contains(PathCheckOption.IgnoreInvalidCharacterCheck))
         {
-            // With the quotation check ignored, invalid characters are not checked either, because
-            // both checks share this single test.
-            if (!pco.Contains(PathCheckOption.IgnorePathContainsQuotationCheck))
-            {
-                // These are wildcard and redirection characters that GetInvalidPathChars does not
-                // report on current .NET.
-                const string quoteCheck = @"[<>|?*]";
+            // These are wildcard and redirection characters that GetInvalidPathChars does not
+            // report on current .NET.
+            const string quoteCheck = @"[<>|?*]";
 
-                //Check for invalid path characters and quotation and return validation error if found
-                char[] invalidChars = Path.GetInvalidPathChars();
-                if (path.IndexOfAny(invalidChars) != -1 || Regex.IsMatch(path, quoteCheck) || path.Contains("\""))
+            //Check for invalid path characters and return validation error if found
+            char[] invalidChars = Path.GetInvalidPathChars();
+            if (path.IndexOfAny(invalidChars) != -1 || Regex.IsMatch(path, quoteCheck))
+            {
+                return PathCheckErrorCodes.ERROR_PATH_CONTAINS_INVALID_CHARACTER;
+            }
+        }
+
+        if (!pco.Contains(PathCheckOption.IgnorePathContainsQuotationCheck))
+        {
+            //Check for quotation and return validation error if found
+            if (path.Contains("\""))
+            {
+                return PathCheckErrorCodes.ERROR_PATH_CONTAINS_INVALID_CHARACTER;
+            }
+        }
+
+        if (!pco.Contains(PathCheckOption.IgnoreIsAbsoluteCheck))
+        {
+            //Check if the path is rooted and return error if it is not
+            if (!Path.IsPathRooted(path))
+            {
+                return PathCheckErrorCodes.ERROR_PATH_IS_NOT_ROOTED;
+            }
+        }
+
+        if (!pco.Contains(PathCheckOption.IgnoreIsNotCanonicalCheck))
+        {
+            //Check if the path is normalized/canonical and return error if it is not
+            if (Path.GetFullPath(path) != path)
+            {
+                return PathCheckErrorCodes.ERROR_PATH_IS_RELATIVE;
+            }
+        }
+
+        // For files, only the existence check applies. For directories, the existence check is
+        // controlled by IgnoreIsDirectoryCheck, not IgnorePathDoesNotExistCheck.
+        if (isFile)
+        {
+            if (!pco.Contains(PathCheckOption.IgnorePathDoesNotExistCheck))
+            {
+                //Check if the provided file exists and return error if it does not
+                if (!File.Exists(path)) 
                 {
-                    return PathCheckErrorCodes.ERROR_PATH_CONTAINS_INVALID_CHARACTER;
+                    return PathCheckErrorCodes.ERROR_FILE_DOES_NOT_EXIST;
                 }
             }
-
-            if (!pco.Contains(PathCheckOption.IgnoreIsAbsoluteCheck))
+        }
+        else
+        {
+            if (!pco.Contains(PathCheckOption.IgnoreIsDirectoryCheck))
             {
-                //Check if the path is rooted and return error if it is not
-                if (!Path.IsPathRooted(path))
+                //Check if the provided directory exists and return error if it does not
+                if (!Directory.Exists(path))
                 {
-                    return PathCheckErrorCodes.ERROR_PATH_IS_NOT_ROOTED;
-                }
-            }
-
-            if (!pco.Contains(PathCheckOption.IgnoreIsNotCanonicalCheck))
-            {
-                //Check if the path is normalized/canonical and return error if it is not
-                if (Path.GetFullPath(path) != path)
-                {
-                    return PathCheckErrorCodes.ERROR_PATH_IS_RELATIVE;
-                }
-            }
-
-            // For files, only the existence check applies. For directories, the existence check is
-            // controlled by IgnoreIsDirectoryCheck, not IgnorePathDoesNotExistCheck.
-            if (isFile)
-            {
-                if (!pco.Contains(PathCheckOption.IgnorePathDoesNotExistCheck))
-                {
-                    //Check if the provided file exists and return error if it does not
-                    if (!File.Exists(path)) 
-                    {
-                        return PathCheckErrorCodes.ERROR_FILE_DOES_NOT_EXIST;
-                    }
-                }
-            }
-            else
-            {
-                if (!pco.Contains(PathCheckOption.IgnoreIsDirectoryCheck))
-                {
-                    //Check if the provided directory exists and return error if it does not
-                    if (!Directory.Exists(path))
-                    {
-                        return PathCheckErrorCodes.ERROR_DIRECTORY_DOES_NOT_EXIST;
-                    }
+                    return PathCheckErrorCodes.ERROR_DIRECTORY_DOES_NOT_EXIST;
                 }
             }
         }

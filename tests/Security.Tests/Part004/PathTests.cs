@@ -42,6 +42,8 @@ namespace Security.Tests.Part004
             Assert.Equal(PathCheckErrorCodes.ERROR_FILE_DOES_NOT_EXIST, PathHelper.ValidateFilePath(Path.Combine(dir, Guid.NewGuid().ToString())));
             Assert.Equal(PathCheckErrorCodes.ERROR_DIRECTORY_DOES_NOT_EXIST, PathHelper.ValidateDirectoryPath(Path.Combine(dir, Guid.NewGuid().ToString())));
             Assert.Equal(PathCheckErrorCodes.SUCCESS, PathHelper.ValidateFilePath("relative.txt", PathCheckOption.IgnoreIsAbsoluteCheck | PathCheckOption.IgnoreIsNotCanonicalCheck | PathCheckOption.IgnorePathDoesNotExistCheck));
+            Assert.Equal(PathCheckErrorCodes.ERROR_PATH_IS_NOT_ROOTED, PathHelper.ValidateFilePath("relative.txt", PathCheckOption.IgnoreInvalidCharacterCheck));
+            Assert.Equal(PathCheckErrorCodes.ERROR_PATH_CONTAINS_INVALID_CHARACTER, PathHelper.ValidateFilePath(Path.Combine(dir, "a|b"), PathCheckOption.IgnorePathContainsQuotationCheck));
             Assert.Throws<InvalidEnumArgumentException>(() => PathHelper.ValidateFilePath(dir, (PathCheckOption)0x100));
             Assert.Throws<ArgumentException>(() => new FileLock("relative.txt", PathCheckOption.None));
         }
