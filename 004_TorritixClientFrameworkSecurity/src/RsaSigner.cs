@@ -71,7 +71,10 @@ namespace Torritix.Client.Framework.Security
             // exception kept as the inner exception.
             try
             {
-                return HandleSigning(rsa, bytesToSign);
+                using (rsa)
+                {
+                    return HandleSigning(rsa, bytesToSign);
+                }
             }
             catch (Exception ex)
             {
@@ -135,7 +138,10 @@ namespace Torritix.Client.Framework.Security
                     throw new ArgumentException("Invalid RSA crypto service provider provided when verifying signed payload", nameof(signingCert));
                 }
 
-                return HandleVerifying(rsa, bytesToVerify, signatureBytes);
+                using (rsa)
+                {
+                    return HandleVerifying(rsa, bytesToVerify, signatureBytes);
+                }
             }
             catch (Exception ex)
             {
