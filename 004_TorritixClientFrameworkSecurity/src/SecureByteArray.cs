@@ -183,7 +183,9 @@ public class SecureByteArray : IDisposable, ISerializable, IXmlSerializable
 
    public override int GetHashCode()
    {
-      return base.GetHashCode();
+      return EncryptedData == null
+         ? Scope.GetHashCode()
+         : unchecked((EncryptedData.Length * 397) ^ Scope.GetHashCode());
    }
 
    public override bool Equals(object obj)
@@ -199,7 +201,10 @@ public class SecureByteArray : IDisposable, ISerializable, IXmlSerializable
       }
 
       //Compare cypher data
-      if (EncryptedData.SequenceEqual(test.EncryptedData) && Scope.Equals(test.Scope))
+      if ((EncryptedData == null
+              ? test.EncryptedData == null
+              : test.EncryptedData != null && EncryptedData.SequenceEqual(test.EncryptedData)) &&
+          Scope.Equals(test.Scope))
       {
          if (Entropy != null && test.Entropy != null)
          {
@@ -306,6 +311,9 @@ public class SecureByteArray : IDisposable, ISerializable, IXmlSerializable
             EncryptedData = cryBytes;
          }
       }
+
+      readerSub.Close();
+      reader.Read();
    }
 
    public virtual void WriteXml(XmlWriter writer)
