@@ -1,3 +1,4 @@
+using System.Linq;
 using System.Security.Cryptography.X509Certificates;
 using Torritix.Client.Framework.Security.Interfaces;
 
@@ -142,7 +143,8 @@ public class SslCertVerifier : BaseVerifier, ISslCertVerifier
             // A plain X509Certificate that is not an X509Certificate2 casts to null, and Build
             // then throws. The result is the generic failure code unless throwExceptions is true.
             if (!chain.Build(cert as X509Certificate2) &&
-                !Options.Contains(VerifierOption.AllowUnknownCertificateAuthority))
+                !(Options.Contains(VerifierOption.AllowUnknownCertificateAuthority) &&
+                  chain.ChainStatus.All(s => (s.Status & ~(X509ChainStatusFlags.UntrustedRoot | X509ChainStatusFlags.PartialChain)) == 0)))
             {
                 int result = VerifyCertChain(chain);
                 if (result != Constants.E_SUCCESS)

@@ -30,6 +30,7 @@ namespace Security.Tests.Part004
             var other = TestCerts.SelfSigned("other");
 
             Assert.Equal(CertExpired, new SslCertVerifier { TrustedRootCerts = new Certs { expired } }.Verify(expired, SslPolicyErrors.None));
+            Assert.Equal(CertExpired, new SslCertVerifier(VerifierOption.AllowUnknownCertificateAuthority).Verify(expired, SslPolicyErrors.None));
             Assert.Equal(UntrustedRoot, new SslCertVerifier().Verify(Server, SslPolicyErrors.None));
             Assert.Equal(UntrustedRoot, new SslCertVerifier { TrustedRootCerts = new SubjectPublicKeyInfoHashes(HashType.Sha256) { other } }.Verify(Server, SslPolicyErrors.None));
             var wrongLeaf = new SslCertVerifier { TrustedRootCerts = new Certs { Server }, Constraints = new LeafCertConstraints(new ThumbprintHashes { other }) };
