@@ -6,8 +6,8 @@ namespace Torritix.DordeTor.Client.DomainModel
     using Torritix.DordeTor.Client.DomainModel.Notification;
 
     /// <summary>
-    /// Value-type members such as ID, Priority and Action are never null. WhenWritingNull therefore
-    /// never omits them, and they are always written.
+    /// Value-type members such as ID, Priority and Action are never null. They are marked Never,
+    /// so they are always written.
     /// </summary>
     [Serializable]
     public class CardDetails : ActionResult
@@ -15,10 +15,10 @@ namespace Torritix.DordeTor.Client.DomainModel
         /// <summary>
         /// Gets or sets id
         /// </summary>
-        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        [JsonIgnore(Condition = JsonIgnoreCondition.Never)]
         public long ID { get; set; }
 
-        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        [JsonIgnore(Condition = JsonIgnoreCondition.Never)]
         public long QueueId { get; set; }
 
         /// <summary>
@@ -44,19 +44,19 @@ namespace Torritix.DordeTor.Client.DomainModel
         /// <summary>
         /// Gets or sets priority
         /// </summary>
-        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        [JsonIgnore(Condition = JsonIgnoreCondition.Never)]
         public int Priority { get; set; }
 
         /// <summary>
         /// Gets or sets action
         /// </summary>
-        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        [JsonIgnore(Condition = JsonIgnoreCondition.Never)]
         public EActionTaken Action { get; set; }
 
         /// <summary>
         /// Gets or sets last modified time
         /// </summary>
-        [JsonIgnore(Condition = JsonIgnoreCondition.WhenWritingNull)]
+        [JsonIgnore(Condition = JsonIgnoreCondition.Never)]
         public long LastModifiedTime { get; set; }
 
         /// <summary>
