@@ -1,6 +1,7 @@
 using Torritix.DordeTor.Client.Logger;
 using Torritix.DordeTor.Client.SecurityHelper;
 using System;
+using System.IO;
 using System.Net.WebSockets;
 using System.Runtime.Versioning;
 using System.Text;
@@ -27,6 +28,7 @@ namespace Torritix.DordeTor.Client.WebSocketClient
         /// </summary>
         private readonly ILogger Logger = LogManager.GetLogger(typeof(WebSocketClient));
         private bool _disposed;
+        private int connectInProgress;
         /// <summary>
         /// Shared receive buffer of 8 MiB (8 * 1024 * 1024 bytes). It also sets the send limit, so
         /// an outgoing UTF-8 message can be at most 8388608 bytes.
@@ -186,6 +188,10 @@ namespace Torritix.DordeTor.Client.WebSocketClient
 
         private async Task ConnectToServer()
         {
+            if (Interlocked.CompareExchange(ref connectInProgress, 1, 0) != 0)
+            {
+                return;
+            }
             try
             {
                 // An existing socket that is not open cannot be reused by ClientWebSocket, so it
@@ -236,6 +242,10 @@ namespace Torritix.DordeTor.Client.WebSocketClient
             {
                 Logger.Error("Error occurred while connecting to websocket server : " + ex.Message);
             }
+            finally
+            {
+                Interlocked.Exchange(ref connectInProgress, 0);
+            }
         }
 
         private bool ValidateServerCertificate(object sender, System.Security.Cryptography.X509Certificates.X509Certificate? certificate, System.Security.Cryptography.X509Certificates.X509Chain? chain, System.Net.Security.SslPolicyErrors sslPolicyErrors)
@@ -260,18 +270,25 @@ namespace Torritix.DordeTor.Client.WebSocketClient
         {
             // The loop keeps going while the socket is open, including after a receive error. So a
             // persistent fault on an open socket repeats the receive attempt.
+            using var messageStream = new MemoryStream();
             while (WssClient.State == WebSocketState.Open)
             {
                 try
                 {
-                    // A message larger than the buffer arrives in several parts. Each part is
-                    // reported as its own message, because EndOfMessage is not checked.
+                    // A message can arrive in several parts. The parts are collected until
+                    // EndOfMessage and then reported as one message.
                     var result = await WssClient.ReceiveAsync(new ArraySegment<byte>(buffer), CancellationToken.None);
                     switch (result.MessageType)
                     {
                         case WebSocketMessageType.Text:
                             {
-                                var receivedMessage = Encoding.UTF8.GetString(buffer, 0, result.Count);
+                                messageStream.Write(buffer, 0, result.Count);
+                                if (!result.EndOfMessage)
+                                {
+                                    break;
+                                }
+                                var receivedMessage = Encoding.UTF8.GetString(messageStream.GetBuffer(), 0, (int)messageStream.Length);
+                                messageStream.SetLength(0);
                                 Logger.Debug(receivedMessage);
                                 OnServerMessageReceived?.Invoke(this, receivedMessage);
                                 break;
@@ -336,8 +353,8 @@ namespace Torritix.DordeTor.Client.WebSocketClient
             }
 
             Logger.Info("Re-trying websocket client connection after failure.");
-            // Runs on a thread-pool thread. If an attempt takes longer than the interval, ticks
-            // can overlap and connect at the same time.
+            // Runs on a thread-pool thread. If an attempt takes longer than the interval, a later
+            // tick's call returns at once while that attempt is still running.
             ConnectToServer().Wait(DEFAULT_ASYNC_TIMEOUT);
             if (WssClient != null && WssClient.State == WebSocketState.Open)
             {
@@ -352,9 +369,16 @@ namespace Torritix.DordeTor.Client.WebSocketClient
             {
                 return;
             }
-            // Throws if the socket is not open or already closing. Callers catch the error, but
-            // then Dispose and null are skipped.
-            await WssClient.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
+            // Close fails if the socket is not open or already closing. The error is logged and
+            // the socket is still disposed and cleared.
+            try
+            {
+                await WssClient.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
+            }
+            catch (Exception ex)
+            {
+                Logger.Error("Error occurred while closing socket client. Details: " + ex.Message);
+            }
             WssClient.Dispose();
             WssClient = null;
         }

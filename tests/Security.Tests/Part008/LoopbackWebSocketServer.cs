@@ -11,8 +11,8 @@ namespace Security.Tests.Part008
 {
     /// <summary>
     /// A web-socket server on a loopback port (a free one unless given), plain ws:// or, with a
-    /// certificate, wss://. It answers each text message with "echo:" and the message, and answers
-    /// "bye" by closing the socket itself.
+    /// certificate, wss://. It answers each text message with "echo:" and the message, sent as two
+    /// frames for "split", and answers "bye" by closing the socket itself.
     /// </summary>
     public sealed class LoopbackWebSocketServer : IDisposable
     {
@@ -97,7 +97,11 @@ namespace Security.Tests.Part008
                             await socket.CloseAsync(WebSocketCloseStatus.NormalClosure, "", CancellationToken.None);
                             return;
                         }
-                        await socket.SendAsync(Encoding.UTF8.GetBytes("echo:" + text), WebSocketMessageType.Text, true, CancellationToken.None);
+                        if (text == "split")
+                        {
+                            await socket.SendAsync(Encoding.UTF8.GetBytes("echo:"), WebSocketMessageType.Text, false, CancellationToken.None);
+                        }
+                        await socket.SendAsync(Encoding.UTF8.GetBytes(text == "split" ? text : "echo:" + text), WebSocketMessageType.Text, true, CancellationToken.None);
                     }
                 }
                 catch (Exception)

@@ -48,6 +48,8 @@ namespace Security.Tests.Part008
             Assert.Equal(WsClientConnectionState.Open, client.ConnectionState);
             client.SendMessageAsync("hello é").Wait();
             Assert.Equal("echo:hello é", recording.NextMessage());
+            client.SendMessageAsync("split").Wait();
+            Assert.Equal("echo:split", recording.NextMessage());
             client.Disconnect();
             Assert.Equal(WsClientConnectionState.None, client.ConnectionState);
         }
@@ -110,6 +112,7 @@ namespace Security.Tests.Part008
 
             Assert.True(SpinWait.SpinUntil(() => recording.Client.ConnectionState == WsClientConnectionState.Closed, 10000));
             recording.Client.Disconnect();
+            Assert.Equal(WsClientConnectionState.None, recording.Client.ConnectionState);
         }
     }
 
