@@ -261,7 +261,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             }
             var strValueToBytes = System.Text.Encoding.UTF8.GetBytes(value);
             var hashByte = CalculatedHash(strValueToBytes);
-            return BitConverter.ToString(hashByte, 0, strValueToBytes.Length + 1);
+            return BitConverter.ToString(hashByte, 0, Math.Min(strValueToBytes.Length + 1, hashByte.Length));
         }
 
         private byte[] EncryptBlock(byte[] input, byte[] key, out byte[] iv)
