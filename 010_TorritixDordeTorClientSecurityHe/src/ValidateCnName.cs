@@ -65,7 +65,9 @@ namespace Torritix.DordeTor.Client.SecurityHelper
           sanName.Add(uriValue);
         }
 
-        if (commonNameList.Any(x => sanName.Any(y => y.EndsWith(x))))
+        if (commonNameList.Any(x => sanName.Any(y =>
+          y.Equals(x, StringComparison.OrdinalIgnoreCase) ||
+          y.EndsWith(x.StartsWith('.') ? x : "." + x, StringComparison.OrdinalIgnoreCase))))
         {
           return true;
         }

@@ -86,6 +86,7 @@ namespace Security.Tests.Part010
 
             Assert.True(validator.ValidateSubject(_root.Issue("x", sanDnsName: "api.torritix.com"), domains));
             Assert.False(validator.ValidateSubject(_root.Issue("x", sanDnsName: "api.example.org"), domains));
+            Assert.False(validator.ValidateSubject(_root.Issue("x", sanDnsName: "evilexample.org"), new List<string> { "example.org" }));
             Assert.False(validator.ValidateSubject(_root.Issue("api.torritix.com"), domains));
         }
 
