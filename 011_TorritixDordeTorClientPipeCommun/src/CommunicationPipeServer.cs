@@ -410,9 +410,13 @@ namespace Torritix.DordeTor.Client.PipeCommunication
 
                         if (len == 0)
                         {
-                            // Reports the closed pipe but does not restart the server, unlike the
-                            // header path.
+                            // Reports the closed pipe and restarts the server, as the header path
+                            // does.
                             OnPipeClosed?.Invoke(this, EventArgs.Empty);
+                            if (_serverPipeStream != null)
+                            {
+                                RestartPipeServer();
+                            }
                         }
                         else
                         {
