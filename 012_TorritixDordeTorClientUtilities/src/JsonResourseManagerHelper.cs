@@ -6,20 +6,20 @@ using System.Text.Json;
 namespace Torritix.DordeTor.Client.Utilities
 {
     /// <summary>
-    /// Holds one cached language per process; the cache is keyed only by language, not by file
-    /// name.
+    /// Holds one cached language per process; the cache is keyed by language and file name.
     /// </summary>
     public static class JsonResourseManagerHelper
     {
         private static string currentSALanguage = string.Empty;
         private static string defaultSALanguage = "en-US";
+        private static string currentSAFilename = string.Empty;
         private static IDictionary<string, object> currentSALanguageData = new Dictionary<string, object>();
 
         public static IJsonResourceManager GetJsonResourseManager(string saLanguage, string filename)
         {
-            // Reuse the cache only when the language matches case-insensitively and data was
-            // loaded; a second file in the same language gets the first file's data.
-            if (!string.IsNullOrEmpty(saLanguage) && currentSALanguage.ToLowerInvariant() == saLanguage.ToLowerInvariant() && currentSALanguageData != null && currentSALanguageData.Count > 0)
+            // Reuse the cache only when the language matches case-insensitively, the file name
+            // matches and data was loaded.
+            if (!string.IsNullOrEmpty(saLanguage) && currentSALanguage.ToLowerInvariant() == saLanguage.ToLowerInvariant() && currentSAFilename == filename && currentSALanguageData != null && currentSALanguageData.Count > 0)
             {
                 return new JsonResourceManager(currentSALanguageData);
             }
@@ -39,6 +39,7 @@ namespace Torritix.DordeTor.Client.Utilities
                 // Values deserialize as JsonElement, so GetLocalValue relies on ToString to yield
                 // the raw text.
                 currentSALanguageData = JsonSerializer.Deserialize<IDictionary<string, object>>(r.ReadToEnd());
+                currentSAFilename = filename;
             }
 
             return new JsonResourceManager(currentSALanguageData);

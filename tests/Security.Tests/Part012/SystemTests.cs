@@ -157,6 +157,7 @@ namespace Security.Tests.Part012
             string folder = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Resource", language);
             Directory.CreateDirectory(folder);
             File.WriteAllText(Path.Combine(folder, "Strings.json"), "{\"Title\":\"Hello\",\"Count\":3}");
+            File.WriteAllText(Path.Combine(folder, "Other.json"), "{\"Title\":\"Other\"}");
             try
             {
                 IJsonResourceManager resources = JsonResourseManagerHelper.GetJsonResourseManager(language, "Strings.json");
@@ -164,6 +165,7 @@ namespace Security.Tests.Part012
                 Assert.Equal("Hello", resources.GetLocalValue("Title"));
                 Assert.Equal("3", resources.GetLocalValue("Count"));
                 Assert.Equal(string.Empty, resources.GetLocalValue("Missing"));
+                Assert.Equal("Other", JsonResourseManagerHelper.GetJsonResourseManager(language, "Other.json").GetLocalValue("Title"));
             }
             finally
             {
