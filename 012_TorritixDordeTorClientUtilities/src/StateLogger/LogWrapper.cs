@@ -43,7 +43,7 @@ namespace Torritix.DordeTor.Client.Utilities.StateLogger
 
         /// <summary>
         /// Unlike the registration method, there is no default branch here. Levels other than
-        /// Information and Warning log nothing yet still return true.
+        /// Information, Warning and Error log nothing yet still return true.
         /// </summary>
         public bool LogRemoteCommandState(string remoteCommandStateInfo, LogOwners logOwners, SystemStateLogLevel logLevel = SystemStateLogLevel.Information)
         {
@@ -55,12 +55,15 @@ namespace Torritix.DordeTor.Client.Utilities.StateLogger
                 case SystemStateLogLevel.Warning:
                     _logger.Error("Remote commmand State :" + remoteCommandStateInfo);
                     break;
+                case SystemStateLogLevel.Error:
+                    _logger.Error("Remote commmand State :" + remoteCommandStateInfo);
+                    break;
             }
             return true;
         }
 
         /// <summary>
-        /// Levels other than Information and Warning are silently dropped here too, with true
+        /// Levels other than Information, Warning and Error are silently dropped here too, with true
         /// returned regardless.
         /// </summary>
         public bool LogInstallerState(string installationState, LogOwners logOwners, SystemStateLogLevel logLevel = SystemStateLogLevel.Information)
@@ -71,6 +74,9 @@ namespace Torritix.DordeTor.Client.Utilities.StateLogger
                     _logger.Info("Installation State :" + installationState);
                     break;
                 case SystemStateLogLevel.Warning:
+                    _logger.Error("Installation State :" + installationState);
+                    break;
+                case SystemStateLogLevel.Error:
                     _logger.Error("Installation State :" + installationState);
                     break;
             }

@@ -64,7 +64,7 @@ namespace Security.Tests.Part012
         }
 
         [Fact]
-        public void LogWrapper_DropsRemoteCommandAndInstallerStatesOfOtherLevels()
+        public void LogWrapper_WritesAnErrorRemoteCommandStateAtErrorAndAnErrorRegistrationStateAtInfo()
         {
             string text = WithLogFile(() =>
             {
@@ -72,7 +72,7 @@ namespace Security.Tests.Part012
                 new LogWrapper().LogRegistryState("{\"StatusCode\":\"RG002\"}", LogOwners.DordeTor, SystemStateLogLevel.Error);
             });
 
-            Assert.DoesNotContain("cmd-err", text);
+            Assert.Contains("[ERR] " + typeof(LogWrapper).FullName + ": Remote commmand State :cmd-err", text);
             Assert.Contains("[INF] " + typeof(LogWrapper).FullName + ": Registration State :{\"StatusCode\":\"RG002\"}", text);
         }
 
