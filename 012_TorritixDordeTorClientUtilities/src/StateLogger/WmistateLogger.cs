@@ -113,10 +113,8 @@ namespace Torritix.DordeTor.Client.Utilities.StateLogger
                 ManagementObjectCollection managementObjCol = new ManagementObjectSearcher(Scope, queryText).Get();
                 if (managementObjCol?.Count > 0)
                 {
-                    // When rows exist, the first returned instance is overwritten in place rather
-                    // than a new row being added. Which instance comes first depends on the order
-                    // the management provider returns.
-                    ManagementObject? manageObj = managementObjCol.Cast<ManagementObject>().FirstOrDefault();
+                    // When rows exist, a new row is added alongside them.
+                    ManagementObject? manageObj = new ManagementClass(Scope, RemoteActionWmiClassName, null).CreateInstance();
                     if (manageObj != null)
                     {
                         UpdateRemoteActiontatus(remoteCommandStateInfo, manageObj);
@@ -136,7 +134,7 @@ namespace Torritix.DordeTor.Client.Utilities.StateLogger
                 }
                 else
                 {
-                    // A row is created only when the class is empty.
+                    // The class is empty, so its first row is created.
                     ManagementObject manageObj = new ManagementClass(Scope, RemoteActionWmiClassName, null).CreateInstance();
                     if (manageObj != null)
                     {
