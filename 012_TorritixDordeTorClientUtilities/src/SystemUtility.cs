@@ -36,6 +36,7 @@ namespace Torritix.DordeTor.Client.Utilities
         }
 
         private static Mutex mutex;
+        private static bool mutexOwned;
 
         public static bool IsFirstInstance(string appGuid)
         {
@@ -46,6 +47,7 @@ namespace Torritix.DordeTor.Client.Utilities
             // The mutex is requested as initially owned, so only the creating process holds it.
             // The static field keeps it alive, and each call replaces the field.
             mutex = new Mutex(true, _AppUid, out first);
+            mutexOwned = first;
             return first;
         }
 
@@ -54,7 +56,8 @@ namespace Torritix.DordeTor.Client.Utilities
             if (mutex != null && !mutex.SafeWaitHandle.IsClosed)
             {
                 // ReleaseMutex throws unless called on the thread that owns the mutex.
-                mutex.ReleaseMutex();
+                if (mutexOwned)
+                    mutex.ReleaseMutex();
                 mutex.Dispose();
             }
         }
