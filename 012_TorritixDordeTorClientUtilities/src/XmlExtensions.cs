@@ -62,7 +62,7 @@ namespace Torritix.DordeTor.Client.Utilities
                     XmlWriterSettings settings = new XmlWriterSettings()
                     {
                         Encoding = new UTF8Encoding(false),
-                        OmitXmlDeclaration = requiredXmlDeclaration
+                        OmitXmlDeclaration = !requiredXmlDeclaration
                     };
 
                     // The writer has to be disposed before the StringWriter is read, because

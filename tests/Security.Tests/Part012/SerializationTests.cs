@@ -57,11 +57,12 @@ namespace Security.Tests.Part012
         [Fact]
         public void XmlExtensions_RoundTripAndReadTheBodyOfASoapEnvelope()
         {
-            string xml = new Echo { Text = "hi" }.ToSerializedXml(requiredXmlNamespace: true, requiredXmlDeclaration: true);
+            string xml = new Echo { Text = "hi" }.ToSerializedXml(requiredXmlNamespace: true);
             const string soap = "<s:Envelope xmlns:s=\"http://schemas.xmlsoap.org/soap/envelope/\"><s:Body>"
                 + "<Echo xmlns=\"urn:any\"><Text>from soap</Text></Echo></s:Body></s:Envelope>";
 
             Assert.Equal("<Echo><Text>hi</Text></Echo>", xml);
+            Assert.StartsWith("<?xml", new Echo { Text = "hi" }.ToSerializedXml(requiredXmlDeclaration: true));
             Assert.True(xml.TryXmlDeserialize(out Echo echo));
             Assert.Equal("hi", echo.Text);
             Assert.True(soap.TryParseSoapEnvelope(out Echo fromSoap));
