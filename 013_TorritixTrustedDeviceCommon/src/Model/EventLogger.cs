@@ -408,10 +408,9 @@ namespace Torritix.TrustedDevice.Common.Helpers
                     _log.Info("WEL BV ThreatIndicator - " + securityScore.ThreatIndicator);
                 }
             }
-            // Convert.ToInt32 returns 0 for a null string, so a missing BIOS event counts as code
-            // 0 and the result file is still checked. An empty or non-numeric code throws here,
-            // outside the try.
-            int bvReturnCode = Convert.ToInt32(securityScore.BVReturnCode, _currentCulture);
+            // int.TryParse leaves 0 for a null, empty or non-numeric string, so a missing BIOS
+            // event or an unreadable code counts as code 0 and the result file is still checked.
+            int.TryParse(securityScore.BVReturnCode, NumberStyles.Integer, _currentCulture, out int bvReturnCode);
             try
             {
                 // Only codes 0 and 1 are checked against the signed file; other codes pass through
