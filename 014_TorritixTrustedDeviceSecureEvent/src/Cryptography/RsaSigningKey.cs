@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using Torritix.TrustedDevice.Common.Interfaces;
 using Torritix.TrustedDevice.SecureEventLog.Interfaces;
 using Torritix.TrustedDevice.SecureEventLog.DriverInterface;
@@ -61,13 +62,13 @@ namespace Torritix.TrustedDevice.SecureEventLog.Cryptography
         public void Create(ISecureStorage storage, string name)
         {
             byte[] buffer = null;
-            // Any failure to read is treated the same as a missing key, so a new key is generated
+            // A read failure propagates. Only a missing key causes a new key to be generated
             // and saved under this name.
             try
             {
                 buffer = storage.RetrieveData(name);
             }
-            catch (Exception)
+            catch (KeyNotFoundException)
             {
             }
 
@@ -96,8 +97,8 @@ namespace Torritix.TrustedDevice.SecureEventLog.Cryptography
         /// <param name="name">The name of the key.</param>
         public void Open(ISecureStorage storage, string name)
         {
-            // Unlike Create, read errors propagate here. When nothing is stored, the key already
-            // held is left unchanged.
+            // Unlike Create, a missing key propagates here as well. When nothing is returned, the
+            // key already held is left unchanged.
             var buffer = storage.RetrieveData(name);
 
             if (buffer != null)

@@ -4,6 +4,7 @@ using System.IO;
 using System.Linq;
 using System.Security.Cryptography;
 using System.Text;
+using System.Text.RegularExpressions;
 using Dtdsel;
 using Stubs.Seams.Registry;
 using Stubs.Kernel32;
@@ -198,6 +199,12 @@ namespace Security.Tests.Part014
 
             Assert.Equal(key.PublicKey.Modulus, opened.PublicKey.Modulus);
             Assert.DoesNotContain(Convert.ToBase64String(key.GetBytes()), File.ReadAllText(Path.Combine(_dir, "logdata.xml")));
+
+            _manager.Dispose();
+            string store = Path.Combine(_dir, "logdata.xml");
+            File.WriteAllText(store, Regex.Replace(File.ReadAllText(store), "<signing>[^<]*</signing>", "<signing>" + Convert.ToBase64String(new byte[40]) + "</signing>"));
+            _manager = NewManager();
+            Assert.ThrowsAny<CryptographicException>(() => new RsaSigningKey(2048).Create(_manager.SecureStorage, "signing"));
         }
 
         [Fact]
