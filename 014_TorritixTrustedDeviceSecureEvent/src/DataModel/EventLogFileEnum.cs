@@ -23,8 +23,8 @@ namespace Torritix.TrustedDevice.SecureEventLog.DataModel
         /// <param name="recordLength">record length.</param>
         public EventLogFileEnum(Stream bytes, int recordLength)
         {
-            // The stream is shared by every enumerator created here, so two iterations read from
-            // the same position rather than each starting fresh.
+            // When the stream can seek, each enumerator reads its own copy starting from the
+            // stream's current position, so iterations start fresh.
             _bytes = bytes;
             _recordLength = recordLength; 
 
@@ -38,9 +38,18 @@ namespace Torritix.TrustedDevice.SecureEventLog.DataModel
         /// </returns>
         public IEnumerator<RawEventData> GetEnumerator()
         {
-            // Each call creates a new enumerator but passes in the same stream, so enumerations
-            // must not overlap and each one continues from where the stream was left.
-            return new EventLogFileEnumerator(_bytes, _recordLength);
+            // A seekable stream is copied for each enumerator and its position restored, so every
+            // enumeration sees all records; otherwise the same stream is passed in.
+            if (!_bytes.CanSeek)
+            {
+                return new EventLogFileEnumerator(_bytes, _recordLength);
+            }
+            long start = _bytes.Position;
+            var copy = new MemoryStream();
+            _bytes.CopyTo(copy);
+            _bytes.Position = start;
+            copy.Position = 0;
+            return new EventLogFileEnumerator(copy, _recordLength);
         }
 
         /// <summary>
