@@ -86,22 +86,22 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
         public static LogFileInfo FromBytes(byte[] data, int offset, int length)
         {
             LogFileInfo l = new LogFileInfo();
-            l._recordLength = BitConverter.ToUInt32(data, recordLengthOffset);
-            uint hashLength = BitConverter.ToUInt32(data, hashLengthOffsetOffset);
-            uint currentHashOffset = BitConverter.ToUInt32(data, currentHashOffsetOffset);
-            uint initialHashOffset = BitConverter.ToUInt32(data, initialiHashOffsetOffset);
+            l._recordLength = BitConverter.ToUInt32(data, offset + recordLengthOffset);
+            uint hashLength = BitConverter.ToUInt32(data, offset + hashLengthOffsetOffset);
+            uint currentHashOffset = BitConverter.ToUInt32(data, offset + currentHashOffsetOffset);
+            uint initialHashOffset = BitConverter.ToUInt32(data, offset + initialiHashOffsetOffset);
 
             // A hash whose range overruns the buffer is skipped and its property stays null.
-            if ((currentHashOffset + hashLength) <= data.Length)
+            if ((currentHashOffset + hashLength) <= length)
             {
                 l._currentHash = new byte[hashLength];
-                Array.Copy(data, currentHashOffset, l._currentHash, 0, hashLength);
+                Array.Copy(data, offset + currentHashOffset, l._currentHash, 0, hashLength);
             }
 
-            if ((initialHashOffset + hashLength) <= data.Length)
+            if ((initialHashOffset + hashLength) <= length)
             {
                 l._intialHash = new byte[hashLength];
-                Array.Copy(data, initialHashOffset, l._intialHash, 0, hashLength);
+                Array.Copy(data, offset + initialHashOffset, l._intialHash, 0, hashLength);
             }
 
             return l;
