@@ -9,10 +9,10 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
     {
         private static IDriverInterfaceObject FromBytes(Type objectType, byte[] bytes)
         {
-            // The lookup uses only BindingFlags.Static, so a static method named exactly
+            // The lookup invokes a public static method, so a public static method named exactly
             // "Getbytes" with this casing must exist on the type.
             return (IDriverInterfaceObject)objectType.InvokeMember("Getbytes",
-                        System.Reflection.BindingFlags.Static, null, null, new object[] { bytes });
+                        System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.InvokeMethod, null, null, new object[] { bytes });
         }
     }
     /// <summary>
