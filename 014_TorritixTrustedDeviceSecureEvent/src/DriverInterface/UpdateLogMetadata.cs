@@ -75,10 +75,14 @@ namespace Torritix.TrustedDevice.SecureEventLog.DriverInterface
         }
 
         /// <summary>
-        /// Reports the unsigned size only, even when GetBytes would emit the longer signed form.
+        /// Reports the size that GetBytes emits for the current layout.
         /// </summary>
         public int GetBytesLength()
         {
+            if (SigningPublicKeyBlob != null)
+            {
+                return ioctlStructSize2 + SigningPublicKeyBlob.GetBytesLength();
+            }
             return ioctlStructSize;
         }
 
