@@ -332,6 +332,13 @@ namespace Torritix.TrustedDevice.SecureEventLog
                     // Writing continues in the last listed file. If none were found, a random GUID
                     // name is used. ToString gives the name without ".dlog".
                     var logFileName = lastFilename != null ? lastFilename.ToString() : Guid.NewGuid().ToString("D");
+                    // The last file loaded above is reopened below, so its loaded entry is dropped
+                    // to keep it listed once.
+                    var loadedLastFile = lastFilename != null ? OpenLogFile(lastFilename) : null;
+                    if (loadedLastFile != null)
+                    {
+                        this._logFiles.Remove(loadedLastFile);
+                    }
 
                     // In the unexpected-close state the file is reopened if it exists, otherwise
                     // created, and an UnexpectedLogClose record is written.

@@ -151,6 +151,21 @@ namespace Security.Tests.Part014
         }
 
         [Fact]
+        public void Open_WithoutItsMetadata_RecoversTheFilesAndReadsEachEventOnce()
+        {
+            using (var log = _manager.Create("Sys", Properties()))
+            {
+                log.WriteEvent(Event(42, "kept"));
+            }
+            File.Delete(Path.Combine(_dir, "logs", "Sys", _manager.MetadataFileName));
+
+            using var again = _manager.Open("Sys", Properties());
+
+            again.ReadEvents();
+            Assert.Single(again.Events.Values, e => e.ComponentId == 7);
+        }
+
+        [Fact]
         public void Log_RollsOverBySizeAndByHand()
         {
             _policy.MaxFileSizeInBytes = 1024;
