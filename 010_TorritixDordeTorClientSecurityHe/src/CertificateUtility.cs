@@ -253,8 +253,9 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             bool cnNameValid = false; 
             if (!string.IsNullOrEmpty(commonName))
             {
-                // This validation is to detect if the certificate CN ends with one of the allowed domains
-                cnNameValid = cnNameList.Any(x => commonName.EndsWith(x, StringComparison.InvariantCultureIgnoreCase));
+                // This validation is to detect if the certificate CN is, or is a subdomain of, one of the allowed domains
+                cnNameValid = cnNameList.Any(x => commonName.Equals(x, StringComparison.OrdinalIgnoreCase) ||
+                    commonName.EndsWith(x.StartsWith('.') ? x : "." + x, StringComparison.OrdinalIgnoreCase));
             }
 
             if (!cnNameValid)

@@ -56,6 +56,7 @@ namespace Security.Tests.Part010
         {
             Assert.False(_utility.ValidateUrlCertificate(_root.Issue("portal.example.org"), SslPolicyErrors.None));
             Assert.False(_utility.ValidateUrlCertificate(_root.Issue("api.torritix.com.example.org"), SslPolicyErrors.None));
+            Assert.False(_utility.ValidateUrlCertificate(_root.Issue("portalexample.org"), SslPolicyErrors.None, new List<string> { "example.org" }));
             Assert.False(_utility.ValidateUrlCertificate(TrustedTestRoot.SelfSigned("api.torritix.com"), SslPolicyErrors.None));
             Assert.False(_utility.ValidateUrlCertificate(_root.Issue("api.torritix.com", TrustedTestRoot.RevokedSerial), SslPolicyErrors.None));
             Assert.False(_utility.ValidateUrlCertificate(_root.Issue("api.torritix.com"), SslPolicyErrors.RemoteCertificateNameMismatch));
