@@ -72,7 +72,7 @@ namespace Torritix.DordeTor.Client.Utilities
                 // Without a matching root certificate, every verification fails.
                 if (certificate != null)
                 {
-                    RSA rsa = certificate.GetRSAPublicKey();
+                    using RSA rsa = certificate.GetRSAPublicKey();
 
                     // Verify signature against the one-way hash of the original
                     // string (decrypt the signature).

@@ -50,7 +50,7 @@ namespace Torritix.TrustedDevice.Common.DataObjects
 
                 using (X509Certificate2 cert = X509CertificateLoader.LoadCertificate(certBytes))
                 {
-                    RSA fromCert = cert.GetRSAPublicKey();
+                    using RSA fromCert = cert.GetRSAPublicKey();
                     using (RSA key = RSA.Create())
                     {
                         var keyParams = fromCert.ExportParameters(false);
