@@ -76,7 +76,7 @@ internal class X509StoreWrapper : IX509Store, IDisposable
     /// <returns><c>true</c> if store was delete, otherwise <c>false</c></returns>
     public bool Delete()
     {
-        // Delete comes from IX509Store and is not a member of .NET's X509Store.
+        // .NET's X509Store has no Delete; this calls the X509StoreExtensions.Delete extension.
         return _store.Delete();
     }
 
