@@ -249,14 +249,14 @@ namespace Torritix.DordeTor.Client.DomainModel
         /// </summary>
         public static string GetExecutableFilePath(EFeaurePath featureName, string installDir)
         {
-            string? targetDir = null;
+            string? executablePath = null;
             switch (featureName)
             {
                 case EFeaurePath.OsRecoveryPlugin:
-                    targetDir = Path.Combine(installDir, "OSRecoveryPlugin", "TorritixUpdateDordeTorPlugin.exe");
+                    executablePath = Path.Combine(installDir, "OSRecoveryPlugin", "TorritixUpdateDordeTorPlugin.exe");
                     break;
                 case EFeaurePath.SRE:
-                    targetDir = Path.Combine(installDir, "SRE", "SRE.exe");
+                    executablePath = Path.Combine(installDir, "SRE", "SRE.exe");
                     break;
                 case EFeaurePath.Installer:
                     // An empty install directory falls back to the process working directory, so
@@ -271,15 +271,15 @@ namespace Torritix.DordeTor.Client.DomainModel
                     string folderName = new DirectoryInfo(installDir).Name;
                     if (string.Equals("FrameworkAgents", folderName, StringComparison.InvariantCultureIgnoreCase))
                     {
-                        targetDir = Path.Combine(installDir, "DordeTorInstaller.exe");
+                        executablePath = Path.Combine(installDir, "DordeTorInstaller.exe");
                     }
                     else
                     {
-                        targetDir = Path.Combine(installDir, "FrameworkAgents", "DordeTorInstaller.exe");
+                        executablePath = Path.Combine(installDir, "FrameworkAgents", "DordeTorInstaller.exe");
                     }
                     break;
             }
-            return targetDir;
+            return executablePath;
         }
     }
 }

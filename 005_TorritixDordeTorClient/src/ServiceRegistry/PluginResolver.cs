@@ -192,8 +192,7 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
                 }
                 if (RequestedExternalPlugins.TryGetValue(requestedPluginType, out IFrameworkPlugin fPlugin) && IsPluginValid(ref fPlugin))
                 {
-                    searchedPlugin = fPlugin;
-                    return searchedPlugin;
+                    return fPlugin;
                 }
                 PluginSearchEventListner?.WaitOne(TimeSpan.FromSeconds(2));
             }
@@ -209,8 +208,8 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
             Logger.Debug("OnExternalPluginStarted event got triggered");
             foreach (var plugin in pluginStartedEventArgs.ChangedPlugins)
             {
-                Type[] pluginType = plugin.GetType().GetInterfaces();
-                var requestedPlugin = RequestedExternalPlugins.FirstOrDefault(x => pluginType.Length != 0 && pluginType.Contains(x.Key));
+                Type[] pluginInterfaces = plugin.GetType().GetInterfaces();
+                var requestedPlugin = RequestedExternalPlugins.FirstOrDefault(x => pluginInterfaces.Length != 0 && pluginInterfaces.Contains(x.Key));
                 if (requestedPlugin.Key != null)
                 {
                     // TryUpdate with comparison value null leaves an already filled entry
@@ -264,32 +263,32 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
                 return false;
             }
 
-            string variableExePath = string.Empty;
+            string agentExePath = string.Empty;
             // Non-external agent names are taken relative to the directory of this assembly.
             if (!requiredSacAgent.IsExternalAgent)
             {
-                variableExePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), requiredSacAgent.AgentName);
+                agentExePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), requiredSacAgent.AgentName);
             }
             else
             {
-                variableExePath = requiredSacAgent.AgentName;
+                agentExePath = requiredSacAgent.AgentName;
             }
 
-            if (!File.Exists(variableExePath))
+            if (!File.Exists(agentExePath))
             {
-                Logger.Error("Agent Path not found for: " + requestedPluginType.Name + ", Agent Path : " + variableExePath);
+                Logger.Error("Agent Path not found for: " + requestedPluginType.Name + ", Agent Path : " + agentExePath);
                 return false;
             }
 
             // The file must pass the signature check before it is treated as running or is
             // launched.
-            if (!CertificateValidator.ValidateFileCertificate(variableExePath))
+            if (!CertificateValidator.ValidateFileCertificate(agentExePath))
             {
                 Logger.Error($"Agent process signature is not valid for: {requestedPluginType.Name}, Agent Path : {requiredSacAgent.AgentName} ");
                 return false;
             }
 
-            var isRunning = IsRunningProcessIsSameAsAgentProcess(variableExePath);
+            var isRunning = IsRunningProcessIsSameAsAgentProcess(agentExePath);
             Logger.Info($"{requiredSacAgent.AgentId}, running status : {isRunning}");
 
             if (isRunning)
@@ -297,10 +296,10 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
                 return true;
             }
             // Launched only when no process with the same full path is already running.
-            return LaunchAgentProcess(agent, requiredSacAgent, variableExePath);
+            return LaunchAgentProcess(agent, requiredSacAgent, agentExePath);
         }
 
-        private bool LaunchAgentProcess(IAgent agent, ExternalAgent requiredSacAgent, string variableExePath)
+        private bool LaunchAgentProcess(IAgent agent, ExternalAgent requiredSacAgent, string agentExePath)
         {
             // External agents are started through the ISubAgentControl plugin by GUID; others are
             // started directly.
@@ -324,7 +323,7 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
                 return true;
             }
             // "runas" with empty arguments; a return of 0 counts as success.
-            int result = ProcessLauncher.StartProcess(variableExePath, string.Empty, false, "runas");
+            int result = ProcessLauncher.StartProcess(agentExePath, string.Empty, false, "runas");
             Logger.Info($"Sub agent - {requiredSacAgent.AgentId} - launched successfully - {result == 0}");
             return result == 0;
         }
@@ -335,9 +334,9 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
         /// </summary>
         private static bool IsRunningProcessIsSameAsAgentProcess(string agentPathtobeCheck)
         {
-            Process[] localAll = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(agentPathtobeCheck));
+            Process[] sameNameProcesses = Process.GetProcessesByName(Path.GetFileNameWithoutExtension(agentPathtobeCheck));
             bool isRunning = false;
-            foreach (Process process in localAll)
+            foreach (Process process in sameNameProcesses)
             {
                 // MainModule can throw for processes this one cannot inspect; that exception is
                 // left to the caller's catch.
