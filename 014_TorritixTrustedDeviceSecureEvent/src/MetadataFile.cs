@@ -112,7 +112,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
             GetLogMetadata getMetadata = null;
             try
             {
-                Ioctl(0x807961AB, null, outputBuffer);
+                Ioctl(IoctlCodes.GetLogMetadataEx, null, outputBuffer);
                 getMetadata = GetLogMetadata.FromBytes(outputBuffer);
             }
             catch (SecureEventLogIOCTLException x)
@@ -126,7 +126,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                 _manager.LogHelper?.LogInfo($"Cannot {context} retention period metadata, retry metadata {context} using legacy IOCTL");
                 try
                 {
-                    Ioctl(0x8079619B, null, outputBuffer);
+                    Ioctl(IoctlCodes.GetLogMetadata, null, outputBuffer);
                     getMetadata = GetLogMetadata.FromLegacyBytes(outputBuffer);
                     _manager.LogHelper?.LogInfo($"Metadata {context} success using legacy IOCTL!");
                 }
@@ -148,7 +148,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
         {
             try
             {
-                Ioctl(0x8079A1AF, setMetadata.GetBytes(), null);
+                Ioctl(IoctlCodes.SetLogMetadataEx, setMetadata.GetBytes(), null);
             }
             catch (SecureEventLogIOCTLException x)
             {
@@ -162,7 +162,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
 
                 try
                 {
-                    Ioctl(0x8079A19F, setMetadata.GetLegacyBytes(), null);
+                    Ioctl(IoctlCodes.SetLogMetadata, setMetadata.GetLegacyBytes(), null);
                     _manager.LogHelper?.LogInfo($"Metadata set success using legacy IOCTL!");
                 }
                 catch (SecureEventLogIOCTLException legacy)
@@ -261,8 +261,8 @@ namespace Torritix.TrustedDevice.SecureEventLog
                 _metadataKey = new SetMetadataKey() {
                     Algorithm = DtdselAlgorithm.Aes,
                     Mode = DtdselMode.GCM,
-                    IvLength = 12,
-                    KeyLength = 32,
+                    IvLength = DriverInterface.Constants.GcmIvLength,
+                    KeyLength = DriverInterface.Constants.AesKeyLength256,
                     Key = _secrets.Key
                 };
 
@@ -270,7 +270,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                     // The metadata key is sent through the encrypting Ioctl overload, which reads
                     // IvLength and Key from _metadataKey itself, so it is assigned just before the
                     // call.
-                    Ioctl(0x8079A197, _metadataKey.GetBytes(), null);
+                    Ioctl(IoctlCodes.SetMetadataKey, _metadataKey.GetBytes(), null);
 
                     // if we are creating a new metadata file we need to push the content of the file into the driver
                     // otherwise we are opening an existing metadata file and we need to pull the data from the driver.
@@ -316,7 +316,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                                 // copy is then not updated, and the driver's older values get
                                 // adopted below.
                                 try {
-                                    Ioctl(0x8079A1B3, setMetadata.GetBytes(), null);
+                                    Ioctl(IoctlCodes.UpdateLogMetadata, setMetadata.GetBytes(), null);
                                     getMetadata.ContentVersion = ContentVersion;
                                     getMetadata.RetentionPeriodInDays = RetentionPeriodInDays;
                                 }
@@ -398,11 +398,11 @@ namespace Torritix.TrustedDevice.SecureEventLog
             byte[] encryptedOutputBuffer = null;
 
             if( null != inputBuffer ) {
-                encryptedInputBuffer = new byte[inputBuffer.Length + _metadataKey.IvLength + 16];
+                encryptedInputBuffer = new byte[inputBuffer.Length + _metadataKey.IvLength + TorritixAuthenticatedAesGcm.TagLength];
             }
 
             if( null != outputBuffer ) {
-                encryptedOutputBuffer = new byte[outputBuffer.Length + _metadataKey.IvLength + 16];
+                encryptedOutputBuffer = new byte[outputBuffer.Length + _metadataKey.IvLength + TorritixAuthenticatedAesGcm.TagLength];
             }
 
             var outputLength = 0u;
@@ -431,17 +431,17 @@ namespace Torritix.TrustedDevice.SecureEventLog
 
             // A reply that is no longer than IV plus tag carries no ciphertext and is skipped,
             // which leaves outputBuffer all zero for the caller to parse.
-            if (outputLength > _metadataKey.IvLength + 16 && null != encryptedOutputBuffer) {
+            if (outputLength > _metadataKey.IvLength + TorritixAuthenticatedAesGcm.TagLength && null != encryptedOutputBuffer) {
                 var iv = new byte[_metadataKey.IvLength];
-                var tag = new byte[16];
+                var tag = new byte[TorritixAuthenticatedAesGcm.TagLength];
 
                 Array.Copy(encryptedOutputBuffer, 0, iv, 0, (int)_metadataKey.IvLength);
                 // The tag is taken from the end of the bytes the driver actually returned, not
                 // from the end of the buffer that was allocated.
-                Array.Copy(encryptedOutputBuffer, outputLength - 16, tag, 0, 16);
+                Array.Copy(encryptedOutputBuffer, outputLength - TorritixAuthenticatedAesGcm.TagLength, tag, 0, TorritixAuthenticatedAesGcm.TagLength);
 
                 var gcm = new TorritixAuthenticatedAesGcm();
-                var cipherText = encryptedOutputBuffer.AsSpan((int)_metadataKey.IvLength, (int)outputLength - ((int)_metadataKey.IvLength + 16)).ToArray();
+                var cipherText = encryptedOutputBuffer.AsSpan((int)_metadataKey.IvLength, (int)outputLength - ((int)_metadataKey.IvLength + TorritixAuthenticatedAesGcm.TagLength)).ToArray();
                 var decryptedBuffer = gcm.Decrypt(_metadataKey.Key, iv, cipherText, tag);
 
                 Array.Copy(decryptedBuffer, 0, outputBuffer, 0, decryptedBuffer.Length);
@@ -475,7 +475,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                 var keyExchange = new KeyExchange() {
                     Algorithm = DtdselAlgorithm.Aes,
                     Mode = DtdselMode.GCM,
-                    IvLength = 12,
+                    IvLength = DriverInterface.Constants.GcmIvLength,
                     Key = _secrets.Key
                 };
 
@@ -489,7 +489,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
 
                 if (null != encryptedBlob) {
                     try {
-                        Ioctl(0x8079A193, encryptedBlob, null, 0, encryptedBlob.Length, 0, 0);
+                        Ioctl(IoctlCodes.KeyExchange, encryptedBlob, null, 0, encryptedBlob.Length, 0, 0);
                     }
                     catch (SecureEventLogIOCTLException x) {
                         if (x.OpenError != DetectLegacyIoctlError) {
@@ -534,7 +534,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                 _secrets = new DriverSecrets();
 
                 var rng = new TorritixRandomNumberGenerator();
-                _secrets.Key = new byte[32];
+                _secrets.Key = new byte[DriverInterface.Constants.AesKeyLength256];
                 rng.GetBytes(_secrets.Key);
 
                 _manager.SecureStorage.SaveData(_logName, _secrets.GetBytes());

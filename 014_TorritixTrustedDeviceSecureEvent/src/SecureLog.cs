@@ -859,7 +859,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                     // ComponentId 0 with MetaDataFileUnexpectedlyClosed marks an earlier
                     // missing-file notice. Its data is the UTF-8 file name written by
                     // WriteMissingFileEvent.
-                    if (existingRecord.ComponentId == 0 && existingRecord.MessageId == (uint)SystemNotificationEventRecordSystemMessageId.MetaDataFileUnexpectedlyClosed)
+                    if (existingRecord.ComponentId == SecureEventRecord.SystemComponentId && existingRecord.MessageId == (uint)SystemNotificationEventRecordSystemMessageId.MetaDataFileUnexpectedlyClosed)
                     {
                         SecureEventRecord.GetEventObject(Guid.Empty, existingRecord.ComponentId, existingRecord.MessageId, existingRecord.Severity, existingRecord.Timestamp, existingRecord.Data);
                         var dataString = System.Text.Encoding.UTF8.GetString(existingRecord.Data);
@@ -1051,11 +1051,11 @@ namespace Torritix.TrustedDevice.SecureEventLog
                 var fullPathFile = Path.Combine(this._logName, logFile) + ".dlog";
                 try
                 {
-                    var tmplf = GetLogFileObject();
-                    tmplf.SetManager(this._manager);
-                    tmplf.Open(fullPathFile, FileMode.Open);
-                    tmplf.Close();
-                    this._logFiles.Add(tmplf);
+                    var loadedLogFile = GetLogFileObject();
+                    loadedLogFile.SetManager(this._manager);
+                    loadedLogFile.Open(fullPathFile, FileMode.Open);
+                    loadedLogFile.Close();
+                    this._logFiles.Add(loadedLogFile);
                 }
                 catch (Exception ex)
                 {
@@ -1196,7 +1196,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
                     // lookup cannot raise the handler again. A rollover happens once per file and
                     // offset, so re-reading the same damaged spot does not add a new file each
                     // time.
-                    var existingNotificationRecords = GetEventEnumerator(false).Where(rec => rec.ComponentId == 0 && rec.MessageId == (uint)SystemNotificationEventRecordSystemMessageId.CorruptedInputToSecureEventLog)
+                    var existingNotificationRecords = GetEventEnumerator(false).Where(rec => rec.ComponentId == SecureEventRecord.SystemComponentId && rec.MessageId == (uint)SystemNotificationEventRecordSystemMessageId.CorruptedInputToSecureEventLog)
                                                                               .Select(rec => SecureEventRecord.Deserialize(Guid.Empty, rec.Serialize()) as SystemNotificationCorruptedRecordEventRecord);
                     // Names are compared without directory or extension, ignoring case.
                     var fileName = Path.GetFileNameWithoutExtension(args.Filename);

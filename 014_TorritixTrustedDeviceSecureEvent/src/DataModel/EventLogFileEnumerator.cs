@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.IO;
+using Torritix.TrustedDevice.Common.Constants;
 using Torritix.TrustedDevice.Sel.Common.DataElements;
 using Torritix.TrustedDevice.SecureEventLog.Interfaces;
 
@@ -72,7 +73,7 @@ namespace Torritix.TrustedDevice.SecureEventLog.DataModel
                 // Only this one HResult raises CorruptedEvent, with the stream position at the
                 // failure. Other read errors are swallowed, bytesRetrieved stays 0, and
                 // enumeration simply ends.
-                if (iex.HResult == unchecked((int)0x8007027A))
+                if (iex.HResult == SecureEventLogConstants.CorruptedFileHResult)
                 {
                     CorruptedEvent?.Invoke(this, new CorruptedEventFileEventArgs(null, _bytes.Position));
                 }
