@@ -104,10 +104,10 @@ namespace Torritix.TrustedDevice.Common
 
         #region Constructor
 
-        public TaskWrapper(Task<TResult> task, Action<Exception> a)
+        public TaskWrapper(Task<TResult> task, Action<Exception> onContinueTaskUnhandledException)
         {
             this.TaskWithResult = task;
-            this.OnContinueTaskUnhandledException = a;
+            this.OnContinueTaskUnhandledException = onContinueTaskUnhandledException;
         }
 
         #endregion

@@ -135,7 +135,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
 
                 using (MarshalPointer inBuffer = new MarshalPointer())
                 {
-                    using (MarshalPointer outBuffer2 = new MarshalPointer())
+                    using (MarshalPointer nativeOutBuffer = new MarshalPointer())
                     {
                         if (inObject != null)
                         {
@@ -200,13 +200,13 @@ namespace Torritix.TrustedDevice.SecureEventLog
                                 nOutSize = Marshal.SizeOf(outObject);
                             }
 
-                            outBuffer2.Handle = Marshal.AllocHGlobal(nOutSize);
+                            nativeOutBuffer.Handle = Marshal.AllocHGlobal(nOutSize);
                         }
 
                         try
                         {
-                            if (DriverStandIn != null ? DriverStandIn(_fileStream.Name, code, inBuffer.Handle, (uint)nInSize, outBuffer2.Handle, (uint)nOutSize, out ret)
-                                : DeviceIoControl(_fileStream.SafeFileHandle, code, inBuffer.Handle, (uint)nInSize, outBuffer2.Handle, (uint)nOutSize, out ret, IntPtr.Zero))
+                            if (DriverStandIn != null ? DriverStandIn(_fileStream.Name, code, inBuffer.Handle, (uint)nInSize, nativeOutBuffer.Handle, (uint)nOutSize, out ret)
+                                : DeviceIoControl(_fileStream.SafeFileHandle, code, inBuffer.Handle, (uint)nInSize, nativeOutBuffer.Handle, (uint)nOutSize, out ret, IntPtr.Zero))
                             {
                                 if (outObject != null)
                                 {
@@ -221,14 +221,14 @@ namespace Torritix.TrustedDevice.SecureEventLog
                                     {
                                         // Bytes land at outOffset, so outOffset plus the returned
                                         // count must fit in the array.
-                                        Marshal.Copy(outBuffer2.Handle, outBuffer, outOffset, (int)ret);
+                                        Marshal.Copy(nativeOutBuffer.Handle, outBuffer, outOffset, (int)ret);
                                     }
                                     else
                                     {
                                         // This fills the existing outObject in place. It must be a
                                         // class with sequential or explicit layout, since a boxed
                                         // struct cannot receive the result.
-                                        Marshal.PtrToStructure(outBuffer2.Handle, outObject);
+                                        Marshal.PtrToStructure(nativeOutBuffer.Handle, outObject);
                                     }
                                 }
                             }

@@ -210,10 +210,10 @@ namespace Torritix.TrustedDevice.SecureEventLog
 
         private byte[] GetRandomBytes(long byteLength)
         {
-            byte[] arry1 = new byte[byteLength];
+            byte[] randomBytes = new byte[byteLength];
             TorritixRandomNumberGenerator torritix = new TorritixRandomNumberGenerator();
-            torritix.GetBytes(arry1);
-            return arry1;
+            torritix.GetBytes(randomBytes);
+            return randomBytes;
         }
     }
 }
