@@ -180,9 +180,7 @@ namespace Torritix.TrustedDevice.SecureEventLog
             }
 
             string base64String = element.InnerText;
-            byte[] data = Convert.FromBase64String(base64String);
-
-            return data;
+            return Convert.FromBase64String(base64String);
         }
 
         public List<byte[]> ReadList(string id)

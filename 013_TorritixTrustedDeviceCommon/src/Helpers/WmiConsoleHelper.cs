@@ -40,15 +40,9 @@ namespace Torritix.TrustedDevice.Common.Helpers
         /// <returns>Service tag of computer</returns>
         public string GetServiceTag()
         {
-            var serviceTag = string.Empty;
-
-    
-                // Returns whatever the helper gives, which is an empty string when the WMI query
-                // finds no instance.
-                serviceTag = _wmiDataHelper.GetDataByWmiHelper("Win32_BIOS", "SerialNumber");
-            
-
-            return serviceTag;
+            // Returns whatever the helper gives, which is an empty string when the WMI query
+            // finds no instance.
+            return _wmiDataHelper.GetDataByWmiHelper("Win32_BIOS", "SerialNumber");
         }
 
         /// <summary>
@@ -57,11 +51,9 @@ namespace Torritix.TrustedDevice.Common.Helpers
         /// <returns>String format system model</returns>
         public string GetSystemModel()
         {
-            string systemModel = string.Empty;
             // Takes the Model property of the first Win32_ComputerSystem instance, or an empty
             // string when there is none.
-            systemModel = _wmiDataHelper.GetDataByWmiHelper("Win32_ComputerSystem", "Model");
-            return systemModel;
+            return _wmiDataHelper.GetDataByWmiHelper("Win32_ComputerSystem", "Model");
         }
 
         /// <summary>
@@ -70,9 +62,7 @@ namespace Torritix.TrustedDevice.Common.Helpers
         /// </summary>
         public string GetModelID()
         {
-            string systemModel = string.Empty;
-            systemModel = _wmiDataHelper.GetDataByWmiHelper("Win32_ComputerSystem", "Name");
-            return systemModel;
+            return _wmiDataHelper.GetDataByWmiHelper("Win32_ComputerSystem", "Name");
         }
         /// <summary>
         /// This function provides the system processor
@@ -80,10 +70,8 @@ namespace Torritix.TrustedDevice.Common.Helpers
         /// <returns>Returns string containing Processor details</returns>
         public string GetProcessor()
         {
-            string processorName = string.Empty;
             // On machines with several processors only the first instance is read.
-            processorName = _wmiDataHelper.GetDataByWmiHelper("Win32_Processor", "Name");
-            return processorName;
+            return _wmiDataHelper.GetDataByWmiHelper("Win32_Processor", "Name");
         }
         /// <summary>
         /// This function will provide the application version from the registry

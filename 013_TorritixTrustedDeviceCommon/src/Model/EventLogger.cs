@@ -181,10 +181,9 @@ namespace Torritix.TrustedDevice.Common.Helpers
         {
             ArgumentNullException.ThrowIfNull(query, nameof(query));
             WelResult welResult = null;
-            string queryString = query;
             // Reads the channel named by DTDLogSource, while the score event comes from the
             // channel named by TorritixLogSource.
-            EventLogQuery eventsQuery = new(DTDLogSource, PathType.LogName, queryString);
+            EventLogQuery eventsQuery = new(DTDLogSource, PathType.LogName, query);
             log.Info($"Querying the result data : - {eventsQuery}");
 
             // Reversed so the first record read is the newest matching event; only that one is
@@ -445,14 +444,14 @@ namespace Torritix.TrustedDevice.Common.Helpers
                     if (!ValidateJsonBlob(MevJsonFilePath))
                     {
                         _log.Info("Payload verification failed - tampered result detected");
-                        securityScore.MEVReturnCode = Convert.ToString(Resources.MEVTamperingDetected, _currentCulture);
+                        securityScore.MEVReturnCode = Resources.MEVTamperingDetected;
                     }
                 }
             }
             catch (Exception ex)
             {
                 _log.Error("Exception occurred while validating the MEV result payload. : {0}", ex.ToString());
-                securityScore.MEVReturnCode = Convert.ToString(Resources.MEVTamperingDetected, _currentCulture);
+                securityScore.MEVReturnCode = Resources.MEVTamperingDetected;
             }
 
 
@@ -472,14 +471,14 @@ namespace Torritix.TrustedDevice.Common.Helpers
                             _log.Info("SCV Payload verification failed - tampered result detected");
                             // SCV and CVE tampering both reuse the MEV tampering value as their
                             // code.
-                            securityScore.SCVReturnCode = Convert.ToString(Resources.MEVTamperingDetected, _currentCulture);
+                            securityScore.SCVReturnCode = Resources.MEVTamperingDetected;
                         }
                     }
                 }
                 catch (Exception ex)
                 {
                     _log.Error("Exception occurred while validating the SCV result payload. : {0}", ex.ToString());
-                    securityScore.SCVReturnCode = Convert.ToString(Resources.MEVTamperingDetected, _currentCulture);
+                    securityScore.SCVReturnCode = Resources.MEVTamperingDetected;
                 }
 
                 welResult = GetCVEVerificationEventLog(CVEQuery);
@@ -494,13 +493,13 @@ namespace Torritix.TrustedDevice.Common.Helpers
                     if (cveReturnString == Resources.CveEventLogMessageSuccess && !ValidateJsonBlob(CveJsonFilePath))
                     {
                         _log.Info("CVE Payload verification failed - tampered result detected");
-                        securityScore.CVEReturnCode = Convert.ToString(Resources.MEVTamperingDetected, _currentCulture);
+                        securityScore.CVEReturnCode = Resources.MEVTamperingDetected;
                     }
                 }
                 catch (Exception ex)
                 {
                     _log.Error("Exception occurred while validating the CVE result payload. : {0}", ex.ToString());
-                    securityScore.CVEReturnCode = Convert.ToString(Resources.MEVTamperingDetected, _currentCulture);
+                    securityScore.CVEReturnCode = Resources.MEVTamperingDetected;
                 }
             }
 
@@ -576,13 +575,12 @@ namespace Torritix.TrustedDevice.Common.Helpers
 
             string payload = jsonResult?.Payload;
 
-            Signature signature1 = signature;
             // Only the first certificate is passed. An empty list throws
             // ArgumentOutOfRangeException, which the GetDTDWELData handlers turn into a tampering
             // code.
-            string x509 = signature1?.X509?[0];
-            string padding = signature1?.Padding;
-            string hashAlgo = signature1?.HashAlg;
+            string x509 = signature?.X509?[0];
+            string padding = signature?.Padding;
+            string hashAlgo = signature?.HashAlg;
 
             return validate.ValidatePayload(signature?.Value, payload, x509, padding, hashAlgo);
         }
