@@ -110,7 +110,7 @@ namespace Torritix.TrustedDevice.Common
         }
 
         /// <summary>
-        /// Nothing in the shown code calls this.
+        /// Removes an event source, as RegisterSource adds one; nothing calls it.
         /// </summary>
         private bool DeregisterSource(string logName, string sourceName)
         {
