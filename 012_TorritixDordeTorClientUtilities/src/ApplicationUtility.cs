@@ -158,10 +158,9 @@ namespace Torritix.DordeTor.Client.Utilities
                 var certificateUtility = new CertificateUtility();
                 if (certificateUtility.ValidateFileCertificate(ddvSummaryGenPath))
                 {
-                    string arguments = DDVSummaryGenCommandLineParameters;
                     // A null launcher throws here. The catch below turns that into a log entry,
                     // and the summary is not generated.
-                    _serviceWindowLauncher.StartProcess(ddvSummaryGenPath, arguments, false);
+                    _serviceWindowLauncher.StartProcess(ddvSummaryGenPath, DDVSummaryGenCommandLineParameters, false);
                 }
             }
             catch (Exception ex)

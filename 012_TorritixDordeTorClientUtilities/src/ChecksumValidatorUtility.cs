@@ -21,9 +21,9 @@ namespace Torritix.DordeTor.Client.Utilities
         public static string GetCheckSumValue(string input)
         {
             // Hashes the UTF-8 bytes of the input with SHA-256. A null input throws.
-            byte[] inputBytes = SHA256.HashData(Encoding.UTF8.GetBytes(input));
+            byte[] hashBytes = SHA256.HashData(Encoding.UTF8.GetBytes(input));
             // SHA-256 yields 32 bytes, which become 64 lowercase hex characters.
-            return ToHex(inputBytes);
+            return ToHex(hashBytes);
         }
 
         /// <summary>
@@ -116,8 +116,7 @@ namespace Torritix.DordeTor.Client.Utilities
         private static byte[] GetByteDataFromSignature(string signatureString)
         {
             // An empty string decodes to an empty array, which then fails verification.
-            byte[] signatureBytes = Convert.FromBase64String(signatureString);
-            return signatureBytes;
+            return Convert.FromBase64String(signatureString);
         }
 
         /// <summary>
@@ -128,8 +127,7 @@ namespace Torritix.DordeTor.Client.Utilities
         public static byte[] GetOneWayHash(string checksum)
         {
             // Despite its name, this only encodes the string to UTF-8; it does not hash it.
-            byte[] inputBytes = System.Text.Encoding.UTF8.GetBytes(checksum);
-            return inputBytes;
+            return System.Text.Encoding.UTF8.GetBytes(checksum);
         }
 
         #endregion

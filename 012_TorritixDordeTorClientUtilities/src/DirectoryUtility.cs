@@ -194,7 +194,7 @@ public static class DirectoryUtility
         DirectoryInfo info2 = new(dirPath2);
         // Trailing separators are trimmed so that "C:\Temp\" and "C:\Temp" compare equal; the
         // comparison ignores case.
-        return string.Compare(info1.FullName.TrimEnd((char)Path.DirectorySeparatorChar), info2.FullName.TrimEnd((char)Path.DirectorySeparatorChar), StringComparison.InvariantCultureIgnoreCase) == 0;
+        return string.Compare(info1.FullName.TrimEnd(Path.DirectorySeparatorChar), info2.FullName.TrimEnd(Path.DirectorySeparatorChar), StringComparison.InvariantCultureIgnoreCase) == 0;
     }
 
     #endregion Public Methods

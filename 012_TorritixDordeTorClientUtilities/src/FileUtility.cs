@@ -111,8 +111,8 @@ namespace Torritix.DordeTor.Client.Utilities
             // empty array.
             if (Directory.Exists(path))
             {
-                var getFile = DirectoryUtility.GetFileInfosForJson(path);
-                return (getFile != null && getFile.Length != 0) ? true : false;
+                var jsonFiles = DirectoryUtility.GetFileInfosForJson(path);
+                return (jsonFiles != null && jsonFiles.Length != 0) ? true : false;
             }
             else
             {

@@ -22,12 +22,11 @@ namespace Torritix.DordeTor.Client.Utilities
             // The language is fixed to en here, so Culture is always chosen from the en entries.
             string language = "en";
 
-            var LanguageDetails = new LanguageDetails()
+            return new LanguageDetails()
             {
                 Language = language,
                 Culture = GetCulture(language)
             };
-            return LanguageDetails;
         }
 
         /// <summary>

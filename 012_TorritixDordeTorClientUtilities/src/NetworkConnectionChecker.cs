@@ -67,16 +67,16 @@ namespace Torritix.DordeTor.Client.Utilities
 
         private void SignalAvailabilityChange(object sender)
         {
-            var networkChanged = IsNetworkAvailable();
+            var currentStatus = IsNetworkAvailable();
 
             // Address changes often keep the same status, so only real Up/Down transitions raise
             // the event.
-            if (networkChanged == IsAvailable)
+            if (currentStatus == IsAvailable)
             {
                 return;
             }
 
-            IsAvailable = networkChanged;
+            IsAvailable = currentStatus;
             InvokeEvent(sender, IsAvailable);
         }
 

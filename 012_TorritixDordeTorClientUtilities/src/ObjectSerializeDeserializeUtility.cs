@@ -28,9 +28,9 @@ namespace Torritix.DordeTor.Client.Utilities
             try
             {
                 // Text is encoded as UTF-8 before the DataContract reader parses it.
-                MemoryStream stream1 = new(Encoding.UTF8.GetBytes(json));
-                deserializedObject = new DataContractJsonSerializer(typeof(T)).ReadObject(stream1) as T;
-                stream1.Close();
+                MemoryStream stream = new(Encoding.UTF8.GetBytes(json));
+                deserializedObject = new DataContractJsonSerializer(typeof(T)).ReadObject(stream) as T;
+                stream.Close();
                 return deserializedObject;
             }
             catch (Exception exception)

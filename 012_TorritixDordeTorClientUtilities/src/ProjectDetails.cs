@@ -41,10 +41,10 @@ namespace Torritix.DordeTor.Client.Utilities
             {
                 XmlSerializer serializer = new(typeof(ProjectType));
                 var projectType = serializer.Deserialize(r) as ProjectType;
-                DomainModel.EProjectType ProjectTypeTemp;
+                DomainModel.EProjectType parsedProjectType;
                 // An unparsable LOB leaves the enum's default value, not an error.
-                Enum.TryParse(projectType.LOB, out ProjectTypeTemp);
-                return ProjectTypeTemp.ToString();
+                Enum.TryParse(projectType.LOB, out parsedProjectType);
+                return parsedProjectType.ToString();
             }
         }
     }

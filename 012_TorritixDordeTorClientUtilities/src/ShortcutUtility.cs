@@ -70,10 +70,10 @@ namespace Torritix.DordeTor.Client.Utilities
                 logger.Info($"Creating Shortcut. Path : {shortCutPath}");
                 // No shortcut is built here. A ready-made DordeTor.lnk that sits beside the
                 // executing assembly is copied instead, and if it is absent nothing is created.
-                string shortcutSourceDirectory = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), SaLinkFileName);
-                if (!File.Exists(shortcutSourceDirectory))
+                string shortcutSourcePath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), SaLinkFileName);
+                if (!File.Exists(shortcutSourcePath))
                 {
-                    logger.Warning($"Shortcut Base File does not exist at location : {shortcutSourceDirectory}.");
+                    logger.Warning($"Shortcut Base File does not exist at location : {shortcutSourcePath}.");
                     logger.Error("Could not create shortcut.");
                     return;
                 }
@@ -84,7 +84,7 @@ namespace Torritix.DordeTor.Client.Utilities
                 DirectoryUtility.CreateDirectory(shortCutPath);
                 // With overwrite set to true, an existing link is replaced, so calling this again
                 // gives the same result.
-                File.Copy(shortcutSourceDirectory, destinationShortcutPath, true);
+                File.Copy(shortcutSourcePath, destinationShortcutPath, true);
                 logger.Info($"Shortcut Created. Path : {shortCutPath}");
             }
             catch (Exception ex)

@@ -195,13 +195,12 @@ namespace Torritix.DordeTor.Client.Utilities
         /// <summary>
         /// Initialize management scope and management path
         /// </summary>
-        /// <param name="ManagementScope">management scope</param>
-        /// <param name="ManagementPath">management path</param>
-        private static void Initialize(out ManagementScope ManagementScope, out ManagementPath ManagementPath)
+        /// <param name="scope">management scope</param>
+        /// <param name="path">management path</param>
+        private static void Initialize(out ManagementScope scope, out ManagementPath path)
         {
-            string str = string.Format(@"\\{0}{1}", "127.0.0.1", @"\root\default");
-            ManagementScope = new ManagementScope(str);
-            ManagementPath = new ManagementPath(@"SystemRestore");
+            scope = new ManagementScope(string.Format(@"\\{0}{1}", "127.0.0.1", @"\root\default"));
+            path = new ManagementPath(@"SystemRestore");
         }
 
         /// <summary>

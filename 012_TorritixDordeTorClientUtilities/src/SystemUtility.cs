@@ -42,11 +42,11 @@ namespace Torritix.DordeTor.Client.Utilities
         {
             // The Global\ prefix makes the mutex name visible across sessions, so one instance is
             // detected machine-wide.
-            var _AppUid = String.Format(@"Global\{{{0}}}", appGuid);
+            var mutexName = String.Format(@"Global\{{{0}}}", appGuid);
             bool first;
             // The mutex is requested as initially owned, so only the creating process holds it.
             // The static field keeps it alive, and each call replaces the field.
-            mutex = new Mutex(true, _AppUid, out first);
+            mutex = new Mutex(true, mutexName, out first);
             mutexOwned = first;
             return first;
         }

@@ -232,7 +232,7 @@ namespace Torritix.DordeTor.Client.Utilities
             {
                 byte index = structure.Header[offset];
                 // An index of 0, or one past the string set, gives null.
-                if ((string)Convert.ChangeType(structure.GetStringByIndex(index), typeof(string)) is string resultString)
+                if (structure.GetStringByIndex(index) is string resultString)
                 {
                     return resultString;
                 }
@@ -248,19 +248,19 @@ namespace Torritix.DordeTor.Client.Utilities
         {
             // In SMBIOS, offset 7 of a type 2 (baseboard) structure holds the string index of the
             // board serial number.
-            SmBiosStructure systemInfoStruct = GetStructsByType(SupportedStructureTypes.BaseBoardInformationStructure).FirstOrDefault();
-            string optionalString = GetValueByOffset(systemInfoStruct, 7, 1);
+            SmBiosStructure baseBoardStruct = GetStructsByType(SupportedStructureTypes.BaseBoardInformationStructure).FirstOrDefault();
+            string boardSerialNumber = GetValueByOffset(baseBoardStruct, 7, 1);
 
             // A serial of two characters or fewer gives an empty list, so the service tag comes
             // back null.
-            if (string.IsNullOrEmpty(optionalString) || optionalString.Length <= 2)
+            if (string.IsNullOrEmpty(boardSerialNumber) || boardSerialNumber.Length <= 2)
             {
                 return new List<string>();
             }
 
             // Split keeps empty entries, so a leading or doubled separator still counts as a part.
             // "/ABC" gives ["", "ABC"], and index 1 is "ABC".
-            string[] serialNumberParts = optionalString.Split(_serialNumberDelimiters);
+            string[] serialNumberParts = boardSerialNumber.Split(_serialNumberDelimiters);
             return serialNumberParts?.ToList();
         }
     }

@@ -360,17 +360,17 @@ namespace Torritix.DordeTor.Client.Utilities.AddOnUtility
                 if (serviceWindowLauncher == null)
                     return (false, -1); ;
 
-                var process = new LaunchProcessArguments {
+                var launchArguments = new LaunchProcessArguments {
                                  ExePath=fileName,
                                  Arguments=arguments,
                                  WaitForExit=waitForExit
                 };
 
-                bool result = serviceWindowLauncher.LaunchProcessAndReadStdOutput(process, "");
+                bool result = serviceWindowLauncher.LaunchProcessAndReadStdOutput(launchArguments, "");
                 
                 // A blank exit code becomes -1. A non-numeric exit code makes Convert throw, so
                 // the result is (false, -1) even when the launch itself succeeded.
-                var exitCode = Convert.ToInt32(String.IsNullOrWhiteSpace(process.ExitCode) ? "-1" : process.ExitCode);
+                var exitCode = Convert.ToInt32(String.IsNullOrWhiteSpace(launchArguments.ExitCode) ? "-1" : launchArguments.ExitCode);
 
                 return (result,exitCode);
             }
@@ -580,9 +580,9 @@ namespace Torritix.DordeTor.Client.Utilities.AddOnUtility
                     return false;
                 }
 
-                var t = pluginType.Assembly.GetType(fullClassNameOfDB);
+                var dataStoreType = pluginType.Assembly.GetType(fullClassNameOfDB);
 
-                return InvokeUpdateDbSilently(dordeTorDB, sqlQueries, t, unitOfWork);
+                return InvokeUpdateDbSilently(dordeTorDB, sqlQueries, dataStoreType, unitOfWork);
             }
             catch (Exception ex)
             {
@@ -1015,7 +1015,7 @@ namespace Torritix.DordeTor.Client.Utilities.AddOnUtility
         //Used For WindowsAV
         public static string GetUserProfileAppDataPath()
         {
-            string userProgramdataPath = string.Empty;
+            string userAppDataPath = string.Empty;
             try
             {
                 ManagementObjectSearcher mosComputerSystem = new ManagementObjectSearcher("SELECT UserName FROM Win32_ComputerSystem");
@@ -1032,14 +1032,14 @@ namespace Torritix.DordeTor.Client.Utilities.AddOnUtility
 
                 // The profile is assumed to be under Users on the system drive, for example
                 // C:\Users\name\AppData\Roaming.
-                userProgramdataPath = Path.Combine(driveName, "Users", userName, "AppData\\Roaming");               
+                userAppDataPath = Path.Combine(driveName, "Users", userName, "AppData\\Roaming");               
             }
             catch (Exception ex)
             {
                 Logger.Error($"Error occured while fetching the user profile path {ex.Message}");
             }
 
-            return userProgramdataPath;
+            return userAppDataPath;
         }
 
         /// <summary>
@@ -1099,15 +1099,15 @@ namespace Torritix.DordeTor.Client.Utilities.AddOnUtility
             {
                 // Serialize the object to json formatted string.
                 var jsonSerializerOption = JsonSerializerOptionsUtility.JsonPropertyNull();
-                var jsonObject = JsonSerializer.Serialize(obj, jsonSerializerOption);
+                var json = JsonSerializer.Serialize(obj, jsonSerializerOption);
 
                 // Write the json file.
                 using (var fileStream = File.Create(filePath))
                 {
-                    using (var fs = new StreamWriter(fileStream, Encoding.UTF8))
+                    using (var writer = new StreamWriter(fileStream, Encoding.UTF8))
                     {
-                        fs.Write(jsonObject);
-                        fs.Close();
+                        writer.Write(json);
+                        writer.Close();
                     }
                 }
                 
@@ -1293,10 +1293,10 @@ namespace Torritix.DordeTor.Client.Utilities.AddOnUtility
 
             // XML or IO errors propagate to the caller from this method; only
             // GetDDVFileSummaryInfo catches them.
-            using (var sw = new StreamReader(File.OpenRead(latestDdvFilePath)))
+            using (var reader = new StreamReader(File.OpenRead(latestDdvFilePath)))
             {
                 var serializer = new XmlSerializer(typeof(DCSA_Summary_Log));
-                summary_Log = (DCSA_Summary_Log)serializer.Deserialize(sw);
+                summary_Log = (DCSA_Summary_Log)serializer.Deserialize(reader);
             }
 
             return summary_Log;

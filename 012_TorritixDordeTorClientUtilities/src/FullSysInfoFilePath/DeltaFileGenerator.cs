@@ -96,16 +96,16 @@ namespace Torritix.DordeTor.Client.Utilities.FullSysInfoFilePath
         /// </summary>
         public static string ReadContent(string filePath)
         {
-            string contentReader = string.Empty;
+            string content = string.Empty;
             // Create an instance of StreamReader to read from a file.
             // The using statement also closes the StreamReader.
             using (StreamReader sr = new StreamReader(filePath, Encoding.UTF8, true))
             {
                 // Read the whole file and trim surrounding whitespace.
-                contentReader = sr.ReadToEnd().Trim();
+                content = sr.ReadToEnd().Trim();
             }
 
-            return contentReader;
+            return content;
         }
 
         public static void WriteContent(string filePath, string contents)

@@ -154,18 +154,18 @@ namespace Torritix.DordeTor.Client.Utilities.StateLogger
         /// <summary>
         /// Update registration failure details in wmi
         /// </summary>
-        /// <param name="remoteActionObject"></param>
+        /// <param name="registryStateDetails"></param>
         /// <param name="managementObj"></param>
         [ExcludeFromCodeCoverage]
-        private static void UpdateRegistrationFailureStatus(RegistryStateInfo remoteActionObject, ManagementObject managementObj)
+        private static void UpdateRegistrationFailureStatus(RegistryStateInfo registryStateDetails, ManagementObject managementObj)
         {
             // Every call records the registration as not done, and the time and status code both
             // come from the supplied info. Time is converted to the DMTF datetime text the
             // management store expects.
-            logger.Info("Updating registration failure status code : " + remoteActionObject.StatusCode);
+            logger.Info("Updating registration failure status code : " + registryStateDetails.StatusCode);
             managementObj["IsRegistrationDone"] = false;
-            managementObj["RegistrationTime"] = ManagementDateTimeConverter.ToDmtfDateTime(remoteActionObject.Time);
-            managementObj["RegistrationErrorCode"] = remoteActionObject.StatusCode;
+            managementObj["RegistrationTime"] = ManagementDateTimeConverter.ToDmtfDateTime(registryStateDetails.Time);
+            managementObj["RegistrationErrorCode"] = registryStateDetails.StatusCode;
             managementObj.Put();
         }
 
