@@ -41,15 +41,15 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             {
                 byte[] plainTextBytes = UTF_8.GetBytes(plainText);
 
-                // This value is the PBKDF2 salt, not the GCM nonce; a fresh random salt per call
-                // means the same password yields a different AES key for every message.
-                var nonce = GetRandomNonce(SALT_LENGTH_BYTE);
+                // A fresh random PBKDF2 salt per call means the same password yields a different AES
+                // key for every message.
+                var salt = GetRandomNonce(SALT_LENGTH_BYTE);
 
                 // A fresh random 12-byte IV per call keeps each key and IV pair unique, which GCM
                 // needs.
                 var iv = GetRandomNonce(IV_LENGTH_BYTE);
 
-                using (var aesGcm = new AesGcm(GetAesKeyFromPassword(symmetricKey, nonce), AesGcm.TagByteSizes.MaxSize))
+                using (var aesGcm = new AesGcm(GetAesKeyFromPassword(symmetricKey, salt), AesGcm.TagByteSizes.MaxSize))
                 {
                     byte[] cipherTextBytes = new byte[plainTextBytes.Length];
                     byte[] tag = new byte[TAG_LENGTH_BIT / 8];
@@ -59,12 +59,12 @@ namespace Torritix.DordeTor.Client.SecurityHelper
                     // Output layout is IV(12) + salt(16) + ciphertext + tag(16); Decrypt slices in
                     // exactly this order, so both must change together. Example: a 5-byte
                     // plaintext gives 49 bytes, which is 68 Base64 characters.
-                    byte[] encryptedDataByte = new byte[iv.Length + nonce.Length + cipherTextBytes.Length + tag.Length];
+                    byte[] encryptedDataByte = new byte[iv.Length + salt.Length + cipherTextBytes.Length + tag.Length];
 
                     Buffer.BlockCopy(iv, 0, encryptedDataByte, 0, iv.Length);
-                    Buffer.BlockCopy(nonce, 0, encryptedDataByte, iv.Length, nonce.Length);
-                    Buffer.BlockCopy(cipherTextBytes, 0, encryptedDataByte, iv.Length + nonce.Length, cipherTextBytes.Length);
-                    Buffer.BlockCopy(tag, 0, encryptedDataByte, iv.Length + nonce.Length + cipherTextBytes.Length, tag.Length);
+                    Buffer.BlockCopy(salt, 0, encryptedDataByte, iv.Length, salt.Length);
+                    Buffer.BlockCopy(cipherTextBytes, 0, encryptedDataByte, iv.Length + salt.Length, cipherTextBytes.Length);
+                    Buffer.BlockCopy(tag, 0, encryptedDataByte, iv.Length + salt.Length + cipherTextBytes.Length, tag.Length);
 
                     return Convert.ToBase64String(encryptedDataByte);
                 }
@@ -90,18 +90,18 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             {
                 byte[] encryptedDataByte = Convert.FromBase64String(cText);
                 byte[] iv = new byte[IV_LENGTH_BYTE];
-                byte[] nonce = new byte[SALT_LENGTH_BYTE];
+                byte[] salt = new byte[SALT_LENGTH_BYTE];
                 byte[] tag = new byte[TAG_LENGTH_BIT / 8];
                 // Input shorter than 44 bytes makes this length negative and throws, which the
                 // catch turns into null.
-                byte[] cipherTextBytes = new byte[encryptedDataByte.Length - iv.Length - tag.Length - nonce.Length];
+                byte[] cipherTextBytes = new byte[encryptedDataByte.Length - iv.Length - tag.Length - salt.Length];
 
                 Buffer.BlockCopy(encryptedDataByte, 0, iv, 0, iv.Length);
-                Buffer.BlockCopy(encryptedDataByte, iv.Length, nonce, 0, nonce.Length);
-                Buffer.BlockCopy(encryptedDataByte, iv.Length + nonce.Length, cipherTextBytes, 0, cipherTextBytes.Length);
-                Buffer.BlockCopy(encryptedDataByte, iv.Length + nonce.Length + cipherTextBytes.Length, tag, 0, tag.Length);
+                Buffer.BlockCopy(encryptedDataByte, iv.Length, salt, 0, salt.Length);
+                Buffer.BlockCopy(encryptedDataByte, iv.Length + salt.Length, cipherTextBytes, 0, cipherTextBytes.Length);
+                Buffer.BlockCopy(encryptedDataByte, iv.Length + salt.Length + cipherTextBytes.Length, tag, 0, tag.Length);
 
-                using (var aesGcm = new AesGcm(GetAesKeyFromPassword(symmetricKey, nonce), AesGcm.TagByteSizes.MaxSize))
+                using (var aesGcm = new AesGcm(GetAesKeyFromPassword(symmetricKey, salt), AesGcm.TagByteSizes.MaxSize))
                 {
                     byte[] plainTextBytes = new byte[cipherTextBytes.Length];
                     // Throws if the tag does not match, which happens with a wrong password or
@@ -129,8 +129,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
 
         private static byte[] GetRandomNonce(int numBytes)
         {
-            var nonce = RandomNumberGenerator.GetBytes(numBytes);
-            return nonce;
+            return RandomNumberGenerator.GetBytes(numBytes);
         }
     }
 }

@@ -89,8 +89,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
         {
             ICertificateUtility certificateUtiility = new CertificateUtility();
             // The expected subject is the registrable part of the host computed above.
-            var valid = certificateUtiility.ValidateUrlCertificate(certificate, sslPolicyErrors, _requiredCertificateSubjectList);
-            return valid;
+            return certificateUtiility.ValidateUrlCertificate(certificate, sslPolicyErrors, _requiredCertificateSubjectList);
         }
 
         #endregion

@@ -12,7 +12,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
     /// <summary>
     /// The certificate extension identifier for subject alternative name extension.
     /// </summary>
-    private const string SubjectAlternativeNameId2 = "2.5.29.17";
+    private const string SubjectAlternativeNameOid = "2.5.29.17";
 
     public bool ValidateSubject(X509Certificate certificate,
       List<string> commonNameList)
@@ -20,15 +20,15 @@ namespace Torritix.DordeTor.Client.SecurityHelper
 
       try
       {
-        X509Certificate2 newCert2 = (X509Certificate2)certificate;
-        X509Extension san2 = newCert2.Extensions[SubjectAlternativeNameId2];
-        if (san2 == null)
+        X509Certificate2 x509Certificate = (X509Certificate2)certificate;
+        X509Extension sanExtension = x509Certificate.Extensions[SubjectAlternativeNameOid];
+        if (sanExtension == null)
         {
           return false;
         }
 
         // Context-Specific tag 2 (dNSName).
-        Asn1Tag uriTag = new Asn1Tag(TagClass.ContextSpecific, 2);
+        Asn1Tag dnsNameTag = new Asn1Tag(TagClass.ContextSpecific, 2);
 
         // SubjectAltName is defined as GeneralName, which is defined like:
         //
@@ -46,23 +46,23 @@ namespace Torritix.DordeTor.Client.SecurityHelper
         // Each value is inspected to see if it's a dNSName.
 
         // The SAN extension is just an Extension whose Value is a SEQUENCE of GeneralName.
-        AsnReader reader = new AsnReader(san2.RawData, AsnEncodingRules.BER);
+        AsnReader reader = new AsnReader(sanExtension.RawData, AsnEncodingRules.BER);
         AsnReader sequenceReader = reader.ReadSequence(Asn1Tag.Sequence);
 
         List<string> sanName = new List<string>();
         while (sequenceReader.HasData)
         {
-          // The DNS comes across as a uriTag, with the actual backing string being an IA5String.
+          // The DNS comes across as a dnsNameTag, with the actual backing string being an IA5String.
           // Eat everything else.
-          if (sequenceReader.PeekTag() != uriTag)
+          if (sequenceReader.PeekTag() != dnsNameTag)
           {
             // Throw away anything else
             sequenceReader.ReadEncodedValue();
             continue;
           }
 
-          string uriValue = sequenceReader.ReadCharacterString(UniversalTagNumber.IA5String, uriTag);
-          sanName.Add(uriValue);
+          string dnsName = sequenceReader.ReadCharacterString(UniversalTagNumber.IA5String, dnsNameTag);
+          sanName.Add(dnsName);
         }
 
         if (commonNameList.Any(x => sanName.Any(y =>

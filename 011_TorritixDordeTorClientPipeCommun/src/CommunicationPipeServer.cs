@@ -4,7 +4,6 @@ using Torritix.DordeTor.Client.SecurityHelper;
 using System;
 using System.IO.Pipes;
 using System.Threading.Tasks;
-using H = System.IO;
 using System.Runtime.Versioning;
 using System.Linq;
 using System.Collections.Generic;
@@ -169,7 +168,7 @@ namespace Torritix.DordeTor.Client.PipeCommunication
                 1,
                 PipeTransmissionMode.Message,
                 PipeOptions.Asynchronous,
-                4096, 4096, SecurityProvider.GetPipeAccessRule(), H.HandleInheritability.None);
+                CommunicationConstant.NAMEPIPE_BUFFER_SIZE, CommunicationConstant.NAMEPIPE_BUFFER_SIZE, SecurityProvider.GetPipeAccessRule(), HandleInheritability.None);
             // OnPipeConnected runs when a client connects, and also when the stream is closed
             // while waiting.
             _serverPipeStream.BeginWaitForConnection(OnPipeConnected, null);
@@ -317,8 +316,7 @@ namespace Torritix.DordeTor.Client.PipeCommunication
             // Frame header: the payload length in decimal, zero-padded to four UTF-8 digits, e.g.
             // 37 bytes gives "0037". The reader takes exactly four header bytes, so the header
             // only frames payloads of 0 to 9999 bytes.
-            byte[] byteLengthInBytes = System.Text.Encoding.UTF8.GetBytes(bytes.Length.ToString().PadLeft(4, '0'));
-            return byteLengthInBytes;
+            return System.Text.Encoding.UTF8.GetBytes(bytes.Length.ToString().PadLeft(4, '0'));
         }
 
         /// <summary>
