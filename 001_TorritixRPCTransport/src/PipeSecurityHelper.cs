@@ -80,26 +80,26 @@ namespace Torritix.RPC.Transport
          {
             cancellationToken.ThrowIfCancellationRequested();
 
-            var connectionInfo = new PipeTransportContext();
+            var transportContext = new PipeTransportContext();
             var fullDuplexPipeStream = new FullDuplexPipeStream();
 
             // The peer's executable must be verified before any handshake. Authenticating first
             // would exchange credentials with a process that has not been checked yet.
-            if (VerifyClient(originalServerStream, cancellationToken, ref connectionInfo))
+            if (VerifyClient(originalServerStream, cancellationToken, ref transportContext))
             {
                // This can return null when the pipe has disconnected or the negotiated protection
                // is weaker than configured. A null is still wrapped and returned, so callers must
                // check the stream before using it.
-               var authenticatedStream = CreateSecureServer(originalServerStream, cancellationToken, ref connectionInfo);
+               var authenticatedStream = CreateSecureServer(originalServerStream, cancellationToken, ref transportContext);
 
                // The process id is read only after both checks succeed, so ConnectionInfo never
                // reports a peer that failed validation.
-               connectionInfo.ProcessId = ProcessHelper.GetPipeClientProcessID_PipeServer(originalServerStream, cancellationToken, TraceSource).ToString();
+               transportContext.ProcessId = ProcessHelper.GetPipeClientProcessID_PipeServer(originalServerStream, cancellationToken, TraceSource).ToString();
 
                fullDuplexPipeStream.FullDuplexStream = authenticatedStream;
                fullDuplexPipeStream.IsDuplex = true;
 
-               return new ConnectionInfo(fullDuplexPipeStream, connectionInfo);
+               return new ConnectionInfo(fullDuplexPipeStream, transportContext);
             }
             else
             {
@@ -144,24 +144,24 @@ namespace Torritix.RPC.Transport
          {
             cancellationToken.ThrowIfCancellationRequested();
 
-            var connectionInfo = new PipeTransportContext();
+            var transportContext = new PipeTransportContext();
 
             var fullDuplexPipeStream = new FullDuplexPipeStream();
 
             // The client checks the server's binary before authenticating, mirroring the server
             // side. A pipe name squatted by an unsigned process is rejected here.
-            if (VerifyServer(originalClientStream, cancellationToken, ref connectionInfo))
+            if (VerifyServer(originalClientStream, cancellationToken, ref transportContext))
             {
                // This can return null when the pipe has disconnected or the negotiated protection
                // is weaker than configured. The null is still wrapped and returned.
-               var authenticatedStream = CreateSecureClient(originalClientStream, cancellationToken, ref connectionInfo);
+               var authenticatedStream = CreateSecureClient(originalClientStream, cancellationToken, ref transportContext);
 
-               connectionInfo.ProcessId = ProcessHelper.GetPipeServerProcessID_PipeClient(originalClientStream, cancellationToken, TraceSource).ToString();
+               transportContext.ProcessId = ProcessHelper.GetPipeServerProcessID_PipeClient(originalClientStream, cancellationToken, TraceSource).ToString();
 
                fullDuplexPipeStream.FullDuplexStream = authenticatedStream;
                fullDuplexPipeStream.IsDuplex = true;
 
-               return new ConnectionInfo(fullDuplexPipeStream,connectionInfo);
+               return new ConnectionInfo(fullDuplexPipeStream,transportContext);
             }
             else
             {

@@ -82,10 +82,8 @@ namespace Torritix.RPC.Transport
          // the verifier, but not a missing signature: the file must carry a signature that still
          // matches it, so an unsigned file fails. WinVerifyTrust's own chain policy, which these
          // options do not reach, still applies.
-         var authenticodeVerifier = new PeAuthenticodeVerifier(
+         return new PeAuthenticodeVerifier(
           VerifierOption.CheckTamper, false);
-
-         return authenticodeVerifier;
       }
 
       /// <summary>

@@ -251,14 +251,14 @@ namespace Torritix.RPC.Transport.Extensions
         /// </summary>
         public static int GetPipeServerProcessID_PipeServer(NamedPipeServerStream originalServerStream, CancellationToken cancellationToken, TraceSource traceSource)
         {
-            var stillReferencedClient = false;
+            var stillReferencedServer = false;
             try
             {
                 Requires.NotNull(originalServerStream, nameof(originalServerStream));
                 cancellationToken.ThrowIfCancellationRequested();
-                originalServerStream.SafePipeHandle.DangerousAddRef(ref stillReferencedClient);
+                originalServerStream.SafePipeHandle.DangerousAddRef(ref stillReferencedServer);
 
-                if (stillReferencedClient)
+                if (stillReferencedServer)
                 {
                     var success = SafeNativeMethods.GetNamedPipeServerProcessId(originalServerStream.SafePipeHandle.DangerousGetHandle(), out var serverPid);
 
@@ -292,7 +292,7 @@ namespace Torritix.RPC.Transport.Extensions
             }
             finally
             {
-                if (stillReferencedClient)
+                if (stillReferencedServer)
                 {
                     originalServerStream.SafePipeHandle.DangerousRelease();
                 }

@@ -99,10 +99,10 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             var subKeyName = keyName.Substring(i + 1, keyName.Length - i - 1);
             // The access value carries the read or write rights, and the WOW64 view flag is OR'd
             // into the same mask.
-            var readOrWrite = (uint)(isWritable ? KeyAccess.KeyWrite : KeyAccess.KeyRead);
+            KeyAccess readOrWrite = isWritable ? KeyAccess.KeyWrite : KeyAccess.KeyRead;
 
             KeyAccess wow = view == RegistryView.Registry32 ? KeyAccess.KeyWow6432Key : KeyAccess.KeyWow6464Key;
-            KeyAccess rorwWow = (KeyAccess)readOrWrite | wow;
+            KeyAccess rorwWow = readOrWrite | wow;
             IntPtr key = IntPtr.Zero;
             int ret = RegOpenKeyEx(rootKey, subKeyName, 0, rorwWow, ref key);
             if (ret == 0)
@@ -126,8 +126,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
                 if (regKey != null)
                 {
-                    var d = regKey.GetValue(valueName);
-                    return d;
+                    return regKey.GetValue(valueName);
                 }
             }
             catch (Exception e)
@@ -149,15 +148,15 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             {
                 // The registry value is expected to be a raw SYSTEMTIME blob. A non-binary value
                 // fails the cast and ends up in the catch.
-                var c = (byte[])GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\OOBE\Stats", "EndTimeStamp");
-                if (c != null)
+                var endTimeStampBytes = (byte[])GetValue(@"HKEY_LOCAL_MACHINE\SOFTWARE\Microsoft\Windows\CurrentVersion\OOBE\Stats", "EndTimeStamp");
+                if (endTimeStampBytes != null)
                 {
                     var systemTime = new SYSTEMTIME();
                     int sizeofSystemTime = Marshal.SizeOf(systemTime);
                     IntPtr unmanagedPointer = Marshal.AllocHGlobal(sizeofSystemTime);
                     // Copies exactly 16 bytes (8 two-byte fields). A shorter blob throws here and
                     // is caught below.
-                    Marshal.Copy(c, 0, unmanagedPointer, sizeofSystemTime);
+                    Marshal.Copy(endTimeStampBytes, 0, unmanagedPointer, sizeofSystemTime);
                     systemTime = (SYSTEMTIME)Marshal.PtrToStructure(unmanagedPointer, systemTime.GetType());
 
                     // DayOfWeek is not passed in. DateTime computes it from the date.
@@ -204,16 +203,15 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
         /// The default threshold of 172800 seconds is 48 hours. When checkProfileCache is false,
         /// WMI is always queried directly.
         /// </summary>
-        internal static DeviceProfile GetProfile(string folderPath, string apiKey, bool checkProfileCache, int ProfileRefreshThresholdInSeconds = 172800)
+        internal static DeviceProfile GetProfile(string folderPath, string apiKey, bool checkProfileCache, int ProfileRefreshThresholdInSeconds = SDKConstants.ProfileRefreshThresholdInSeconds)
         {
             LogFileProfile logFileProfile = null;
-            DeviceProfile deviceProfile = null;
 
             if (checkProfileCache)
             {
 
                 var folder = FileHelper.GetFolderPath(folderPath, apiKey);
-                string filePath = FileHelper.GetFilePath(folder, 0);
+                string filePath = FileHelper.GetFilePath(folder, (int)ProfileType.DeviceProfile);
 
                 if (File.Exists(filePath))
                 {
@@ -241,20 +239,19 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                 }
             }
 
-            deviceProfile = BuildDeviceProfile();
-            return deviceProfile;
+            return BuildDeviceProfile();
         }
 
         /// <summary>
         /// Unlike GetProfile, this method always goes through the cache file, refreshing it
         /// whenever the cached copy is missing, stale or unread.
         /// </summary>
-        internal static LogFileProfile GetLogFileProfile(string folderPath, string apiKey, bool checkProfileCache, int ProfileRefreshThresholdInSeconds = 172800)
+        internal static LogFileProfile GetLogFileProfile(string folderPath, string apiKey, bool checkProfileCache, int ProfileRefreshThresholdInSeconds = SDKConstants.ProfileRefreshThresholdInSeconds)
         {
             LogFileProfile logFileProfile = null;
 
             var folder = FileHelper.GetFolderPath(folderPath, apiKey);
-            string filePath = FileHelper.GetFilePath(folder, 0);
+            string filePath = FileHelper.GetFilePath(folder, (int)ProfileType.DeviceProfile);
             if (checkProfileCache)
             {
                 if (File.Exists(filePath))
@@ -285,8 +282,8 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
         internal static DeviceProfile BuildDeviceProfile()
         {
-            var _missingInfoFlag = false;
-            var _retryCount = 0;
+            var infoFound = false;
+            var retryCount = 0;
             DeviceProfile deviceProfile = new DeviceProfile();
             deviceProfile.OsProfile = new OsProfile();
 
@@ -308,7 +305,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
             // Each loop below repeats until its field is non-empty. The counter is reset between
             // loops, so each field gets its own four attempts.
-            while (!_missingInfoFlag)
+            while (!infoFound)
             {
                 try
                 {
@@ -332,25 +329,25 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                 // Both manufacturer and model must be present to stop retrying.
                 if (string.IsNullOrEmpty(deviceProfile.Manufacturer) || string.IsNullOrEmpty(deviceProfile.Model))
                 {
-                    _missingInfoFlag = false;
-                    _retryCount++;
+                    infoFound = false;
+                    retryCount++;
                 }
                 else
                 {
-                    _missingInfoFlag = true;
+                    infoFound = true;
                 }
 
-                if (!_missingInfoFlag && _retryCount > MaxRetryCount)
+                if (!infoFound && retryCount > MaxRetryCount)
                 {
                     throw new WmiException("Failed to retrieve device profile details. Manufacturer detail is null");
                 }
             }
 
 
-            _missingInfoFlag = false;
-            _retryCount = 0;
+            infoFound = false;
+            retryCount = 0;
 
-            while (!_missingInfoFlag)
+            while (!infoFound)
             {
                 //Serial Number
                 var wmiQuerySN = wmiQuerySerialNumber;
@@ -371,15 +368,15 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
                 if (string.IsNullOrEmpty(deviceProfile.SerialNumber))
                 {
-                    _missingInfoFlag = false;
-                    _retryCount++;
+                    infoFound = false;
+                    retryCount++;
                 }
                 else
                 {
-                    _missingInfoFlag = true;
+                    infoFound = true;
                 }
 
-                if (!_missingInfoFlag && _retryCount > MaxRetryCount)
+                if (!infoFound && retryCount > MaxRetryCount)
                 {
                     throw new WmiException("Failed to retrieve device profile detail. Device Serial number is null");
                 }
@@ -388,11 +385,11 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
 
             //Service Tag
-            _missingInfoFlag = false;
-            _retryCount = 0;
+            infoFound = false;
+            retryCount = 0;
 
 
-            while (!_missingInfoFlag)
+            while (!infoFound)
             {
                 var wmiQueryST = wmiQueryServiceTag;
                 try
@@ -415,15 +412,15 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
                 if (string.IsNullOrEmpty(deviceProfile.ServiceTag))
                 {
-                    _missingInfoFlag = false;
-                    _retryCount++;
+                    infoFound = false;
+                    retryCount++;
                 }
                 else
                 {
-                    _missingInfoFlag = true;
+                    infoFound = true;
                 }
 
-                if (!_missingInfoFlag && _retryCount > MaxRetryCount)
+                if (!infoFound && retryCount > MaxRetryCount)
                 {
                     throw new WmiException("Failed to retrieve device profile details. Device service tag is null");
                 }
@@ -432,11 +429,11 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
             //OS Version
 
-            _missingInfoFlag = false;
-            _retryCount = 0;
+            infoFound = false;
+            retryCount = 0;
 
 
-            while (!_missingInfoFlag)
+            while (!infoFound)
             {
                 var wmiQueryOS = wmiQueryOsVersion;
                 try
@@ -460,15 +457,15 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                 // non-empty.
                 if (string.IsNullOrEmpty(deviceProfile.OsProfile.OsVersion) && string.IsNullOrEmpty(deviceProfile.OsProfile.OSSKU))
                 {
-                    _missingInfoFlag = false;
-                    _retryCount++;
+                    infoFound = false;
+                    retryCount++;
                 }
                 else
                 {
-                    _missingInfoFlag = true;
+                    infoFound = true;
                 }
 
-                if (!_missingInfoFlag && _retryCount > MaxRetryCount)
+                if (!infoFound && retryCount > MaxRetryCount)
                 {
                     throw new WmiException("Failed to retrieve device profile derails. Device OS detail is null");
                 }

@@ -60,7 +60,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
         internal static Guid GetDeviceApplicationIdFromFile(string filePath)
         {
             Guid result = Guid.Empty;
-            var isException = false;
+            var hasValidId = false;
             lock (_deviceAppLock)
             {
                 if (System.IO.File.Exists(filePath))
@@ -71,20 +71,20 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
                         try
                         {
                             result = new Guid(goodKeys[0]);
-                            // Here the flag means the first line parsed as a Guid; when it stays
-                            // false a new id is generated and the file is overwritten.
-                            isException = true;
+                            // When the first line does not parse as a Guid, a new id is
+                            // generated and the file is overwritten.
+                            hasValidId = true;
                         }
                         catch (Exception)
                         {
-                            isException = false;
+                            hasValidId = false;
                         }
                     }
                 }
 
                 // Reached when the file is missing, empty or its first line is not a Guid, so a
                 // fresh id always replaces the bad one under the same lock.
-                if (!isException)
+                if (!hasValidId)
                 {
                     result = Guid.NewGuid();
                     var reginfo = new FileInfo(filePath);
@@ -188,8 +188,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
         internal static string GetFilePath(string folderPath, int profileType)
         {
-            string filePath = folderPath + Path.DirectorySeparatorChar + GetFileName(profileType);
-            return filePath;
+            return folderPath + Path.DirectorySeparatorChar + GetFileName(profileType);
         }
 
         /// <summary>

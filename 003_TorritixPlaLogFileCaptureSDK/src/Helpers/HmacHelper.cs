@@ -43,9 +43,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
                 buffer.AppendFormat("{0}={1}", key, nameValueCollection[key]);
             }
-            var hmacHash = ComputeHash(secretKey, buffer.ToString());
-
-            return hmacHash;
+            return ComputeHash(secretKey, buffer.ToString());
         }
         #endregion GenerateHmac Method
 
@@ -53,8 +51,8 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
         public static string ComputeHash(string secretKey, string hash)
         {
             //Convert to bytes
-            var secredKeyBytes = Encoding.UTF8.GetBytes(hash);
-            return ComputeHash(secretKey, secredKeyBytes);
+            var dataBytes = Encoding.UTF8.GetBytes(hash);
+            return ComputeHash(secretKey, dataBytes);
         }
 
         /// <summary>
@@ -68,8 +66,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
             using (var hmac = new HMACSHA512(secretKeyBytes))
             {
                 var hashOfInputBytes = hmac.ComputeHash(hashBytes);
-                var result = Convert.ToBase64String(hashOfInputBytes);
-                return result;
+                return Convert.ToBase64String(hashOfInputBytes);
             }
         }
 

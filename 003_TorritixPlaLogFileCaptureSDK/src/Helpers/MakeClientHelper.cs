@@ -46,8 +46,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
 
             httpClient.BaseAddress = new Uri(webSvcEndPoint);
             // timeOut is in seconds.
-            var ts = new TimeSpan(0, 0, timeOut);
-            httpClient.Timeout = ts;
+            httpClient.Timeout = new TimeSpan(0, 0, timeOut);
             httpClient.DefaultRequestHeaders.Accept.Add(new MediaTypeWithQualityHeaderValue("application/json"));
 
             return httpClient;

@@ -18,9 +18,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
         /// <param name="path">The path of the folder.</param>
         public static System.IO.DirectoryInfo CreateSecureDirectory(string path)
         {
-            System.IO.DirectoryInfo directoryInfo = CreateSecureDirectoryCore(path, null);
-
-            return directoryInfo;
+            return CreateSecureDirectoryCore(path, null);
         }
 
         /// <summary>
@@ -31,9 +29,7 @@ namespace Torritix.Pla.LogFile.Capture.SDK.Helpers
         /// <returns></returns>
         public static System.IO.DirectoryInfo CreateSecureDirectory(string path, DirectorySecurity sec)
         {
-            System.IO.DirectoryInfo directoryInfo = CreateSecureDirectoryCore(path, sec);
-
-            return directoryInfo;
+            return CreateSecureDirectoryCore(path, sec);
         }
 
         /// <summary>
