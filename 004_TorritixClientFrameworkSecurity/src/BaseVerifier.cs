@@ -84,7 +84,7 @@ public abstract class BaseVerifier
                     return -2146762485;
             };
         }
-        return 0;
+        return Constants.E_SUCCESS;
     }
 
     protected virtual X509RevocationMode GetRevocationMode()

@@ -87,9 +87,9 @@ public static class CryptoHelper
       // +--------------------
       // | Convert the hex string to a byte array
 
-      var byteLength = hexString.Length;
-      var byteData = new byte[byteLength / 2];
-      for (var x = 0; x < byteLength; x += 2)
+      var hexLength = hexString.Length;
+      var byteData = new byte[hexLength / 2];
+      for (var x = 0; x < hexLength; x += 2)
       {
          try
          {

@@ -94,14 +94,14 @@ namespace Torritix.Client.Framework.Security
                 byte[] nonce = CryptoHelper.GenerateRandomBytes(StorageNonceLen);
 
                 // Extract a DER-encoded version of the RSA key pair to be encrypted
-                var pemPublicKey = SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(rsaKeyPair.Public).ToAsn1Object().GetDerEncoded();
-                var pemPrivateKey = PrivateKeyInfoFactory.CreatePrivateKeyInfo(rsaKeyPair.Private).ToAsn1Object().GetDerEncoded();
-                CombineBytes(pemPublicKey, pemPrivateKey);
+                var derPublicKey = SubjectPublicKeyInfoFactory.CreateSubjectPublicKeyInfo(rsaKeyPair.Public).ToAsn1Object().GetDerEncoded();
+                var derPrivateKey = PrivateKeyInfoFactory.CreatePrivateKeyInfo(rsaKeyPair.Private).ToAsn1Object().GetDerEncoded();
+                CombineBytes(derPublicKey, derPrivateKey);
 
                 byte[] keyIdBytes = Encoding.UTF8.GetBytes(keyIdentifier);
                 // The identifier bytes are the GCM associated data, so decryption must supply the
                 // same identifier or authentication fails.
-                byte[] encryptedPrivateKey = CryptoHelper.AesGcmEncrypt(storageKey, nonce, pemPrivateKey, keyIdBytes);
+                byte[] encryptedPrivateKey = CryptoHelper.AesGcmEncrypt(storageKey, nonce, derPrivateKey, keyIdBytes);
 
                 // Encrypt the combined storage key + nonce w/ RSA-OAEP to create a blob
                 // representing an AES key encrypted w/ the public RSA key of the machine key container
@@ -110,9 +110,9 @@ namespace Torritix.Client.Framework.Security
                 // The blob is 32 key bytes followed by 12 nonce bytes, 44 bytes in total. With
                 // OAEP and SHA-1, a 2048-bit key accepts up to 256 - 2*20 - 2 = 214 bytes, so the
                 // blob fits.
-                var rijndaelRsaEngine = new OaepEncoding(new RsaEngine(), new Sha1Digest());
-                rijndaelRsaEngine.Init(true, DotNetUtilities.GetRsaPublicKey(rsaProvider));
-                var encryptedBytes = rijndaelRsaEngine.ProcessBlock(cipherKeyAndNonce, 0, cipherKeyAndNonce.Length);
+                var oaepRsaEngine = new OaepEncoding(new RsaEngine(), new Sha1Digest());
+                oaepRsaEngine.Init(true, DotNetUtilities.GetRsaPublicKey(rsaProvider));
+                var encryptedBytes = oaepRsaEngine.ProcessBlock(cipherKeyAndNonce, 0, cipherKeyAndNonce.Length);
 
                 return new StorageData()
                 {

@@ -632,7 +632,7 @@ public static class PathHelper
     {
         List<string> links = new List<string>();
 
-        IntPtr nextVolume = IntPtr.Zero;
+        IntPtr findHandle = IntPtr.Zero;
 
         try
         {
@@ -651,11 +651,11 @@ public static class PathHelper
 
             sizeBuffer = 256;
 
-            nextVolume = nativeInterop.FindFirstFileNameWWrapper(filepath, 0, ref sizeBuffer, sbVolumeName);
+            findHandle = nativeInterop.FindFirstFileNameWWrapper(filepath, 0, ref sizeBuffer, sbVolumeName);
 
             // INVALID_HANDLE_VALUE (-1) means no names could be listed, and an empty array is
             // returned.
-            if (nextVolume != new IntPtr(-1))
+            if (findHandle != new IntPtr(-1))
             {
                 do
                 {
@@ -669,11 +669,11 @@ public static class PathHelper
                     sbVolumeName.Length = 0;
 
                     sizeBuffer = 256;
-                } while (nativeInterop.FindNextFileNameWWrapper(nextVolume, ref sizeBuffer, sbVolumeName));
+                } while (nativeInterop.FindNextFileNameWWrapper(findHandle, ref sizeBuffer, sbVolumeName));
 
-                nativeInterop.FindCloseWrapper(nextVolume);
+                nativeInterop.FindCloseWrapper(findHandle);
                 // Zeroing the handle stops the finally block from closing it a second time.
-                nextVolume = IntPtr.Zero;
+                findHandle = IntPtr.Zero;
 
                 return links.ToArray();
             }
@@ -686,9 +686,9 @@ public static class PathHelper
         }
         finally
         {
-            if (nextVolume != IntPtr.Zero && nextVolume != new IntPtr(-1))
+            if (findHandle != IntPtr.Zero && findHandle != new IntPtr(-1))
             {
-                nativeInterop.FindCloseWrapper(nextVolume);
+                nativeInterop.FindCloseWrapper(findHandle);
             }
         }
     }

@@ -168,13 +168,13 @@ namespace Torritix.Client.Framework.Security
                     {
                         // TOKEN_MANDATORY_LABEL begins with a pointer to the label SID, so the
                         // first pointer-sized read gives that SID.
-                        IntPtr pdwIntegrityLevel = Marshal.ReadIntPtr(pTokenInformation);
+                        IntPtr integrityLabelSid = Marshal.ReadIntPtr(pTokenInformation);
 
                         // The integrity level is the last sub-authority of the label SID, at index
                         // count - 1.
                         int rawIntegrityLevel = Marshal.ReadInt32(_nativeInterop.GetSidSubAuthorityWrapper(
-                                            pdwIntegrityLevel,
-                                            (uint)(Marshal.ReadByte(_nativeInterop.GetSidSubAuthorityCountWrapper(pdwIntegrityLevel)) - 1)
+                                            integrityLabelSid,
+                                            (uint)(Marshal.ReadByte(_nativeInterop.GetSidSubAuthorityCountWrapper(integrityLabelSid)) - 1)
                                             ));
 
                         // Exact enum values are returned directly. Values in between fall into the
@@ -184,19 +184,19 @@ namespace Torritix.Client.Framework.Security
                         {
                             return (IntegrityLevel)rawIntegrityLevel;
                         }
-                        else if (rawIntegrityLevel > 0 && rawIntegrityLevel < 4096)
+                        else if (rawIntegrityLevel > (int)IntegrityLevel.Untrusted && rawIntegrityLevel < (int)IntegrityLevel.Low)
                         {
                             return IntegrityLevel.Untrusted;
                         }
-                        else if (rawIntegrityLevel > 4096 && rawIntegrityLevel < 8192)
+                        else if (rawIntegrityLevel > (int)IntegrityLevel.Low && rawIntegrityLevel < (int)IntegrityLevel.Medium)
                         {
                             return IntegrityLevel.Low;
                         }
-                        else if (rawIntegrityLevel > 8192 && rawIntegrityLevel < 12288)
+                        else if (rawIntegrityLevel > (int)IntegrityLevel.Medium && rawIntegrityLevel < (int)IntegrityLevel.High)
                         {
                             return IntegrityLevel.Medium;
                         }
-                        else if (rawIntegrityLevel > 12288 && rawIntegrityLevel < 16384)
+                        else if (rawIntegrityLevel > (int)IntegrityLevel.High && rawIntegrityLevel < (int)IntegrityLevel.System)
                         {
                             return IntegrityLevel.MediumPlus;
                         }

@@ -53,10 +53,10 @@ namespace Torritix.Client.Framework.Security
 
             // This is null when the certificate's key is not RSA, e.g. an ECDSA certificate. The
             // type test below turns that case into an ArgumentException.
-            var rsaCryptoServiceProviders = signingCert.GetRSAPrivateKey();
+            var privateKey = signingCert.GetRSAPrivateKey();
 
             RSA rsa;
-            if (rsaCryptoServiceProviders is RSA provider)
+            if (privateKey is RSA provider)
             {
                 rsa = provider;
             }
@@ -126,10 +126,10 @@ namespace Torritix.Client.Framework.Security
             // throwing.
             try
             {
-                var rsaCryptoServiceProviders = signingCert.GetRSAPublicKey();
+                var publicKey = signingCert.GetRSAPublicKey();
 
                 RSA rsa;
-                if (rsaCryptoServiceProviders is RSA provider)
+                if (publicKey is RSA provider)
                 {
                     rsa = provider;
                 }

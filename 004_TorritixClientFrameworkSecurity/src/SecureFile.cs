@@ -78,6 +78,6 @@ public abstract class SecureFile : IDisposable, ISecureFile
     {
         // _metadata must be set first, or this throws. Every version yields 256 bits.
         var version = _metadata.Version;
-        return 256;
+        return FipsAes.KEY_SIZE_256;
     }
 }

@@ -217,7 +217,7 @@ namespace Torritix.Client.Framework.Security
             // This must run before the request is built because it sets the HashType and
             // RsaSignaturePadding read on the next line. Without it, the defaults SHA-256 and
             // PKCS#1 would apply.
-            SetAlgorithmName(signingAlgorithmType);
+            SetHashAndPadding(signingAlgorithmType);
 
             var cerReq = new CertificateRequest(properties.DistinguishName(), _rsa!, CryptoHelper.HashTypeToHashAlgorithmName(HashType), RsaSignaturePadding);
 
@@ -238,7 +238,7 @@ namespace Torritix.Client.Framework.Security
         {
             // This sets the hash used below, and only the RSA members of SigningAlgorithmType are
             // mapped.
-            SetAlgorithmName(signingAlgorithmType);
+            SetHashAndPadding(signingAlgorithmType);
 
             var cerReq = new CertificateRequest(new X500DistinguishedName(properties.DistinguishName()), _ecdsa!, CryptoHelper.HashTypeToHashAlgorithmName(HashType));
 
@@ -254,7 +254,7 @@ namespace Torritix.Client.Framework.Security
         /// Maps each RSA algorithm to its hash and padding. Any other value, including every
         /// non-RSA member, throws SigningException, which aborts construction.
         /// </summary>
-        private void SetAlgorithmName(SigningAlgorithmType signingAlgorithmType)
+        private void SetHashAndPadding(SigningAlgorithmType signingAlgorithmType)
         {
             switch (signingAlgorithmType)
             {

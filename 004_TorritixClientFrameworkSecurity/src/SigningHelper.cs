@@ -196,7 +196,7 @@ public static class SigningHelper
             // count. A nonzero result throws, so an unsigned file raises CryptoException here,
             // whereas the fallback path returns an empty list.
             int winVerifyTrust = nativeInterop.WinVerifyTrustWrapper(invalidHandleValue, wintrustActionIdPtr, wintrustDataPtr);
-            if (winVerifyTrust != 0)
+            if (winVerifyTrust != Constants.E_SUCCESS)
             {
                 throw new CryptoException(string.Format("WinVerifyTrust returned 0x{0:x8}", winVerifyTrust));
             }
@@ -233,7 +233,7 @@ public static class SigningHelper
                 // failed or a read threw.
                 try
                 {
-                    if (winVerifyTrust != 0)
+                    if (winVerifyTrust != Constants.E_SUCCESS)
                     {
                         throw new CryptoException(string.Format("WinVerifyTrust returned 0x{0:x8} for signature index {1}", winVerifyTrust, i));
                     }

@@ -26,7 +26,7 @@ namespace Torritix.Client.Framework.Security
         {
             // This value is returned when the native call throws, so a failed P/Invoke reads as a
             // failed verification and never as success (zero).
-            int num = -2147023728;
+            int result = -2147023728;
             // Only a null window is accepted, because the native call always receives
             // INVALID_HANDLE_VALUE and ignores this argument.
             if (window != null)
@@ -37,7 +37,7 @@ namespace Torritix.Client.Framework.Security
             try
             {
                 // Call Pinvoke:
-                num = NativeMethods.WinVerifyTrust(INVALID_HANDLE_VALUE, guid, winTrustData.Unmanaged);
+                result = NativeMethods.WinVerifyTrust(INVALID_HANDLE_VALUE, guid, winTrustData.Unmanaged);
             }
             catch (Exception)
             {
@@ -46,7 +46,7 @@ namespace Torritix.Client.Framework.Security
             // The native call can write back into the structure, for example hWVTStateData after a
             // verify state action, so the managed copy is refreshed even when the call threw.
             winTrustData.UpdateManaged();
-            return num;
+            return result;
         }
 
         /// <summary>
@@ -55,50 +55,50 @@ namespace Torritix.Client.Framework.Security
         /// </summary>
         public static CryptProviderData WTHelperProvDataFromStateData(IntPtr hStateData)
         {
-            IntPtr intPtr = IntPtr.Zero;
+            IntPtr provDataPtr = IntPtr.Zero;
             try
             {
                 // Call Pinvoke:
-                intPtr = NativeMethods.WTHelperProvDataFromStateData(hStateData);
+                provDataPtr = NativeMethods.WTHelperProvDataFromStateData(hStateData);
             }
             catch (Exception)
             {
             }
 
             CryptProviderData result = null;
-            if (intPtr != (IntPtr)0)
+            if (provDataPtr != (IntPtr)0)
             {
-                result = new CryptProviderData(intPtr);
+                result = new CryptProviderData(provDataPtr);
             }
 
             return result;
         }
 
-        public static CryptProviderSgnr WTHelperGetProvSignerFromChain(CryptProviderData provData, uint iCert)
+        public static CryptProviderSgnr WTHelperGetProvSignerFromChain(CryptProviderData provData, uint signerIndex)
         {
-            return WTHelperGetProvSignerFromChain(provData.Unmanaged, iCert);
+            return WTHelperGetProvSignerFromChain(provData.Unmanaged, signerIndex);
         }
 
         /// <summary>
-        /// Looks up the primary signer at index iCert, never a counter signer. Returns null when
+        /// Looks up the primary signer at index signerIndex, never a counter signer. Returns null when
         /// the native call returns zero or throws.
         /// </summary>
-        public static CryptProviderSgnr WTHelperGetProvSignerFromChain(IntPtr pProvData, uint iCert)
+        public static CryptProviderSgnr WTHelperGetProvSignerFromChain(IntPtr pProvData, uint signerIndex)
         {
-            IntPtr intPtr = IntPtr.Zero;
+            IntPtr signerPtr = IntPtr.Zero;
             try
             {
                 // Call Pinvoke:
-                intPtr = NativeMethods.WTHelperGetProvSignerFromChain(pProvData, iCert, false, 0u);
+                signerPtr = NativeMethods.WTHelperGetProvSignerFromChain(pProvData, signerIndex, false, 0u);
             }
             catch (Exception)
             {
             }
 
             CryptProviderSgnr result = null;
-            if (intPtr != (IntPtr)0)
+            if (signerPtr != (IntPtr)0)
             {
-                result = new CryptProviderSgnr(intPtr);
+                result = new CryptProviderSgnr(signerPtr);
             }
 
             return result;
@@ -512,7 +512,7 @@ namespace Torritix.Client.Framework.Security
                 set
                 {
                     // Values 0 to 2 are IGNORE, VERIFY and CLOSE. Cache actions are refused.
-                    if ((uint)value <= 2u)
+                    if ((uint)value <= (uint)StateAction.WTD_STATEACTION_CLOSE)
                     {
                         _managed.dwStateAction = (uint)value;
                         UpdateUnmanaged();
@@ -545,7 +545,7 @@ namespace Torritix.Client.Framework.Security
                 }
                 set
                 {
-                    if (value != 0)
+                    if (value != UIContext.WTD_UICONTEXT_EXECUTE)
                     {
                         throw new NotImplementedException("ERROR: Only 0 (WTD_UICONTEXT_EXECUTE) supported for WinTrust.Data.uiContext member.");
                     }
@@ -580,23 +580,23 @@ namespace Torritix.Client.Framework.Security
                     _managed.pSIPClientData = IntPtr.Zero;
                     // The defaults are UI none (2), revoke whole chain (1) and file union (1). No
                     // state action is set, so the one call both verifies and releases its state.
-                    _managed.dwUIChoice = 2u;
-                    _managed.fdwRevocationChecks = 1u;
-                    _managed.dwUnionChoice = 1u;
+                    _managed.dwUIChoice = (uint)UIChoice.WTD_UI_NONE;
+                    _managed.fdwRevocationChecks = (uint)RevocationCheck.WTD_REVOKE_WHOLECHAIN;
+                    _managed.dwUnionChoice = (uint)UnionChoice.WTD_CHOICE_FILE;
                     _managed.pFile = fileInfo.Unmanaged;
-                    _managed.dwStateAction = 0u;
+                    _managed.dwStateAction = (uint)StateAction.WTD_STATEACTION_IGNORE;
                     _managed.hWVTStateData = IntPtr.Zero;
                     _managed.pwszURLReference = IntPtr.Zero;
                     // 4224 is 0x1080, that is WTD_REVOCATION_CHECK_CHAIN_EXCLUDE_ROOT (0x80)
                     // combined with WTD_CACHE_ONLY_URL_RETRIEVAL (0x1000).
-                    _managed.dwProvFlags = 4224u;
+                    _managed.dwProvFlags = (uint)(ProvFlags.WTD_REVOCATION_CHECK_CHAIN_EXCLUDE_ROOT | ProvFlags.WTD_CACHE_ONLY_URL_RETRIEVAL);
                     // The MD2/MD4 flag (8192, 0x2000) is added only on versions above 6.1, or on
                     // 6.1 with a service pack. Earlier systems do not get the flag.
                     if (Environment.OSVersion.Version.Major > 6 || (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor > 1) || (Environment.OSVersion.Version.Major == 6 && Environment.OSVersion.Version.Minor == 1 && !string.IsNullOrEmpty(Environment.OSVersion.ServicePack)))
                     {
-                        _managed.dwProvFlags |= 8192u;
+                        _managed.dwProvFlags |= (uint)ProvFlags.WTD_DISABLE_MD2_MD4;
                     }
-                    _managed.dwUIContext = 0u;
+                    _managed.dwUIContext = (uint)UIContext.WTD_UICONTEXT_EXECUTE;
                     _signatureSettings = signatureSettings;
                     if (_signatureSettings != null)
                     {
@@ -799,8 +799,8 @@ namespace Torritix.Client.Framework.Security
                 {
                     // The hash algorithm is embedded in the signer info, not pointed to, so it is
                     // wrapped at its byte offset inside this block and borrows the same memory.
-                    int num = Marshal.OffsetOf<CmsgSignerInformation>("HashAlgorithm").ToInt32();
-                    _hashAlgorithm = new CryptAlgorithmIdentifier(_unmanaged + num);
+                    int hashAlgorithmOffset = Marshal.OffsetOf<CmsgSignerInformation>("HashAlgorithm").ToInt32();
+                    _hashAlgorithm = new CryptAlgorithmIdentifier(_unmanaged + hashAlgorithmOffset);
                 }
                 else
                 {
