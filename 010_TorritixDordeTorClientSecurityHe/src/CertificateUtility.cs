@@ -254,8 +254,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
             if (!string.IsNullOrEmpty(commonName))
             {
                 // This validation is to detect if the certificate CN is, or is a subdomain of, one of the allowed domains
-                cnNameValid = cnNameList.Any(x => commonName.Equals(x, StringComparison.OrdinalIgnoreCase) ||
-                    commonName.EndsWith(x.StartsWith('.') ? x : "." + x, StringComparison.OrdinalIgnoreCase));
+                cnNameValid = cnNameList.Any(x => ValidateCnName.IsNameOrSubdomain(commonName, x));
             }
 
             if (!cnNameValid)

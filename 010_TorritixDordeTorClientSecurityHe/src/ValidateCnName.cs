@@ -65,9 +65,7 @@ namespace Torritix.DordeTor.Client.SecurityHelper
           sanName.Add(dnsName);
         }
 
-        if (commonNameList.Any(x => sanName.Any(y =>
-          y.Equals(x, StringComparison.OrdinalIgnoreCase) ||
-          y.EndsWith(x.StartsWith('.') ? x : "." + x, StringComparison.OrdinalIgnoreCase))))
+        if (commonNameList.Any(x => sanName.Any(y => IsNameOrSubdomain(y, x))))
         {
           return true;
         }
@@ -79,6 +77,14 @@ namespace Torritix.DordeTor.Client.SecurityHelper
         return false;
       }
     }
+
+    /// <summary>
+    /// True when name is allowedName itself or ends in a dot and allowedName, ignoring case; a
+    /// leading dot on allowedName is optional.
+    /// </summary>
+    internal static bool IsNameOrSubdomain(string name, string allowedName) =>
+      name.Equals(allowedName, StringComparison.OrdinalIgnoreCase) ||
+      name.EndsWith(allowedName.StartsWith('.') ? allowedName : "." + allowedName, StringComparison.OrdinalIgnoreCase);
 
   }
 }
