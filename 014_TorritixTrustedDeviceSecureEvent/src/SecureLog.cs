@@ -334,10 +334,9 @@ namespace Torritix.TrustedDevice.SecureEventLog
                     var logFileName = lastFilename != null ? lastFilename.ToString() : Guid.NewGuid().ToString("D");
                     // The last file loaded above is reopened below, so its loaded entry is dropped
                     // to keep it listed once.
-                    var loadedLastFile = lastFilename != null ? OpenLogFile(lastFilename) : null;
-                    if (loadedLastFile != null)
+                    if (lastFilename != null)
                     {
-                        this._logFiles.Remove(loadedLastFile);
+                        this._logFiles.Remove(OpenLogFile(lastFilename));
                     }
 
                     // In the unexpected-close state the file is reopened if it exists, otherwise

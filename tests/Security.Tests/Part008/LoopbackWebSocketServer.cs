@@ -100,8 +100,10 @@ namespace Security.Tests.Part008
                         if (text == "split")
                         {
                             await socket.SendAsync(Encoding.UTF8.GetBytes("echo:"), WebSocketMessageType.Text, false, CancellationToken.None);
+                            await socket.SendAsync(Encoding.UTF8.GetBytes("split"), WebSocketMessageType.Text, true, CancellationToken.None);
+                            continue;
                         }
-                        await socket.SendAsync(Encoding.UTF8.GetBytes(text == "split" ? text : "echo:" + text), WebSocketMessageType.Text, true, CancellationToken.None);
+                        await socket.SendAsync(Encoding.UTF8.GetBytes("echo:" + text), WebSocketMessageType.Text, true, CancellationToken.None);
                     }
                 }
                 catch (Exception)
