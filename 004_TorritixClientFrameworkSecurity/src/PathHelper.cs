@@ -327,10 +327,11 @@ public static class PathHelper
 
         PathRedirectionReturn returnValue = PathRedirectionReturn.PathIsNormal;
 
-        // When the device path check is ignored the path is treated as normal
+        // Ignoring the device path check skips that check alone; links, junctions and hardlinks
+        // on the path and its parents are still checked.
         if (rco.Contains(RedirectionCheckOption.IgnoreDevicePathCheck))
         {
-            return returnValue;
+            traceSource?.TraceEvent(TraceEventType.Information, 0, $"CheckPathRedirection - received a RedirectionCheckOption of IgnoreDevicePathCheck for {filePath}. Continuing to check for redirection...");
         }
 
         // A path that does not exist has no handle to inspect, so only its parent folders can be

@@ -63,6 +63,7 @@ namespace Security.Tests.Part004
             Assert.Equal(PathRedirectionReturn.SymbolicLinkDetected, PathHelper.CheckPathRedirection(link, native));
             Assert.Equal(PathRedirectionReturn.SymbolicLinkDetected, PathHelper.CheckPathRedirection(Path.Combine(link, "f.txt"), native));
             Assert.Equal(PathRedirectionReturn.PathIsNormal, PathHelper.CheckPathRedirection(Path.Combine(link, "f.txt"), native, RedirectionCheckOption.IgnoreSymbolicLink));
+            Assert.Equal(PathRedirectionReturn.SymbolicLinkDetected, PathHelper.CheckPathRedirection(link, native, RedirectionCheckOption.IgnoreDevicePathCheck));
             Assert.Equal(PathRedirectionReturn.PathDoesNotExist, PathHelper.CheckPathRedirection(Path.Combine(real, "none"), native, RedirectionCheckOption.None));
             Directory.Delete(root, true);
         }
