@@ -87,10 +87,10 @@ namespace Torritix.RPC.Transport
             // would exchange credentials with a process that has not been checked yet.
             if (VerifyClient(originalServerStream, cancellationToken, ref transportContext))
             {
-               // This can return null when the pipe has disconnected or the negotiated protection
-               // is weaker than configured. A null is still wrapped and returned, so callers must
-               // check the stream before using it.
-               var authenticatedStream = CreateSecureServer(originalServerStream, cancellationToken, ref transportContext);
+               // This returns null when the pipe has disconnected or the negotiated protection is
+               // weaker than configured, and that fails the validation like a refused client.
+               var authenticatedStream = CreateSecureServer(originalServerStream, cancellationToken, ref transportContext)
+                  ?? throw new InvalidProgramException($"Unable to secure the stream to the client process!");
 
                // The process id is read only after both checks succeed, so ConnectionInfo never
                // reports a peer that failed validation.
@@ -152,9 +152,10 @@ namespace Torritix.RPC.Transport
             // side. A pipe name squatted by an unsigned process is rejected here.
             if (VerifyServer(originalClientStream, cancellationToken, ref transportContext))
             {
-               // This can return null when the pipe has disconnected or the negotiated protection
-               // is weaker than configured. The null is still wrapped and returned.
-               var authenticatedStream = CreateSecureClient(originalClientStream, cancellationToken, ref transportContext);
+               // This returns null when the pipe has disconnected or the negotiated protection is
+               // weaker than configured, and that fails the validation like a refused server.
+               var authenticatedStream = CreateSecureClient(originalClientStream, cancellationToken, ref transportContext)
+                  ?? throw new InvalidProgramException($"Unable to secure the stream to the server process!");
 
                transportContext.ProcessId = ProcessHelper.GetPipeServerProcessID_PipeClient(originalClientStream, cancellationToken, TraceSource).ToString();
 
@@ -286,8 +287,7 @@ namespace Torritix.RPC.Transport
       {
          Requires.NotNull(originalServerStream, nameof(originalServerStream));
 
-         // A disconnected pipe returns null rather than throwing. The caller then wraps that null
-         // without noticing.
+         // A disconnected pipe returns null rather than throwing, and the caller refuses it.
          if (!originalServerStream.IsConnected)
          {
             TraceSource?.TraceEvent(TraceEventType.Error, (int)InformationalTraceEvent.PipeSecurityHelperPassedInStreamNotConnected, $"{nameof(CreateSecureServer)} - originalServerStream has been disconnected");
@@ -418,8 +418,7 @@ namespace Torritix.RPC.Transport
       {
          Requires.NotNull(originalClientStream, nameof(originalClientStream));
 
-         // A disconnected pipe returns null rather than throwing. The caller then wraps that null
-         // without noticing.
+         // A disconnected pipe returns null rather than throwing, and the caller refuses it.
          if (!originalClientStream.IsConnected)
          {
             TraceSource?.TraceEvent(TraceEventType.Error, (int)InformationalTraceEvent.PipeSecurityHelperPassedInStreamNotConnected, $"{nameof(CreateSecureClient)} - originalClientStream has been disconnected");
