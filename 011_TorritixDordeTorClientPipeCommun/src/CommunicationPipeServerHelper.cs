@@ -90,8 +90,9 @@ namespace Torritix.DordeTor.Client.PipeCommunication
                     SacPipeServer = new CommunicationPipeServer(this.CertificateUtilityExtn, "SACCommunicationPipe");
                 }
 
-                // Each call adds one more handler, so initializing twice handles every message
-                // twice.
+                // The handler is removed before it is added, so initializing twice still handles
+                // every message once.
+                SacPipeServer.OnMessageReceived -= OnClientMessageReceived;
                 SacPipeServer.OnMessageReceived += OnClientMessageReceived;
 
                 SacPipeServer.Start();
@@ -113,6 +114,7 @@ namespace Torritix.DordeTor.Client.PipeCommunication
                     SacPipeServer = new CommunicationPipeServer(this.CertificateUtilityExtn, "CRMCommunicationPipe");
                 }
 
+                SacPipeServer.OnMessageReceived -= OnClientMessageReceived;
                 SacPipeServer.OnMessageReceived += OnClientMessageReceived;
 
                 SacPipeServer.Start();

@@ -135,6 +135,41 @@ namespace Security.Tests.Part011
             Assert.Throws<TimeoutException>(() => late.Connect(500));
         }
 
+        private sealed class InMemoryPipeServer : ICommunicationPipeServer
+        {
+            public event EventHandler<MessageEventArgs> OnMessageReceived;
+            public List<string> Sent { get; } = new();
+            public bool IsConnected => true;
+            public string PipeName => "in-memory";
+            public void Start() { }
+            public void Stop() { }
+            public Task SendMessageAsync(string message) { Sent.Add(message); return Task.CompletedTask; }
+            public Task SendByteMessageAsync(byte[] message) => Task.CompletedTask;
+            public void Receive(string message) => OnMessageReceived?.Invoke(this, new MessageEventArgs(message));
+        }
+
+        // In this class so that it never runs beside the test above, which shares the singleton.
+        [Fact]
+        public void ServerHelper_InitializedByBothMethods_HandlesEachRequestOnce()
+        {
+            var server = new InMemoryPipeServer();
+            var helper = CommunicationPipeServerHelper.Instance;
+            helper.SacPipeServer = server;
+            helper.InitializeApiMessageCommunicator(new Communicator());
+            try
+            {
+                helper.InitializePipeServer();
+                helper.InitializeCRMPipeServer();
+                server.Receive("scan");
+            }
+            finally
+            {
+                helper.StopPipeService();
+            }
+
+            Assert.Equal(new[] { "done: scan" }, server.Sent);
+        }
+
         [WindowsFact("pipe ACLs")]
         public void PipeSecurity_GrantsReadWriteToAuthenticatedBuiltinAndLocalUsersOnly()
         {
