@@ -338,9 +338,17 @@ namespace Torritix.DordeTor.Client.ServiceRegistry
             bool isRunning = false;
             foreach (Process process in sameNameProcesses)
             {
-                // MainModule can throw for processes this one cannot inspect; that exception is
-                // left to the caller's catch.
-                string processPath = process.MainModule?.FileName;
+                // MainModule throws for a process this one cannot inspect, such as one of another
+                // account or a protected one; it is skipped and the rest are still checked.
+                string processPath;
+                try
+                {
+                    processPath = process.MainModule?.FileName;
+                }
+                catch (System.ComponentModel.Win32Exception)
+                {
+                    continue;
+                }
                 if ((!string.IsNullOrWhiteSpace(processPath)) && processPath.Equals(agentPathtobeCheck, StringComparison.InvariantCultureIgnoreCase))
                 {
                     isRunning = true;
